@@ -1,0 +1,26 @@
+/*
+ * Returns the store's current version strings, read under a lock with no retry or error handling,
+ * so exceptions reach the caller.
+ */
+using System;
+using talmeTro.DataFactory;
+
+namespace talmeTro.DataCenter
+{
+    public class Version
+    {
+        static readonly object lokhelper = new object();
+
+        static DataInterface.IVersion IVersion = DataAccess.CreateVersion();
+
+        public static string[] GetCurrent()
+        {
+            System.String[] cu;
+            lock (lokhelper)
+            {
+                cu = IVersion.GetCurrent();
+            }
+            return cu;
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace talmeTro.DataModel
+{
+    public class AddUserInfo
+    {
+        public string Uid = "";
+        public int Status=0;
+        public string AddDate;
+    }
+}

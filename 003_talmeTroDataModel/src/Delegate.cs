@@ -1,0 +1,7 @@
+namespace talmeTro.DataModel
+{
+    public delegate void AddDelegate(ResultInfo result);
+    public delegate void FinishDelegate();
+    public delegate void HasNewCountDelegate();
+
+}

@@ -1,0 +1,8 @@
+namespace talmeTro.DataModel
+{
+    public class Result
+    {
+        public bool Success;
+        public string Message="";
+    }
+}

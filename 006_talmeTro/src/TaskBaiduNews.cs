@@ -1,0 +1,55 @@
+namespace talmeTro
+{
+    using System;
+    using System.Text.RegularExpressions;
+    using talmeTro.Affairs;
+    using talmeTro.DataModel;
+    using Task;
+
+    internal class TaskBaiduNews : ITask
+    {
+        protected override void Execute()
+        {
+            string url = ((TargetInfo)base.task).Address;
+            string source = RequestWeb.GetWebData(url, CatchRule.TaskBaiduNewsEncode);
+            Regex regex = new Regex(CatchRule.TaskBaiduNewsTarget);
+            MatchCollection matchs = regex.Matches(source);
+            string last = base.task.Last;
+            string first = "";
+            int i = 0;
+            foreach (Match match in matchs)
+            {
+                Regex detail = new Regex(CatchRule.TaskBaiduNewsDetail);
+                Match m = detail.Match(match.Value);
+                string link = Method.RemoveMoreChar(m.Groups["link"].Value.Replace(@"\", ""));
+                string title = Method.RemoveHtmlTag(m.Groups["title"].Value);
+                string from = Method.RemoveHtmlTag(m.Groups["source"].Value);
+                string desc = Method.RemoveHtmlTag(m.Groups["summary"].Value);
+                string dateTime = Method.RemoveHtmlTag(m.Groups["time"].Value);
+                DateTime dt = new DateTime();
+                DateTime.TryParse(dateTime, out dt);
+                if (title.Trim() == last.Trim()) break;
+                if (first.Length == 0)
+                {
+                    base.UpdateTaskLast(title);
+                    first = title;
+                }
+                ResultInfo ri = new ResultInfo();
+                ri.CreateDate = DateTime.Now.ToString();
+                ri.Link = link;
+                ri.NewsDate = dt.ToString("yyyy-MM-dd HH:mm:ss");
+                ri.Subject = title;
+                ri.Target = base.task.Target;
+                ri.UserId = base.task.UserId;
+                ri.Keyword = base.task.Keyword;
+                ri.Type = base.task.Type;
+                ri.Source = from;
+                if (base.SaveResult(ri)) i++;
+            }
+            if (i > 0)
+            {
+                base.NotifyNewCount(i);
+            }
+        }
+    }
+}
