@@ -140,7 +140,7 @@ namespace talmeTro.DataCenter
                                 // The timestamp is written in the current culture's default date
                                 // and time format.
                                 ts.UpdateTime = DateTime.Now.ToString();
-                                ts.Name = keyword + "@" + t.Name;
+                                ts.Name = keyword.Name + "@" + t.Name;
                                 // The owner comes from CurrentUser, not from the keyword, so the
                                 // tasks are filed under whoever is current when this runs.
                                 ts.UserId = CurrentUser.UserId;

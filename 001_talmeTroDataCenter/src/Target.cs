@@ -90,9 +90,9 @@ namespace talmeTro.DataCenter
                         IList<UserInfo> ul = User.GetUsers();
                         foreach (UserInfo u in ul)
                         {
-                            // KeywordStatus.AllStatus fetches keywords of every status, and each
+                            // KeywordStatus.All fetches keywords of every status, and each
                             // new task copies its keyword's status.
-                            IList<KeywordInfo> ul2 = Keyword.GetKeywords(KeywordStatus.AllStatus, u.UserId);
+                            IList<KeywordInfo> ul2 = Keyword.GetKeywords(KeywordStatus.All, u.UserId);
                             foreach (KeywordInfo k in ul2)
                             {
                                 TaskInfo ts = new TaskInfo();
@@ -105,7 +105,7 @@ namespace talmeTro.DataCenter
                                 ts.Status = k.Status;
                                 ts.Target = tar.Name;
                                 ts.UpdateTime = DateTime.Now.ToString();
-                                ts.Name = k + "@" + tar.Name;
+                                ts.Name = k.Name + "@" + tar.Name;
                                 string key = Method.EnCode(ts.Keyword, ts.Code);
                                 // Applies the same "{$keyword}" template substitution as
                                 // Keyword.AddKeyword, with the encoding keyed by the trimmed

@@ -35,7 +35,7 @@ namespace talmeTro.CatcherDALSQLite
                         ClassName = rdr[6].ToString(),
                         CatchDetail = Convert.ToByte(rdr[7]),
                         Code = rdr[8].ToString(),
-                        Id = Convert.ToByte(rdr[9])
+                        Id = Convert.ToInt32(rdr[9])
                     };
                     task.Name = task.Keyword + "@" + task.Target;
                     task.UserId = userId;

@@ -1,0 +1,3 @@
+create table target(id INTEGER primary key, name TEXT, status INTEGER, address TEXT, filepath TEXT, classname TEXT, catchdetail INTEGER, code TEXT, type TEXT);
+insert into target(id,name,status,address,filepath,classname,catchdetail,code,type) values(1,'百度新闻',1,'http://news.baidu.com/ns?word={$keyword}&tn=news&rn=20','talmeTro.TaskBaiduNews.dll','talmeTro.TaskBaiduNews',0,'gbk','新闻');
+insert into target(id,name,status,address,filepath,classname,catchdetail,code,type) values(2,'谷歌新闻',1,'http://news.google.com.hk/news?q={$keyword}&hl=zh-CN','talmeTro.TaskGoogleNews.dll','talmeTro.TaskGoogleNews',0,'utf8','新闻');
