@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Windows.Forms;
 using talmeTro.DataModel;
 using talmeTro.Affairs;
+using Cache = talmeTro.DataModel.Cache;
 
 namespace talmeTro.WebService
 {

@@ -8,7 +8,7 @@ namespace talmeTro.WebService
     {
         internal static string Appidqq = "YOUR_QQ_APP_ID";
     }
-    public class QQ
+    public class qq_t
     {
         #region 发布
 
