@@ -6,6 +6,7 @@ using fastJSON;
 using talmeTro.DataModel;
 using talmeTro.WebService;
 using talmeTro.WeiboModel;
+using Result = talmeTro.WeiboModel.Result;
 using talmeTro.Affairs;
 
 namespace talmeTro.WeiboServiceSina

@@ -40,7 +40,7 @@ namespace talmeTro.StubServer
 
         private WUser FindAccount(string plat, string uid, string name)
         {
-            return Data.Accounts(plat).FirstOrDefault(w => uid != "" ? w.Uid == uid : w.Name == name);
+            return Data.Accounts(plat).FirstOrDefault(w => uid != "" ? w.Uid == uid : w.Name == name || w.Uid == name);
         }
 
         private static List<T> Slice<T>(List<T> all, int start, int count, out int next)
