@@ -4,7 +4,6 @@ namespace talmeTro
     using System.Text.RegularExpressions;
     using talmeTro.Affairs;
     using talmeTro.DataModel;
-    using Task;
 
     internal class TaskBaiduNews : ITask
     {

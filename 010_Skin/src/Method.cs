@@ -2,7 +2,7 @@ using System.Windows.Forms;
 using System.Drawing;
 namespace Skin
 {
-    public class Method
+    internal class Method
     {
         public static Point GetCenterPost()
         {

@@ -98,7 +98,7 @@ namespace talmeTro
 
         protected bool SaveResult(ResultInfo result)
         {
-            if (accessType == AccessType.SingleTask)
+            if (accessType == AccessType.Database)
             {
                 if (!DataCenter.Result.IsExitInResult(result.UserId, result.Subject))
                 {
@@ -108,7 +108,7 @@ namespace talmeTro
                     }
                 }
             }
-            else if (accessType == AccessType.WholeTask)
+            else if (accessType == AccessType.Memory)
             {
                 TempResultList.Add(result);
                 return true;
@@ -118,7 +118,7 @@ namespace talmeTro
 
         protected void NotifyNewCount(int count)
         {
-            if (accessType == AccessType.SingleTask)
+            if (accessType == AccessType.Database)
             {
                 DataCenter.Keyword.UpdateKeywordNewCount(this.task.UserId, this.task.Keyword, count);
                 this.NewResultCount.Reset(count);
@@ -127,7 +127,7 @@ namespace talmeTro
 
         protected void UpdateTaskLast(string last)
         {
-            if (accessType == AccessType.SingleTask)
+            if (accessType == AccessType.Database)
             {
                 TaskInfo tmptask = new TaskInfo();
                 tmptask.Last = last;
