@@ -16,6 +16,7 @@ using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
 using Skin;
+using CheckBox = System.Windows.Forms.CheckBox;
 using System.Text.RegularExpressions;
 using talmeTro.WebService;
 using System.IO;
@@ -23,6 +24,8 @@ using System.IO;
 using talmeTro.DataCenter;
 using talmeTro.DataModel;
 using talmeTro.Affairs;
+using Constants = talmeTro.DataModel.Constants;
+using Keyword = talmeTro.DataCenter.Keyword;
 
 namespace talmeTro
 {
@@ -138,8 +141,8 @@ namespace talmeTro
                 btnAddMyLink.Visible = false;
             }
 
-            pictureBox1.Load(Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location) + "\\Template\\Image\\sina.png");
-            pictureBox2.Load(Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location) + "\\Template\\Image\\qq.png");
+            pictureBox1.Load(Path.Combine(Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location), "Template", "Image", "sina.png"));
+            pictureBox2.Load(Path.Combine(Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location), "Template", "Image", "qq.png"));
             // The file dialog starts in the per-month Temporary folder under the executable, e.g.
             // Temporary\2024-3\.
             openFileDialog1.InitialDirectory = Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location) + "\\Temporary\\" + DateTime.Now.ToString("yyyy-M") + "\\";
@@ -472,7 +475,7 @@ namespace talmeTro
         /// </summary>
         private void ReSetPic()
         {
-            picBox.Load(Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location) + "\\Template\\Image\\image.jpg");
+            picBox.Load(Path.Combine(Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location), "Template", "Image", "image.jpg"));
             txtFilePath.Text = "";
             txtOrginFile = "";
         }

@@ -330,7 +330,7 @@ namespace talmeTro
             // and a window and tray title that includes the logged-in user name.
             if (plat == "sina")
             {
-                picboxPlat.Load(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + "\\Template\\Image\\account_sina.gif");
+                picboxPlat.Load(Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "Template", "Image", "account_sina.gif"));
                 IWeiboUsers = new WeiboServiceSina.Users();
                 IFriendships = new WeiboServiceSina.Friendships();
                 myUid = CurrentUser.Uidsina;
@@ -342,7 +342,7 @@ namespace talmeTro
             }
             if (plat == "qq")
             {
-                picboxPlat.Load(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + "\\Template\\Image\\account_qq.gif");
+                picboxPlat.Load(Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "Template", "Image", "account_qq.gif"));
                 IWeiboUsers = new WeiboServiceQQ.Users();
                 this.FormTitle = "telvabex-挖粉机(" + CurrentUser.UserName + ")-腾讯版";
                 this.Text = "telvabex-挖粉机(" + CurrentUser.UserName + ")-腾讯版";
@@ -351,8 +351,8 @@ namespace talmeTro
             }
             // The badge file name is built from CurrentUser.Rank as "vip" + rank + ".gif".
             // picboxVipLink_Click reloads it after the VIP dialog closes.
-            picBoxVip.Load(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + "\\Template\\Image\\vip" + CurrentUser.Rank + ".gif");
-            picboxVipLink.Load(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + "\\Template\\Image\\viplink.gif");
+            picBoxVip.Load(Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "Template", "Image", "vip" + CurrentUser.Rank + ".gif"));
+            picboxVipLink.Load(Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "Template", "Image", "viplink.gif"));
            
             Font ft = new Font("微软雅黑", 12, FontStyle.Bold);
             lbtitle.Font = ft;
@@ -370,7 +370,7 @@ namespace talmeTro
             timer1.Enabled = true;
             timer1.Start();
 
-            picICON.Load(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + "\\Template\\Image\\fans_ico.gif");
+            picICON.Load(Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "Template", "Image", "fans_ico.gif"));
         }
 
         /// <summary>
@@ -1370,7 +1370,7 @@ namespace talmeTro
             // ShowDialog blocks until the dialog closes. The badge and the daily limit are then
             // re-read from CurrentUser so the form shows any change made there.
             vip.ShowDialog();
-            picBoxVip.Load(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + "\\Template\\Image\\vip" + CurrentUser.Rank + ".gif");
+            picBoxVip.Load(Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "Template", "Image", "vip" + CurrentUser.Rank + ".gif"));
             
             if (plat == "qq")
             {

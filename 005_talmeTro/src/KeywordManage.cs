@@ -13,9 +13,9 @@ using System.Windows.Forms;
 using talmeTro.DataModel;
 using talmeTro.DataCenter;
 using talmeTro.WebService;
-using talmeTro.Task;
 using talmeTro.Affairs;
 using Message = talmeTro.Affairs.Message;
+using Constants = talmeTro.DataModel.Constants;
 
 namespace talmeTro
 {
@@ -62,7 +62,7 @@ namespace talmeTro
         private void BindData()
         {
             lstKeyword.Items.Clear();
-            IList<KeywordInfo> klist = DataCenter.Keyword.GetKeywords(Constants.KeywordStatus.ALL, CurrentUser.UserId);
+            IList<KeywordInfo> klist = DataCenter.Keyword.GetKeywords(Constants.KeywordStatus.All, CurrentUser.UserId);
 
             // With no keywords, the list and every action button are hidden and only the prompt
             // panel with its add button is left.

@@ -165,7 +165,7 @@ namespace talmeTro
                 Process[] proArray = Process.GetProcessesByName("talmeTro");
                 foreach (Process p in proArray)
                 {
-                    if (p.MainWindowTitle == "telvabex-talmeTro(" + CurrentUser.UserName + ")")
+                    if (p.MainWindowTitle == "爱可罗-talmeTro(" + CurrentUser.UserName + ")")
                     {
                         Close();
                         return;

@@ -21,6 +21,8 @@ using talmeTro.DataModel;
 using talmeTro.Handles;
 using talmeTro.WebService;
 using talmeTro.DataCenter;
+using Constants = talmeTro.DataModel.Constants;
+using Config = talmeTro.Affairs.Config;
 
 namespace talmeTro
 {
@@ -410,7 +412,7 @@ namespace talmeTro
         {
             // The CloseWin setting picks the behaviour: QUIT asks and then closes, and any other
             // value only hides the window to the tray.
-            if (SettingInfo.CloseWin == Constants.CloseWin.QUIT.ToString())
+            if (SettingInfo.CloseWin == ((int)Constants.CloseWin.Exit).ToString())
             {
                 if (Affairs.Message.ShowAskYesNo("您是否要退出程序？ ") == DialogResult.Yes)
                 {
@@ -439,7 +441,7 @@ namespace talmeTro
         {
             // Minimize follows the same setting as close: a normal minimize under QUIT, otherwise
             // hide to the tray.
-            if (SettingInfo.CloseWin == Constants.CloseWin.QUIT.ToString())
+            if (SettingInfo.CloseWin == ((int)Constants.CloseWin.Exit).ToString())
             {
                 WindowState = FormWindowState.Minimized;
             }
@@ -503,7 +505,7 @@ namespace talmeTro
             }
 
             List<string> remoteNames = new List<string>();
-            IList<KeywordInfo> kws = DataCenter.Keyword.GetKeywords(Constants.KeywordStatus.ALL, CurrentUser.UserId);
+            IList<KeywordInfo> kws = DataCenter.Keyword.GetKeywords(Constants.KeywordStatus.All, CurrentUser.UserId);
             foreach (string oneKWstr in kws_remote)
             {
 
@@ -555,7 +557,7 @@ namespace talmeTro
             timeCheckNew.Enabled = true;
             timeCheckNew.Start();
 
-            string url = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + "\\Template\\MainForm.htm";
+            string url = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "Template", "MainForm.htm");
             webBrowser1.Url = new Uri(url);
             // Hands the form and its browser to Handles.MainForm before the page's
             // DocumentCompleted calls on it.

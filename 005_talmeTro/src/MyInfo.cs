@@ -305,8 +305,8 @@ namespace talmeTro
         {
             // Icons load from Template\Image beside the executable; PictureBox.Load throws if a
             // file is missing.
-            pictureBox1.Load(Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location) + "\\Template\\Image\\sina.png");
-            pictureBox2.Load(Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location) + "\\Template\\Image\\qq.png");
+            pictureBox1.Load(Path.Combine(Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location), "Template", "Image", "sina.png"));
+            pictureBox2.Load(Path.Combine(Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location), "Template", "Image", "qq.png"));
             // SetBind runs before SetInfo, so the binding rows are filled even when the profile
             // load fails.
             SetBind();
@@ -357,7 +357,7 @@ namespace talmeTro
                     CurrentUser.UidsinaCanuse = false;
                     CurrentUser.UidsinaPhoto = Config.NoPhoto;
                     this.lblStatusSina.Text = "新浪账号未绑定";
-                    this.picSina.Load(Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location) + "\\Template\\Image\\photo.gif");
+                    this.picSina.Load(Path.Combine(Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location), "Template", "Image", "photo.gif"));
                     btnBindSina.Caption = "绑定";
                     btnSina.Enabled = false;
                 }
@@ -409,7 +409,7 @@ namespace talmeTro
                     CurrentUser.UidqqPhoto = Config.NoPhoto;
                     CurrentUser.UidqqCanuse = false;
                     this.lblStatusQQ.Text = "腾讯账号未绑定";
-                    this.picQQ.Load(Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location) + "\\Template\\Image\\photo.gif");
+                    this.picQQ.Load(Path.Combine(Path.GetDirectoryName(System.Reflection.Assembly.GetExecutingAssembly().Location), "Template", "Image", "photo.gif"));
                     btnBindQQ.Caption = "绑定";
                     btnQQ.Enabled = false;
                 }

@@ -16,6 +16,7 @@ using System.Configuration;
 using talmeTro.Affairs;
 using System.IO;
 using System.Reflection;
+using Constants = talmeTro.DataModel.Constants;
 
 namespace talmeTro
 {
@@ -67,7 +68,7 @@ namespace talmeTro
                             continue;
                         // Example: with FilePath " Foo.dll ", the path becomes the executable's
                         // folder followed by \Tasks\Foo.dll.
-                        string TaskPath = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + "\\Tasks\\" + item.FilePath.Trim();
+                        string TaskPath = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "Tasks", item.FilePath.Trim());
                         if (!System.IO.File.Exists(TaskPath))
                         {
                             Log.Write("找不到文件：" + item.FilePath.ToString());
@@ -108,7 +109,7 @@ namespace talmeTro
                             task.task = item;
                             task.MyTaskManage = TM;
                             task.NewResultCount = MainForm.NewResultCount;
-                            task.accessType = Constants.AccessType.auto;
+                            task.accessType = Constants.AccessType.Database;
                             string max = "";
                             try
                             {

@@ -17,6 +17,7 @@ using talmeTro.Affairs;
 using talmeTro.WeiboServiceSina;
 using talmeTro.WeiboServiceQQ;
 using talmeTro.DataModel;
+using Result = talmeTro.WeiboModel.Result;
 
 namespace talmeTro
 {

@@ -17,6 +17,7 @@ namespace talmeTro {
     using talmeTro.WeiboInterface;
     using talmeTro.WeiboModel;
     using talmeTro.WeiboServiceSina;
+    using Result = talmeTro.WeiboModel.Result;
 
     /// <summary>
     /// Keeps no state of its own beyond the service objects and page sizes chosen in Start.

@@ -14,6 +14,8 @@ using System.Diagnostics;
 using fastJSON;
 using talmeTro.Handles;
 using System.Web;
+using Constants = talmeTro.DataModel.Constants;
+using Result = talmeTro.DataCenter.Result;
 
 namespace talmeTro.Handles
 {
@@ -146,7 +148,7 @@ namespace talmeTro.Handles
         {
             System.Windows.Forms.HtmlElement mykeywords = webBrowser.Document.GetElementById("myKeyList");
 
-            IList<KeywordInfo> kwList = DataCenter.Keyword.GetKeywords(talmeTro.DataModel.Constants.KeywordStatus.Y, CurrentUser.UserId);
+            IList<KeywordInfo> kwList = DataCenter.Keyword.GetKeywords(talmeTro.DataModel.Constants.KeywordStatus.Open, CurrentUser.UserId);
 
             StringBuilder str = new StringBuilder();
 
@@ -247,7 +249,7 @@ namespace talmeTro.Handles
         public static void ListResult()
         {
             int totalCount = 0;
-            IList<ResultInfo> resultList = Result.GetResultsByPage(mf.rows, mf.keyword, CurrentUser.UserId, mf.pageIndex, mf.pageSize, type: mf.type, totalCounts: out totalCount);
+            IList<ResultInfo> resultList = Result.GetResultsByPage(mf.rows, mf.keyword, CurrentUser.UserId, mf.pageIndex, mf.pageSize, type: mf.type, count: ref totalCount);
             StringBuilder str = new StringBuilder();
 
             int i = 0; string type = "";
@@ -372,7 +374,7 @@ namespace talmeTro.Handles
 
                 if (ebtn.Style == null || ebtn.Style == "")
                 {
-                    if (DataCenter.Keyword.GetKeywordCount(Constants.KeywordStatus.Y, CurrentUser.UserId) == 0)
+                    if (DataCenter.Keyword.GetKeywordCount(Constants.KeywordStatus.Open, CurrentUser.UserId) == 0)
                     {
                         Affairs.Message.ShowMessage("您当前没有可用的线索点，请添加后再启动");
                         return;
@@ -483,7 +485,7 @@ namespace talmeTro.Handles
             {
                 mf.StopNotify();
                 ListMyKeywords();
-                if (DataCenter.Keyword.GetKeywordCount(Constants.KeywordStatus.None, CurrentUser.UserId) == 0)
+                if (DataCenter.Keyword.GetKeywordCount(Constants.KeywordStatus.All, CurrentUser.UserId) == 0)
                 {
                     Result.DeleteResultByUserId(CurrentUser.UserId);
                 }
@@ -746,7 +748,7 @@ namespace talmeTro.Handles
 
             if (heSender.Id == "myCareman")
             {
-                Browser f = new Browser();
+                talmeTro.Browser f = new talmeTro.Browser();
                 string url = WebService.Request.RequestUrlBuilder("pages/friend.php", "getMyFriend");
 
                 f.webBrowser1.Url = new Uri(url);
@@ -796,10 +798,10 @@ namespace talmeTro.Handles
         /// <returns></returns>
         public static bool CheckFansDigIsOpen(string plat)
         {
-            string checkText = "爱可罗-挖粉机(" + CurrentUser.UserName + ")-新浪版";
+            string checkText = "telvabex-挖粉机(" + CurrentUser.UserName + ")-新浪版";
             if (plat == "qq")
             {
-                checkText = "爱可罗-挖粉机(" + CurrentUser.UserName + ")-腾讯版";
+                checkText = "telvabex-挖粉机(" + CurrentUser.UserName + ")-腾讯版";
             }
             foreach (Form f in Application.OpenForms)
             {
