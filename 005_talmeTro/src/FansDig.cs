@@ -179,8 +179,8 @@ namespace talmeTro
         /// constructed, so a missing icon file makes construction of the form fail.
         /// timerShowIcon_Tick swaps between these two instances.
         /// </summary>
-        private Icon iconNormal = new Icon(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location)  + "\\Template\\Image\\normal_fans.ico");
-        private Icon iconNotify = new Icon(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + "\\Template\\Image\\notify_fans.ico");
+        private Icon iconNormal = new Icon(Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "Template", "Image", "normal_fans.ico"));
+        private Icon iconNotify = new Icon(Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "Template", "Image", "notify_fans.ico"));
         
         /// <summary>
         /// A fresh task and thread are created on every start; the stop routines poll these thread

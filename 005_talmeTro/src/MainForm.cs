@@ -91,8 +91,8 @@ namespace talmeTro
         /// exact instances, and the startup icon comes from resources instead, so the first blink
         /// tick always switches to iconNotify.
         /// </summary>
-        private Icon iconNormal = new Icon(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + "\\Template\\Image\\normal.ico");
-        private Icon iconNotify = new Icon(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + "\\Template\\Image\\notify.ico");
+        private Icon iconNormal = new Icon(Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "Template", "Image", "normal.ico"));
+        private Icon iconNotify = new Icon(Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "Template", "Image", "notify.ico"));
 
         public MainForm()
         {

@@ -33,7 +33,7 @@ namespace talmeTro.Tests
                 string pic = Path.GetTempFileName();
                 File.WriteAllBytes(pic, new byte[] { 1, 2, 3 });
                 ContentInfo info = new ContentInfo { Content = "发布测试 " + type, Subject = "标题", Link = "http://n/?a=1&b=2", Keyword = "手机", PicUrl = type == "sq" ? pic : "" };
-                Assert.Equal("发布成功!", Content.Publish(info, type));
+                Assert.Equal("发布成功!", WebService.Content.Publish(info, type));
                 Store d = stub.Server.Data;
                 Assert.Equal(sina, d.Statuses.Count(s => s.Plat == "sina" && s.Text == info.Content));
                 Assert.Equal(qq, d.Statuses.Count(s => s.Plat == "qq" && s.Text == info.Content));
@@ -41,7 +41,7 @@ namespace talmeTro.Tests
                 Assert.Equal("http://n/?a=1&b=2", post.Link);
                 Assert.Equal(type == "sq", post.PicUrl != "");
 
-                Assert.Equal("删除成功", Content.Delete(post.Id, post.Cidqq, post.Cidsina));
+                Assert.Equal("删除成功", WebService.Content.Delete(post.Id, post.Cidqq, post.Cidsina));
                 Assert.Empty(d.Posts);
                 Assert.Empty(d.Statuses.Where(s => s.Text == info.Content));
             }
@@ -53,7 +53,7 @@ namespace talmeTro.Tests
             using (Stub stub = Bound())
             {
                 CurrentUser.TokenSina = "expired";
-                Assert.Equal("发布到微博平台失败 ", Content.Publish(new ContentInfo { Content = "x", PicUrl = "" }, "s"));
+                Assert.Equal("发布到微博平台失败 ", WebService.Content.Publish(new ContentInfo { Content = "x", PicUrl = "" }, "s"));
                 Assert.Empty(stub.Server.Data.Posts);
             }
         }

@@ -1,0 +1,68 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Windows.Forms;
+using Xunit;
+
+namespace talmeTro.Tests
+{
+    /// <summary>Drives the program's windows as a user would, through their pages and controls.</summary>
+    static class App
+    {
+        public static T Find<T>(Control root) where T : Control
+        {
+            return All(root).OfType<T>().FirstOrDefault();
+        }
+
+        public static IEnumerable<Control> All(Control root)
+        {
+            foreach (Control c in root.Controls)
+            {
+                yield return c;
+                foreach (Control d in All(c)) yield return d;
+            }
+        }
+
+        public static HtmlElement Named(WebBrowser wb, string name)
+        {
+            return wb.Document.All.Cast<HtmlElement>().FirstOrDefault(h => h.Name == name || h.Id == name);
+        }
+
+        /// <summary>Answers the next modal window of type T with the given action, from a timer.</summary>
+        public static void OnOpen<T>(Func<T, bool> act) where T : Form
+        {
+            Timer t = new Timer { Interval = 50 };
+            t.Tick += delegate
+            {
+                T f = Application.OpenForms.OfType<T>().FirstOrDefault();
+                if (f != null && act(f)) t.Dispose();
+            };
+            t.Start();
+        }
+
+        /// <summary>Signs in through the Login page that MainForm_Load opens, and waits for the main page.</summary>
+        public static MainForm Start(string user, string password)
+        {
+            Environment.SetEnvironmentVariable("MONO_BROWSER_ENGINE", "webkit");
+            OnOpen<Login>(login =>
+            {
+                WebBrowser wb = Find<WebBrowser>(login);
+                if (wb.Document == null || Named(wb, "username") == null) return false;
+                Named(wb, "username").SetAttribute("value", user);
+                Named(wb, "password").SetAttribute("value", password);
+                Named(wb, "btnLogin").RaiseEvent("click");
+                return true;
+            });
+            MainForm main = new MainForm();
+            main.Show();
+            Assert.True(EngineTests.Wait(() => main.Visible && Handles.MainForm.webBrowser != null && Handles.MainForm.webBrowser.Document != null && Named(Handles.MainForm.webBrowser, "myName").InnerText != ""));
+            return main;
+        }
+
+        public static void Close(MainForm main)
+        {
+            Task.TM.IsStop = true;
+            main.Dispose();
+        }
+    }
+}

@@ -1,0 +1,58 @@
+using System.Linq;
+using System.Windows.Forms;
+using talmeTro.DataModel;
+using talmeTro.DataModel.Constants;
+using Xunit;
+using DC = talmeTro.DataCenter;
+
+namespace talmeTro.Tests
+{
+    [Collection("stub")]
+    public class MainWindowTests
+    {
+        [Fact]
+        public void Sign_in_syncs_keywords_and_fills_the_main_page()
+        {
+            using (Stub stub = new Stub())
+            {
+                DC.User.AddUser(new UserInfo { UserId = 1, UserName = "demo", Photo = "" });
+                CurrentUser.UserId = 1;
+                DC.Keyword.AddKeyword(new KeywordInfo { Name = "本地独有", Status = 1, UserId = 1 });
+                MainForm main = App.Start("demo", "demo");
+                try
+                {
+                    Assert.Equal("爱可罗-talmeTro(demo)", main.Text);
+                    Assert.Equal(new[] { "手机", "新能源" }, DC.Keyword.GetKeywords(KeywordStatus.All, 1).Select(k => k.Name).OrderBy(n => n));
+                    WebBrowser wb = Handles.MainForm.webBrowser;
+                    Assert.Equal("demo", wb.Document.GetElementById("myName").InnerText);
+                    Assert.Contains("n=\"手机\"", wb.Document.GetElementById("myKeyList").InnerHtml + wb.Document.GetElementById("keywordList").InnerHtml);
+                    Assert.Contains("topword", wb.Document.GetElementById("topwordList").InnerHtml);
+                    Assert.Contains("userphoto", wb.Document.GetElementById("manlist").InnerHtml);
+                    Assert.Equal("1", SettingInfo.CloseWin);
+                }
+                finally
+                {
+                    App.Close(main);
+                }
+            }
+        }
+
+        [Fact]
+        public void Login_data_fills_the_user_and_creates_settings()
+        {
+            int uid = TestEnv.NewUser();
+            Assert.True(Login.SetMemberLoginData("{\"UserId\":" + uid + ",\"UserName\":\"张三\",\"Tokensina\":\"t\",\"TokensinaDate\":\"2099-01-01\",\"Uidsina\":\"9\",\"Rank\":2}"));
+            Assert.Equal("张三", CurrentUser.UserName);
+            Assert.Equal("", CurrentUser.Uidqq);
+            Assert.True(CurrentUser.UidsinaCanuse);
+            Assert.False(CurrentUser.UidqqCanuse);
+            Assert.Equal("张三", DC.User.GetUser(uid).UserName);
+            SettingInfo.CloseWin = "2";
+            DC.Setting.SetMySetting(uid);
+            Assert.True(Login.SetMemberLoginData("{\"UserId\":" + uid + ",\"UserName\":\"张三\"}"));
+            Assert.Equal("2", SettingInfo.CloseWin);
+            Assert.False(Login.SetMemberLoginData("{\"UserName\":\"无号\"}"));
+            Assert.False(Login.SetMemberLoginData("not json"));
+        }
+    }
+}
