@@ -53,11 +53,11 @@ namespace talmeTro.Affairs
         }
 
         /// <summary>
-        /// 去掉空白、换行和引号
+        /// 去掉空白、换行和引号，并还原HTML转义（如链接中的&amp;amp;）
         /// </summary>
         public static string RemoveMoreChar(string text)
         {
-            return Regex.Replace(text ?? "", "[\\s\"']", "");
+            return HttpUtility.HtmlDecode(Regex.Replace(text ?? "", "[\\s\"']", ""));
         }
 
         /// <summary>

@@ -17,10 +17,10 @@ namespace talmeTro.Tests
         }
 
         /// <summary>Pumps messages until the condition holds or ten seconds pass.</summary>
-        public static bool Wait(Func<bool> done)
+        public static bool Wait(Func<bool> done, int ms = 10000)
         {
             Stopwatch w = Stopwatch.StartNew();
-            while (!done() && w.ElapsedMilliseconds < 10000)
+            while (!done() && w.ElapsedMilliseconds < ms)
             {
                 Application.DoEvents();
                 System.Threading.Thread.Sleep(10);

@@ -16,6 +16,9 @@ namespace talmeTro.Tests
 
         public Stub()
         {
+            // In the test host's AppDomain, Mono stops reading appSettings once a web request has
+            // been made; the data layer reads its setting first, as the program does at start.
+            DataCenter.User.GetUsers();
             TcpListener l = new TcpListener(IPAddress.Loopback, 0);
             l.Start();
             int port = ((IPEndPoint)l.LocalEndpoint).Port;
@@ -28,15 +31,11 @@ namespace talmeTro.Tests
         /// <summary>Signs in through the login page and returns its #logininfo JSON.</summary>
         public string SignIn(string user, string password)
         {
-            using (WebClient wc = new WebClient())
-            {
-                wc.Encoding = System.Text.Encoding.UTF8;
-                string page = wc.DownloadString(Affairs.Config.WebSiteUrl + "pages/login.php?username=" + HttpUtility.UrlEncode(user) + "&password=" + password);
-                string json = HttpUtility.HtmlDecode(Regex.Match(page, "id=\"logininfo\"[^>]*>([^<]*)<").Groups[1].Value);
-                CurrentUser.UserId = int.Parse(Regex.Match(json, "\"UserId\":(\\d+)").Groups[1].Value);
-                CurrentUser.Skey = Regex.Match(json, "\"Skey\":\"(\\w+)\"").Groups[1].Value;
-                return json;
-            }
+            string page = WebService.Request.RequestByGet(Affairs.Config.WebSiteUrl + "pages/login.php?username=" + HttpUtility.UrlEncode(user) + "&password=" + password);
+            string json = HttpUtility.HtmlDecode(Regex.Match(page, "id=\"logininfo\"[^>]*>([^<]*)<").Groups[1].Value);
+            CurrentUser.UserId = int.Parse(Regex.Match(json, "\"UserId\":(\\d+)").Groups[1].Value);
+            CurrentUser.Skey = Regex.Match(json, "\"Skey\":\"(\\w+)\"").Groups[1].Value;
+            return json;
         }
 
         public void Dispose()

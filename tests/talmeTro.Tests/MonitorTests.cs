@@ -1,0 +1,68 @@
+using System;
+using System.Linq;
+using System.Threading;
+using talmeTro.DataModel;
+using talmeTro.DataModel.Constants;
+using Xunit;
+using DC = talmeTro.DataCenter;
+
+namespace talmeTro.Tests
+{
+    [Collection("stub")]
+    public class MonitorTests
+    {
+        [Fact]
+        public void Loop_runs_both_plugins_saves_new_results_once_and_stops()
+        {
+            using (Stub stub = new Stub())
+            {
+                stub.SignIn("demo", "demo");
+                int uid = TestEnv.NewUser();
+                foreach (TargetInfo t in DC.Target.GetNewTargets())
+                    if (!DC.Target.GetTargets().Any(x => x.Id == t.Id)) DC.Target.AddTarget(t);
+                Assert.True(new WebService.CatchRule().SetCatchRule());
+                DC.Keyword.AddKeyword(new KeywordInfo { Name = "手机", Status = 1, UserId = uid });
+                int notices = 0;
+                HasNewCountDelegate count = delegate { Interlocked.Increment(ref notices); };
+                MainForm.NewResultCount.HasNewCountDelegate += count;
+                Task.TM.IsStop = false;
+                MainForm main = new MainForm();
+                IntPtr handle = main.Handle;
+                System.Windows.Forms.Label scans = (System.Windows.Forms.Label)main.Controls.Find("lblScanCount", true).Single();
+                Thread loop = new Thread(new Task(main).Start);
+                loop.Start();
+                try
+                {
+                    int total = 0;
+                    // the second pass starts a period after the first, whose tasks are done by then
+                    Assert.True(EngineTests.Wait(() => int.Parse(scans.Text) >= 3, 20000));
+                    DC.Result.GetResultsByPage(0, "手机", uid, 1, 50, TargetType.NEWS, ref total);
+                    Assert.InRange(total, 3, 6);
+                    // and over the same pages it saves nothing new
+                    int firstCount = total;
+                    EngineTests.Wait(() => false, 2000);
+                    var all = DC.Result.GetResultsByPage(0, "手机", uid, 1, 50, "", ref total);
+                    Assert.Equal(firstCount, total);
+
+                    // both plug-ins find the same three items; the exists check keeps most repeats out
+                    Assert.Equal(3, all.Select(r => r.Subject).Distinct().Count());
+                    ResultInfo first = all.First(r => r.Subject == "国产手机新品发布 续航大幅提升");
+                    Assert.Equal("新华网", first.Source);
+                    Assert.Equal(TargetType.NEWS, first.Type);
+                    Assert.Equal("http://news.example.com/a/1001.html?from=search&id=1", first.Link);
+                    Assert.StartsWith("2026-12-17", first.NewsDate);
+                    Assert.Equal(all.Count, DC.Keyword.GetKeywords(KeywordStatus.All, uid).Single().NewCount);
+                    Assert.InRange(notices, 1, 2);
+                    Assert.All(DC.Task.GetTasks(uid), t => Assert.NotEqual("", t.Last));
+                }
+                finally
+                {
+                    Task.TM.IsStop = true;
+                    MainForm.NewResultCount.HasNewCountDelegate -= count;
+                }
+                // the loop sees IsStop after its current period
+                Assert.True(loop.Join(15000));
+            }
+        }
+    }
+}
