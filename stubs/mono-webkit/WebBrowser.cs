@@ -24,6 +24,7 @@ namespace Mono.WebKit
         private Control host;
         private readonly List<string> history = new List<string>();
         private int loadCount;
+        private bool loaded;
         internal Document document;
 
         public bool Load(IntPtr handle, int width, int height)
@@ -67,7 +68,16 @@ namespace Mono.WebKit
 
         public bool Forward() { return false; }
         public void Home() { Go("about:blank"); }
-        public void Reload() { Go(document.Url); }
+        /// <summary>
+        /// Mono's Control.Refresh walks into child controls, so every repaint of a window reaches
+        /// WebBrowser.Refresh, which drops its document until the load finishes again. An engine
+        /// that paints nothing keeps the page as it is and finishes the load at once.
+        /// </summary>
+        public void Reload()
+        {
+            if (loaded && LoadFinished != null) LoadFinished(this, new LoadFinishedEventArgs(document.Url));
+        }
+
         public void Reload(ReloadOption option) { Reload(); }
         public void Stop() { Interlocked.Increment(ref loadCount); }
         public void Go(int index) { Go(index, true); }
@@ -89,6 +99,7 @@ namespace Mono.WebKit
         private void Show(string url, Func<string> fetch)
         {
             int load = Interlocked.Increment(ref loadCount);
+            loaded = false;
             Invoke(delegate { if (LoadStarted != null) LoadStarted(this, new LoadStartedEventArgs(url, "")); });
             ThreadPool.QueueUserWorkItem(delegate
             {
@@ -106,6 +117,7 @@ namespace Mono.WebKit
                     if (load != loadCount) return;
                     document = new Document(this, html, url);
                     history.Add(url);
+                    loaded = true;
                     if (LoadCommited != null) LoadCommited(this, new LoadCommitedEventArgs(url));
                     if (ProgressChanged != null) ProgressChanged(this, new ProgressChangedEventArgs(100, 100));
                     if (LoadFinished != null) LoadFinished(this, new LoadFinishedEventArgs(url));

@@ -66,3 +66,38 @@ namespace talmeTro.Tests
         }
     }
 }
+
+namespace talmeTro.Tests
+{
+    /// <summary>Answers the program's message boxes and keeps their texts.</summary>
+    sealed class Boxes : IDisposable
+    {
+        public readonly List<string> Texts = new List<string>();
+        private readonly Timer timer = new Timer { Interval = 30 };
+
+        public Boxes(DialogResult reply = DialogResult.OK)
+        {
+            timer.Tick += delegate
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm" && f.Visible).ToList())
+                {
+                    Texts.Add((string)f.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(f));
+                    f.DialogResult = reply;
+                }
+            };
+            timer.Start();
+        }
+
+        /// <summary>Clicks a control the way a mouse click reaches it: through OnClick.</summary>
+        public static void Click(Control c)
+        {
+            typeof(Control).GetMethod("OnClick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(c, new object[] { EventArgs.Empty });
+            Application.DoEvents();
+        }
+
+        public void Dispose()
+        {
+            timer.Dispose();
+        }
+    }
+}
