@@ -645,7 +645,7 @@ namespace talmeTro
                 Point pt = Cursor.Position;
                 Point mpt = new Point(pt.X, Cursor.Position.Y);
                 Rectangle rect = new Rectangle(this.Left, this.Top, this.Left + this.Width, this.Top + this.Height);
-                bool b = PtInRect(ref rect, mpt);
+                bool b = Rectangle.FromLTRB(rect.X, rect.Y, rect.Width, rect.Height).Contains(mpt);
                 if (b)
                 {
                     //在上边界处

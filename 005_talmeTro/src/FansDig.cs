@@ -223,6 +223,7 @@ namespace talmeTro
                 System.Net.WebRequest req = System.Net.WebRequest.Create(info.Photo);
                 System.Net.WebResponse res = req.GetResponse();
                 picBoxMyPhoto.Image = System.Drawing.Image.FromStream(res.GetResponseStream());
+                res.Close();
             }
             catch
             {
@@ -449,6 +450,7 @@ namespace talmeTro
                     System.Net.WebRequest req = System.Net.WebRequest.Create(tagert.profile_image_url);
                     System.Net.WebResponse res = req.GetResponse();
                     picBoxTargetImage.Image = System.Drawing.Image.FromStream(res.GetResponseStream());
+                    res.Close();
                     picBoxTargetImage.Visible = true;
                 }
                 catch

@@ -196,6 +196,7 @@ namespace talmeTro
                 WebRequest request = WebRequest.Create(info.Photo);
                 WebResponse response = request.GetResponse();
                 picBox.Image = Image.FromStream(response.GetResponseStream());
+                response.Close();
             }
             catch
             {
@@ -227,6 +228,7 @@ namespace talmeTro
                     WebRequest request = WebRequest.Create(CurrentUser.UidsinaPhoto);
                     WebResponse response = request.GetResponse();
                     picSina.Image = Image.FromStream(response.GetResponseStream());
+                    response.Close();
                 }
             }
             catch
@@ -239,6 +241,7 @@ namespace talmeTro
                      WebRequest request = WebRequest.Create(CurrentUser.UidqqPhoto);
                      WebResponse response = request.GetResponse();
                      picQQ.Image = Image.FromStream(response.GetResponseStream());
+                     response.Close();
                  }
              }
              catch

@@ -21,6 +21,7 @@ namespace Mono.WebKit
 {
     public class WebBrowser : IWebBrowser, INavigation
     {
+        private SynchronizationContext ui;
         private Control host;
         private readonly List<string> history = new List<string>();
         private int loadCount;
@@ -29,12 +30,13 @@ namespace Mono.WebKit
 
         public bool Load(IntPtr handle, int width, int height)
         {
+            ui = SynchronizationContext.Current ?? new WindowsFormsSynchronizationContext();
             host = Control.FromHandle(handle);
             document = new Document(this, "<html><head></head><body></body></html>", "about:blank");
             return true;
         }
 
-        public bool Initialized { get { return host != null; } }
+        public bool Initialized { get { return ui != null; } }
         public IWindow Window { get { return new Window(this); } }
         public IDocument Document { get { return document; } }
         public bool Offline { get; set; }
@@ -100,7 +102,6 @@ namespace Mono.WebKit
         {
             int load = Interlocked.Increment(ref loadCount);
             loaded = false;
-            Invoke(delegate { if (LoadStarted != null) LoadStarted(this, new LoadStartedEventArgs(url, "")); });
             ThreadPool.QueueUserWorkItem(delegate
             {
                 string html;
@@ -115,6 +116,9 @@ namespace Mono.WebKit
                 Invoke(delegate
                 {
                     if (load != loadCount) return;
+                    // SWF drops its document on LoadStarted; raised here, the old page stays
+                    // readable until the new one replaces it, as a browser keeps it
+                    if (LoadStarted != null) LoadStarted(this, new LoadStartedEventArgs(url, ""));
                     document = new Document(this, html, url);
                     history.Add(url);
                     loaded = true;
@@ -125,19 +129,10 @@ namespace Mono.WebKit
             });
         }
 
+        /// <summary>在界面线程上执行</summary>
         private void Invoke(MethodInvoker work)
         {
-            if (host != null && host.IsHandleCreated && !host.IsDisposed)
-            {
-                try
-                {
-                    host.BeginInvoke(work);
-                    return;
-                }
-                catch (InvalidOperationException)
-                {
-                }
-            }
+            ui.Post(delegate { if (host == null || !host.IsDisposed) work(); }, null);
         }
 
         private static string Fetch(ref string url, string form)

@@ -29,7 +29,7 @@ namespace talmeTro.StubServer
             Dictionary<string, object> d = new Dictionary<string, object>
             {
                 { "id", long.Parse(w.Uid) }, { "idstr", w.Uid }, { "screen_name", w.Name }, { "name", w.Name }, { "location", w.Location },
-                { "profile_image_url", w.Photo == "" ? "http://tp2.sinaimg.cn/" + w.Uid + "/50/0/1" : w.Photo },
+                { "profile_image_url", w.Photo == "" ? "http://tp2.sinaimg.cn/" + w.Uid + "/50/0/1" : Url(w.Photo) },
                 { "gender", w.Gender }, { "followers_count", Data.Followers("sina", w).Count() }, { "friends_count", w.Follows.Count },
                 { "statuses_count", w.Statuses }, { "verified", w.Verified },
                 { "follow_me", me != null && w.Follows.Contains(me.Uid) }, { "following", me != null && me.Follows.Contains(w.Uid) }
@@ -140,7 +140,7 @@ namespace talmeTro.StubServer
             if (DateTime.TryParse(w.LastPost, out last)) tweets.Add(new { timestamp = (long)(last.ToUniversalTime() - new DateTime(1970, 1, 1)).TotalSeconds });
             return new Dictionary<string, object>
             {
-                { "openid", w.Uid }, { "name", w.Uid }, { "nick", w.Name }, { "head", w.Photo }, { "location", w.Location },
+                { "openid", w.Uid }, { "name", w.Uid }, { "nick", w.Name }, { "head", Url(w.Photo) }, { "location", w.Location },
                 { "sex", w.Gender == "m" ? 1 : w.Gender == "f" ? 2 : 0 }, { "fansnum", Data.Followers("qq", w).Count() }, { "idolnum", w.Follows.Count },
                 { "tweetnum", w.Statuses }, { "isvip", w.Verified ? 1 : 0 }, { "isfans", me != null && w.Follows.Contains(me.Uid) }, { "isidol", me != null && me.Follows.Contains(w.Uid) },
                 { "tweetinfo", tweets }

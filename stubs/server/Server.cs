@@ -83,6 +83,7 @@ namespace talmeTro.StubServer
             public string Body = "";
             public string Type = "text/plain";
             public Encoding Enc = Encoding.UTF8;
+            public byte[] Bytes;
         }
 
         private void Handle(HttpListenerContext ctx)
@@ -102,9 +103,9 @@ namespace talmeTro.StubServer
             }
             try
             {
-                byte[] b = a.Enc.GetBytes(a.Body);
+                byte[] b = a.Bytes ?? a.Enc.GetBytes(a.Body);
                 ctx.Response.StatusCode = a.Status;
-                ctx.Response.ContentType = a.Type + "; charset=" + a.Enc.WebName;
+                ctx.Response.ContentType = a.Bytes != null ? a.Type : a.Type + "; charset=" + a.Enc.WebName;
                 ctx.Response.ContentLength64 = b.Length;
                 ctx.Response.OutputStream.Write(b, 0, b.Length);
                 ctx.Response.Close();
@@ -168,6 +169,7 @@ namespace talmeTro.StubServer
                 }
                 return new Answer { Status = 404, Body = "no such site" };
             }
+            if (c.Path.StartsWith("images/") || c.Path.StartsWith("pics/")) return Picture(c.Path);
             if (c.Path == "pages/login.php") return LoginPage(c);
             if (c.Path == "pages/neterror.php") return Html("网络错误", "<p>网络连接失败，请检查网络后重试。</p>");
             if (c.Path == "datas/version.php") return Text(VersionCheck(c));
@@ -320,7 +322,7 @@ namespace talmeTro.StubServer
 
         private string UserLinks(IEnumerable<User> users)
         {
-            return string.Concat(users.Select(u => "<div class=\"man\"><a name=\"userphoto\" uid=\"" + u.UserId + "\" href=\"#\"><img src=\"" + H(u.Photo) + "\"/></a><a name=\"userdetail\" uid=\"" + u.UserId + "\" username=\"" + H(u.UserName) + "\" href=\"#\">" + H(u.UserName) + "</a></div>"));
+            return string.Concat(users.Select(u => "<div class=\"man\"><a name=\"userphoto\" uid=\"" + u.UserId + "\" href=\"#\"><img src=\"" + H(Url(u.Photo)) + "\"/></a><a name=\"userdetail\" uid=\"" + u.UserId + "\" username=\"" + H(u.UserName) + "\" href=\"#\">" + H(u.UserName) + "</a></div>"));
         }
 
         /// <summary>登录信息：程序读取的全部字段</summary>
@@ -331,14 +333,14 @@ namespace talmeTro.StubServer
             string tokenDate = DateTime.Now.AddDays(30).ToString("yyyy-MM-dd HH:mm:ss");
             return new Dictionary<string, object>
             {
-                { "UserId", u.UserId }, { "UserName", u.UserName }, { "Photo", u.Photo }, { "City", u.City }, { "Sex", u.Sex },
+                { "UserId", u.UserId }, { "UserName", u.UserName }, { "Photo", Url(u.Photo) }, { "City", u.City }, { "Sex", u.Sex },
                 { "KwCount", u.Keywords.Count }, { "LimitCount", u.LimitCount }, { "NewMsg", Data.Messages.Count(m => m.To == u.UserId && !m.Read) },
                 { "InviteCode", u.InviteCode }, { "Skey", u.Skey }, { "PostKey", "" }, { "Rank", u.Rank }, { "Expiration", u.Expiration },
                 { "PayQQ", u.PayQQ }, { "MainPush", 0 }, { "Role", u.Role }, { "PushLink", "" }, { "AdText", "爱可罗" }, { "AdLink", Base },
                 { "HotRows", 10 }, { "UserRows", 8 },
-                { "Uidsina", s == null ? "" : s.Uid }, { "UidsinaName", s == null ? "" : s.Name }, { "UidsinaPhoto", s == null ? "" : s.Photo },
+                { "Uidsina", s == null ? "" : s.Uid }, { "UidsinaName", s == null ? "" : s.Name }, { "UidsinaPhoto", s == null ? "" : Url(s.Photo) },
                 { "Tokensina", s == null ? "" : s.Token }, { "TokensinaDate", s == null ? "" : tokenDate },
-                { "Uidqq", q == null ? "" : q.Uid }, { "UidqqName", q == null ? "" : q.Name }, { "UidqqPhoto", q == null ? "" : q.Photo },
+                { "Uidqq", q == null ? "" : q.Uid }, { "UidqqName", q == null ? "" : q.Name }, { "UidqqPhoto", q == null ? "" : Url(q.Photo) },
                 { "Tokenqq", q == null ? "" : q.Token }, { "TokenqqDate", q == null ? "" : tokenDate }
             };
         }
@@ -353,9 +355,31 @@ namespace talmeTro.StubServer
             return Html("登录成功", "<p>登录成功</p><div id=\"logininfo\" style=\"display:none\">" + H(JsonConvert.SerializeObject(LoginInfo(u))) + "</div>");
         }
 
+        private readonly Dictionary<string, byte[]> pics = new Dictionary<string, byte[]>();
+
+        /// <summary>上传的图片按路径保存；头像等images/下的图片是一张小的GIF</summary>
         private string SavePic(byte[] data)
         {
-            return Base + "pics/" + Data.NewId() + ".png";
+            string path = "pics/" + Data.NewId() + ".png";
+            pics[path] = data;
+            return Base + path;
+        }
+
+        private Answer Picture(string path)
+        {
+            byte[] data;
+            if (!pics.TryGetValue(path, out data))
+            {
+                if (path.StartsWith("pics/")) return new Answer { Status = 404, Body = "not found" };
+                data = Convert.FromBase64String("R0lGODlhAQABAIAAAC1sov///yH5BAAAAAAALAAAAAABAAEAAAICRAEAOw==");
+            }
+            return new Answer { Bytes = data, Type = path.EndsWith(".gif") ? "image/gif" : "image/png" };
+        }
+
+        /// <summary>种子数据中的相对图片地址放在本服务器上</summary>
+        private string Url(string photo)
+        {
+            return photo == "" || photo.StartsWith("http") ? photo : Base + photo;
         }
     }
 }

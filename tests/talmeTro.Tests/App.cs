@@ -43,7 +43,6 @@ namespace talmeTro.Tests
         /// <summary>Signs in through the Login page that MainForm_Load opens, and waits for the main page.</summary>
         public static MainForm Start(string user, string password)
         {
-            Environment.SetEnvironmentVariable("MONO_BROWSER_ENGINE", "webkit");
             OnOpen<Login>(login =>
             {
                 WebBrowser wb = Find<WebBrowser>(login);

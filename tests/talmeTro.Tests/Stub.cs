@@ -19,6 +19,8 @@ namespace talmeTro.Tests
             // In the test host's AppDomain, Mono stops reading appSettings once a web request has
             // been made; the data layer reads its setting first, as the program does at start.
             DataCenter.User.GetUsers();
+            // pages load through the engine stand-in
+            Environment.SetEnvironmentVariable("MONO_BROWSER_ENGINE", "webkit");
             TcpListener l = new TcpListener(IPAddress.Loopback, 0);
             l.Start();
             int port = ((IPEndPoint)l.LocalEndpoint).Port;
@@ -26,6 +28,10 @@ namespace talmeTro.Tests
             Server = Server.Start(port, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "seed.json"));
             Affairs.Config.WebSiteUrl = "http://127.0.0.1:" + port + "/";
             Affairs.Config.OutsideUrl = Affairs.Config.WebSiteUrl + "out/";
+            Affairs.Config.NetErrorUrl = Affairs.Config.WebSiteUrl + "pages/neterror.php";
+            Affairs.Config.VipUrl = Affairs.Config.WebSiteUrl + "pages/viprank.php";
+            Affairs.Config.BindUrl = Affairs.Config.WebSiteUrl + "pages/bind.php";
+            Affairs.Config.NoPhoto = Affairs.Config.WebSiteUrl + "images/nophoto.gif";
         }
 
         /// <summary>Signs in through the login page and returns its #logininfo JSON.</summary>

@@ -1,0 +1,129 @@
+using System.Linq;
+using System.Windows.Forms;
+using talmeTro.DataModel;
+using talmeTro.StubServer;
+using Xunit;
+
+namespace talmeTro.Tests
+{
+    [Collection("stub")]
+    public class PostingTests
+    {
+        /// <summary>Signs in as demo through Login's data, with the given accounts bound on the server.</summary>
+        static Stub SignedIn(bool sina, bool qq)
+        {
+            Stub stub = new Stub();
+            User demo = stub.Server.Data.FindUser(1);
+            demo.Sina = sina ? "1000000001" : "";
+            demo.QQ = qq ? "qq0001" : "";
+            Assert.True(Login.SetMemberLoginData(stub.SignIn("demo", "demo")));
+            return stub;
+        }
+
+        static Control Named(Control f, string name)
+        {
+            return f.Controls.Find(name, true).Single();
+        }
+
+        [Fact]
+        public void Bind_gate_and_binding_through_MyInfo()
+        {
+            using (Stub stub = SignedIn(false, false))
+            using (Boxes boxes = new Boxes())
+            {
+                CurrentUser.Uidsina = "1000000001";
+                App.OnOpen<MyInfo>(f => { f.Close(); return true; });
+                Assert.False(BindWeibo.CheckBindInfo());
+                Assert.Equal("您绑定的 新浪微博账号 授权已过期，请重新授权", boxes.Texts.Last());
+                CurrentUser.Uidsina = "";
+
+                using (MyInfo info = new MyInfo())
+                {
+                    info.Show();
+                    Boxes.Click(Named(info, "btnBindSina"));
+                    Assert.True(EngineTests.Wait(() => boxes.Texts.Last().StartsWith("绑定成功")));
+                    Boxes.Click(Named(info, "btnBindQQ"));
+                    Assert.True(EngineTests.Wait(() => boxes.Texts.Last().StartsWith("授权成功") || boxes.Texts.Last().StartsWith("绑定成功，您以后可以直接用 腾讯")));
+                }
+                Assert.True(CurrentUser.UidsinaCanuse && CurrentUser.UidqqCanuse);
+                Assert.Equal("qq0001", stub.Server.Data.FindUser(1).QQ);
+                Assert.True(BindWeibo.CheckBindInfo());
+            }
+        }
+
+        [Theory]
+        [InlineData(true, false, 1, 0)]
+        [InlineData(false, true, 0, 1)]
+        [InlineData(true, true, 1, 1)]
+        public void Quick_post_goes_to_the_checked_platforms(bool sina, bool qq, int toSina, int toQQ)
+        {
+            using (Stub stub = SignedIn(sina, qq))
+            using (ContentQuick f = new ContentQuick())
+            {
+                f.Show();
+                Named(f, "txtContent").Text = "快速发布 #手机# 测试";
+                Boxes.Click(Named(f, "btnPublish"));
+                Store d = stub.Server.Data;
+                Assert.True(EngineTests.Wait(() => d.Posts.Count == 1 && Named(f, "btnPublish").Enabled));
+                Assert.Equal(toSina, d.Statuses.Count(s => s.Plat == "sina" && s.Text == "快速发布 #手机# 测试"));
+                Assert.Equal(toQQ, d.Statuses.Count(s => s.Plat == "qq" && s.Text == "快速发布 #手机# 测试"));
+                Assert.Equal("手机", d.Posts.Single().Keyword);
+            }
+        }
+
+        [Fact]
+        public void Long_text_goes_out_as_a_picture()
+        {
+            using (Stub stub = SignedIn(true, false))
+            using (ContentQuick f = new ContentQuick())
+            {
+                f.Show();
+                string text = string.Concat(Enumerable.Repeat("新能源汽车销量再创新高。", 20));
+                Named(f, "txtContent").Text = text;
+                Boxes.Click(Named(f, "btnPublish"));
+                Store d = stub.Server.Data;
+                Assert.True(EngineTests.Wait(() => d.Statuses.Any(s => s.Plat == "sina")));
+                WStatus status = d.Statuses.Single(s => s.Plat == "sina");
+                Assert.Equal(text.Substring(0, 100) + "... 长微博内容见图：", status.Text);
+                Assert.NotEqual("", status.Pic);
+            }
+        }
+
+        [Fact]
+        public void Profile_saves_and_a_result_posts_from_Content()
+        {
+            using (Stub stub = SignedIn(true, true))
+            using (Boxes boxes = new Boxes())
+            {
+                using (MyInfo info = new MyInfo())
+                {
+                    info.Show();
+                    Boxes.Click(Named(info, "btnSina"));
+                    Assert.Equal("小明", Named(info, "txtUserName").Text);
+                    Named(info, "txtCity").Text = "上海";
+                    ((ComboBox)Named(info, "cboSex")).Text = "女";
+                    Boxes.Click(Named(info, "btnSave"));
+                    Assert.Equal("修改成功 ", boxes.Texts.Last());
+                }
+                CurrentUser.UserName = "";
+                Assert.True(WebService.Member.GetMyInfo());
+                Assert.Equal("小明", CurrentUser.UserName);
+                Assert.Equal("f", CurrentUser.Sex);
+                Assert.Equal("上海", stub.Server.Data.FindUser(1).City);
+
+                using (Content c = new Content())
+                {
+                    c.txtLink1.Text = "http://news.example.com/a/1003.html?x=1&y=2";
+                    c.txtTitle.Text = "新能源汽车销量再创新高";
+                    c.txtKeyword.Text = "新能源";
+                    c.Show();
+                    Boxes.Click(Named(c, "btnPublish"));
+                    Assert.Equal("发布成功!", boxes.Texts.Last());
+                }
+                Post post = stub.Server.Data.Posts.Single();
+                Assert.Equal("http://news.example.com/a/1003.html?x=1&y=2", post.Link);
+                Assert.Equal(2, stub.Server.Data.Statuses.Count(s => s.Text.Contains("新能源汽车销量再创新高")));
+            }
+        }
+    }
+}
