@@ -30,7 +30,7 @@ namespace talmeTro.StubServer
             {
                 { "id", long.Parse(w.Uid) }, { "idstr", w.Uid }, { "screen_name", w.Name }, { "name", w.Name }, { "location", w.Location },
                 { "profile_image_url", w.Photo == "" ? "http://tp2.sinaimg.cn/" + w.Uid + "/50/0/1" : Url(w.Photo) },
-                { "gender", w.Gender }, { "followers_count", Data.Followers("sina", w).Count() }, { "friends_count", w.Follows.Count },
+                { "gender", w.Gender }, { "followers_count", Data.Followers("sina", w).Count() + w.ExtraFollowers }, { "friends_count", w.Follows.Count },
                 { "statuses_count", w.Statuses }, { "verified", w.Verified },
                 { "follow_me", me != null && w.Follows.Contains(me.Uid) }, { "following", me != null && me.Follows.Contains(w.Uid) }
             };
@@ -62,7 +62,7 @@ namespace talmeTro.StubServer
                     return who == null ? SinaError(20003, "User does not exists!") : Json(SinaUser(who, me));
                 case "2/users/counts.json":
                     return Json(c["uids"].Split(',').Select(u => FindAccount("sina", u, "")).Where(w => w != null)
-                        .Select(w => new { id = long.Parse(w.Uid), followers_count = Data.Followers("sina", w).Count(), friends_count = w.Follows.Count, statuses_count = w.Statuses }));
+                        .Select(w => new { id = long.Parse(w.Uid), followers_count = Data.Followers("sina", w).Count() + w.ExtraFollowers, friends_count = w.Follows.Count, statuses_count = w.Statuses }));
                 case "2/friendships/friends/ids.json":
                 case "2/friendships/followers/ids.json":
                 case "2/friendships/friends.json":
@@ -141,7 +141,7 @@ namespace talmeTro.StubServer
             return new Dictionary<string, object>
             {
                 { "openid", w.Uid }, { "name", w.Uid }, { "nick", w.Name }, { "head", Url(w.Photo) }, { "location", w.Location },
-                { "sex", w.Gender == "m" ? 1 : w.Gender == "f" ? 2 : 0 }, { "fansnum", Data.Followers("qq", w).Count() }, { "idolnum", w.Follows.Count },
+                { "sex", w.Gender == "m" ? 1 : w.Gender == "f" ? 2 : 0 }, { "fansnum", Data.Followers("qq", w).Count() + w.ExtraFollowers }, { "idolnum", w.Follows.Count },
                 { "tweetnum", w.Statuses }, { "isvip", w.Verified ? 1 : 0 }, { "isfans", me != null && w.Follows.Contains(me.Uid) }, { "isidol", me != null && me.Follows.Contains(w.Uid) },
                 { "tweetinfo", tweets }
             };

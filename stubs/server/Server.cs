@@ -266,7 +266,7 @@ namespace talmeTro.StubServer
                 q.CreateDate = Now();
                 return "true";
             }
-            return JsonConvert.SerializeObject(new { q.AddFriendQQLimit, q.AddFriendSinaLimit, CreateDate = q.CreateDate == "" ? null : q.CreateDate, q.AddFriendQQ, q.AddFriendSina, q.TotalQQ, q.TotalSina });
+            return JsonConvert.SerializeObject(new { q.AddFriendQQLimit, q.AddFriendSinaLimit, CreateDate = q.CreateDate == "" ? Now() : q.CreateDate, q.AddFriendQQ, q.AddFriendSina, q.TotalQQ, q.TotalSina });
         }
 
         private string MessageApi(Call c, User me)

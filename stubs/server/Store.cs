@@ -28,7 +28,12 @@ namespace talmeTro.StubServer
 
         public static Store Load(string file)
         {
-            return JsonConvert.DeserializeObject<Store>(File.ReadAllText(file));
+            Store s = JsonConvert.DeserializeObject<Store>(File.ReadAllText(file));
+            foreach (WUser w in s.Weibo.Values.SelectMany(l => l))
+            {
+                w.LastPost = w.LastPostDays < 0 ? "" : DateTime.Now.AddDays(-w.LastPostDays).ToString("yyyy-MM-dd HH:mm:ss");
+            }
+            return s;
         }
 
         public int NewId()
@@ -131,6 +136,9 @@ namespace talmeTro.StubServer
         public string Uid = "", Name = "", Gender = "n", Location = "", Photo = "";
         public bool Verified;
         public int Statuses;
+        /// <summary>粉丝中不在种子图里的人数；最后一条微博是几天前（-1 没有）</summary>
+        public int ExtraFollowers;
+        public int LastPostDays = -1;
         public string LastPost = "";
         public string Token = "";
         public List<string> Follows = new List<string>();

@@ -78,10 +78,12 @@ namespace talmeTro.Tests
         {
             timer.Tick += delegate
             {
-                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm" && f.Visible).ToList())
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm" && f.Visible && f.Tag == null).ToList())
                 {
                     Texts.Add((string)f.GetType().GetField("msgbox_text", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).GetValue(f));
-                    f.DialogResult = reply;
+                    // a box may belong to a worker thread's message loop
+                    f.Tag = reply;
+                    f.BeginInvoke((MethodInvoker)delegate { f.DialogResult = reply; });
                 }
             };
             timer.Start();

@@ -1,0 +1,105 @@
+using System.Linq;
+using System.Windows.Forms;
+using Mono.Data.Sqlite;
+using talmeTro.DataModel;
+using talmeTro.StubServer;
+using Xunit;
+using DC = talmeTro.DataCenter;
+
+namespace talmeTro.Tests
+{
+    [Collection("stub")]
+    public class FansDigTests
+    {
+        static Control Named(Control f, string name)
+        {
+            return f.Controls.Find(name, true).Single();
+        }
+
+        /// <summary>Demo signed in with both accounts bound, quotas read, and a Sina digger open on 科技日报.</summary>
+        static FansDig Open(Stub stub)
+        {
+            User demo = stub.Server.Data.FindUser(1);
+            demo.Sina = "1000000001";
+            demo.QQ = "qq0001";
+            Assert.True(Login.SetMemberLoginData(stub.SignIn("demo", "demo")));
+            Assert.True(WebService.ApiCalls.GetApiCalls());
+            FansDig f = new FansDig();
+            f.plat = "sina";
+            f.Show();
+            Assert.True(EngineTests.Wait(() => Named(f, "lblLimitDay").Text == "50"));
+            Assert.Equal("telvabex-挖粉机(demo)-新浪版", f.Text);
+            Assert.True(Handles.MainForm.CheckFansDigIsOpen("sina"));
+            Named(f, "txtName").Text = "科技日报";
+            Boxes.Click(Named(f, "btnGetUserInfo"));
+            Assert.Equal("1000000002", f.currentTargetUid);
+            ((CheckBox)Named(f, "cbkSex0")).Checked = true;
+            return f;
+        }
+
+        static string Dig(FansDig f)
+        {
+            Boxes.Click(Named(f, "btnDigFans"));
+            bool done = EngineTests.Wait(() => Named(f, "lblStatus").Text == "挖粉工作已经停止", 60000);
+            string log = string.Join("\n", ((ListView)Named(f, "lstLog")).Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text));
+            Assert.True(done);
+            return log;
+        }
+
+        [Fact]
+        public void Dig_follows_only_matching_followers_then_release_unfollows_old_adds()
+        {
+            using (Stub stub = new Stub())
+            using (Boxes boxes = new Boxes())
+            {
+                FansDig f = Open(stub);
+                WUser me = stub.Server.Data.Accounts("sina")[0];
+                int before = me.Follows.Count;
+                string log = Dig(f);
+                // female, photo, not verified, 20..300 followers, >20 posts, posted within 3 days: 粉丝19 only;
+                // 粉丝10 passes too but already follows me
+                Assert.Equal(before + 1, me.Follows.Count);
+                Assert.Equal("1000000028", me.Follows.Last());
+                Assert.Contains("[粉丝19]符合条件,加关注", log);
+                Assert.Contains("[粉丝10]已经是我的粉丝了", log);
+                Assert.Contains("[粉丝01]不符合粉丝条件", log);
+                Assert.Equal(0, DC.Fans.GetAddUser("sina", "1000000028", 1).Status);
+                Assert.Equal(1, stub.Server.Data.FindUser(1).Api.AddFriendSina);
+
+                // the add is ten days old and was not followed back: release unfollows it
+                using (SqliteConnection c = new SqliteConnection(DBUtility.SQLite.SQLiteHelper.FansConnstr.Replace("{0}", "1")))
+                {
+                    c.Open();
+                    SqliteCommand cmd = new SqliteCommand("update adds_sina set adddate=@d", c);
+                    cmd.Parameters.AddWithValue("@d", System.DateTime.Now.AddDays(-10).ToString("yyyy-MM-dd HH:mm:ss"));
+                    cmd.ExecuteNonQuery();
+                }
+                ((CheckBox)Named(f, "cbkAddDay")).Checked = true;
+                Boxes.Click(Named(f, "btnRemoveFans"));
+                Assert.True(EngineTests.Wait(() => !me.Follows.Contains("1000000028"), 60000));
+                Assert.True(EngineTests.Wait(() => DC.Fans.GetAddUser("sina", "1000000028", 1).Uid == "", 30000));
+                Assert.Contains("1000000002", me.Follows);
+                FansDig.isRuning_sina = false;
+                f.Dispose();
+            }
+        }
+
+        [Fact]
+        public void Daily_follow_limit_stops_the_dig()
+        {
+            using (Stub stub = new Stub())
+            using (Boxes boxes = new Boxes())
+            {
+                FansDig f = Open(stub);
+                WUser me = stub.Server.Data.Accounts("sina")[0];
+                me.FollowsToday = stub.Server.Data.FollowLimit;
+                int before = me.Follows.Count;
+                Dig(f);
+                Assert.Equal(before, me.Follows.Count);
+                Assert.Contains("hi 超人，你今天已经关注很多喽，请明天再来！", boxes.Texts);
+                Assert.Equal("", DC.Fans.GetAddUser("sina", "1000000028", 1).Uid);
+                f.Dispose();
+            }
+        }
+    }
+}
