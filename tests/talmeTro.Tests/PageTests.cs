@@ -1,0 +1,110 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+using talmeTro.DataModel;
+using talmeTro.StubServer;
+using Xunit;
+using DC = talmeTro.DataCenter;
+
+namespace talmeTro.Tests
+{
+    [Collection("stub")]
+    public class PageTests
+    {
+        static Browser OpenPage(string page, string action, params string[] pairs)
+        {
+            Browser b = new Browser();
+            bool done = false;
+            b.webBrowser1.DocumentCompleted += delegate { done = true; };
+            b.webBrowser1.Url = new Uri(WebService.Request.RequestUrlBuilder(page, action, pairs));
+            b.Show();
+            Assert.True(EngineTests.Wait(() => done));
+            return b;
+        }
+
+        [Fact]
+        public void Delcontent_deletes_a_post_everywhere_and_goes_back()
+        {
+            using (Stub stub = new Stub())
+            using (Boxes boxes = new Boxes())
+            {
+                User demo = stub.Server.Data.FindUser(1);
+                demo.Sina = "1000000001";
+                demo.QQ = "qq0001";
+                Login.SetMemberLoginData(stub.SignIn("demo", "demo"));
+                Assert.Equal("发布成功!", WebService.Content.Publish(new ContentInfo { Content = "要删除的微博", Subject = "", Link = "", Keyword = "", PicUrl = "" }, "sq"));
+                Assert.Equal(2, stub.Server.Data.Statuses.Count);
+                using (Browser b = OpenPage("pages/user.php", "getByUserId", "uid=1"))
+                {
+                    HtmlElement del = App.Named(b.webBrowser1, "delcontent");
+                    bool back = false;
+                    b.webBrowser1.Navigated += delegate { back = true; };
+                    del.RaiseEvent("click");
+                    Assert.Equal("您确定要删除该条微博信息？", boxes.Texts.Single());
+                    Assert.True(EngineTests.Wait(() => back && App.Named(b.webBrowser1, "delcontent") == null));
+                }
+                Assert.Empty(stub.Server.Data.Posts);
+                Assert.Empty(stub.Server.Data.Statuses);
+            }
+        }
+
+        [Fact]
+        public void Vip_page_opens_PayInfo_which_answers_unpaid()
+        {
+            using (Stub stub = new Stub())
+            {
+                Login.SetMemberLoginData(stub.SignIn("demo", "demo"));
+                PayInfo seen = null;
+                App.OnOpen<PayInfo>(p =>
+                {
+                    if (p.webBrowser1.Document == null || p.webBrowser1.Document.GetElementById("paystatus") == null) return false;
+                    seen = p;
+                    p.Close();
+                    return true;
+                });
+                using (Browser b = OpenPage("pages/viprank.php", "pay"))
+                {
+                    HtmlElement trade = b.webBrowser1.Document.All.Cast<HtmlElement>().First(h => h.Name == "trade_type");
+                    trade.RaiseEvent("click");
+                }
+                Assert.NotNull(seen);
+                Assert.False(seen.paySuccess);
+                Assert.Contains("pages/vippay.php?action=pay", seen.payUrl);
+                Assert.Contains("rank=1", seen.payUrl);
+                Assert.Equal(0, stub.Server.Data.FindUser(1).Rank);
+            }
+        }
+
+        [Fact]
+        public void Result_list_pages_and_shows_nothing_for_an_empty_keyword()
+        {
+            using (Stub stub = new Stub())
+            {
+                DC.User.AddUser(new UserInfo { UserId = 1, UserName = "demo", Photo = "" });
+                CurrentUser.UserId = 1;
+                DC.Result.DeleteResultByUserId(1);
+                for (int i = 1; i <= 12; i++)
+                    DC.Result.AddResult(new ResultInfo { Subject = "手机新闻" + i, Link = "http://n/" + i, Keyword = "手机", Type = "新闻", UserId = 1, NewsDate = "2026-12-" + (i + 10) + " 08:00:00", Target = "百度新闻", Source = "来源" });
+                MainForm main = App.Start("demo", "demo");
+                try
+                {
+                    main.keyword = "手机";
+                    Handles.MainForm.ListResult();
+                    WebBrowser wb = Handles.MainForm.webBrowser;
+                    HtmlElement[] links = wb.Document.GetElementById("result").Children.Cast<HtmlElement>().Where(h => h.Name == "newslink").ToArray();
+                    Assert.Equal(10, links.Length);
+                    Assert.Equal("http://n/12", links[0].GetAttribute("link"));
+                    Assert.Contains("title=\"2\"", wb.Document.GetElementById("pagination").InnerHtml);
+                    main.keyword = "没有的词";
+                    Handles.MainForm.ListResult();
+                    Assert.DoesNotContain("newslink", wb.Document.GetElementById("result").InnerHtml);
+                    Assert.Equal("", wb.Document.GetElementById("pagination").InnerHtml);
+                }
+                finally
+                {
+                    App.Close(main);
+                }
+            }
+        }
+    }
+}
