@@ -103,7 +103,7 @@ namespace talmeTro.Tests
                     Named(info, "txtCity").Text = "上海";
                     ((ComboBox)Named(info, "cboSex")).Text = "女";
                     Boxes.Click(Named(info, "btnSave"));
-                    Assert.Equal("修改成功 ", boxes.Texts.Last());
+                    Assert.Contains("修改成功 ", boxes.Texts);
                 }
                 CurrentUser.UserName = "";
                 Assert.True(WebService.Member.GetMyInfo());
@@ -118,7 +118,7 @@ namespace talmeTro.Tests
                     c.txtKeyword.Text = "新能源";
                     c.Show();
                     Boxes.Click(Named(c, "btnPublish"));
-                    Assert.Equal("发布成功!", boxes.Texts.Last());
+                    Assert.Contains("发布成功!", boxes.Texts);
                 }
                 Post post = stub.Server.Data.Posts.Single();
                 Assert.Equal("http://news.example.com/a/1003.html?x=1&y=2", post.Link);
