@@ -23,6 +23,11 @@ namespace talmeTro.Tests
             }
         }
 
+        public static Control Control(Control f, string name)
+        {
+            return f.Controls.Find(name, true).Single();
+        }
+
         public static HtmlElement Named(WebBrowser wb, string name)
         {
             return wb.Document.All.Cast<HtmlElement>().FirstOrDefault(h => h.Name == name || h.Id == name);

@@ -11,11 +11,6 @@ namespace talmeTro.Tests
     [Collection("stub")]
     public class FansDigTests
     {
-        static Control Named(Control f, string name)
-        {
-            return f.Controls.Find(name, true).Single();
-        }
-
         /// <summary>Demo signed in with both accounts bound, quotas read, and a Sina digger open on 科技日报.</summary>
         static FansDig Open(Stub stub)
         {
@@ -27,21 +22,21 @@ namespace talmeTro.Tests
             FansDig f = new FansDig();
             f.plat = "sina";
             f.Show();
-            Assert.True(EngineTests.Wait(() => Named(f, "lblLimitDay").Text == "50"));
+            Assert.True(EngineTests.Wait(() => App.Control(f, "lblLimitDay").Text == "50"));
             Assert.Equal("telvabex-挖粉机(demo)-新浪版", f.Text);
             Assert.True(Handles.MainForm.CheckFansDigIsOpen("sina"));
-            Named(f, "txtName").Text = "科技日报";
-            Boxes.Click(Named(f, "btnGetUserInfo"));
+            App.Control(f, "txtName").Text = "科技日报";
+            Boxes.Click(App.Control(f, "btnGetUserInfo"));
             Assert.Equal("1000000002", f.currentTargetUid);
-            ((CheckBox)Named(f, "cbkSex0")).Checked = true;
+            ((CheckBox)App.Control(f, "cbkSex0")).Checked = true;
             return f;
         }
 
         static string Dig(FansDig f)
         {
-            Boxes.Click(Named(f, "btnDigFans"));
-            bool done = EngineTests.Wait(() => Named(f, "lblStatus").Text == "挖粉工作已经停止", 60000);
-            string log = string.Join("\n", ((ListView)Named(f, "lstLog")).Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text));
+            Boxes.Click(App.Control(f, "btnDigFans"));
+            bool done = EngineTests.Wait(() => App.Control(f, "lblStatus").Text == "挖粉工作已经停止", 60000);
+            string log = string.Join("\n", ((ListView)App.Control(f, "lstLog")).Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text));
             Assert.True(done);
             return log;
         }
@@ -74,8 +69,8 @@ namespace talmeTro.Tests
                     cmd.Parameters.AddWithValue("@d", System.DateTime.Now.AddDays(-10).ToString("yyyy-MM-dd HH:mm:ss"));
                     cmd.ExecuteNonQuery();
                 }
-                ((CheckBox)Named(f, "cbkAddDay")).Checked = true;
-                Boxes.Click(Named(f, "btnRemoveFans"));
+                ((CheckBox)App.Control(f, "cbkAddDay")).Checked = true;
+                Boxes.Click(App.Control(f, "btnRemoveFans"));
                 Assert.True(EngineTests.Wait(() => !me.Follows.Contains("1000000028"), 60000));
                 Assert.True(EngineTests.Wait(() => DC.Fans.GetAddUser("sina", "1000000028", 1).Uid == "", 30000));
                 Assert.Contains("1000000002", me.Follows);

@@ -16,8 +16,7 @@ namespace talmeTro.Tests
             using (Stub stub = new Stub())
             {
                 stub.SignIn("demo", "demo");
-                foreach (TargetInfo t in DC.Target.GetNewTargets())
-                    if (!DC.Target.GetTargets().Any(x => x.Id == t.Id)) DC.Target.AddTarget(t);
+                TestEnv.SeedTargets();
                 new WebService.CatchRule().SetCatchRule();
                 int before = DC.Result.GetResults(100, "高铁", "", "", 1, "").Count;
                 using (KeywordAdd f = new KeywordAdd())

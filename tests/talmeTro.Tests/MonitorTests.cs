@@ -18,8 +18,7 @@ namespace talmeTro.Tests
             {
                 stub.SignIn("demo", "demo");
                 int uid = TestEnv.NewUser();
-                foreach (TargetInfo t in DC.Target.GetNewTargets())
-                    if (!DC.Target.GetTargets().Any(x => x.Id == t.Id)) DC.Target.AddTarget(t);
+                TestEnv.SeedTargets();
                 Assert.True(new WebService.CatchRule().SetCatchRule());
                 DC.Keyword.AddKeyword(new KeywordInfo { Name = "手机", Status = 1, UserId = uid });
                 int notices = 0;

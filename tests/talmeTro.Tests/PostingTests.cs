@@ -20,11 +20,6 @@ namespace talmeTro.Tests
             return stub;
         }
 
-        static Control Named(Control f, string name)
-        {
-            return f.Controls.Find(name, true).Single();
-        }
-
         [Fact]
         public void Bind_gate_and_binding_through_MyInfo()
         {
@@ -40,9 +35,9 @@ namespace talmeTro.Tests
                 using (MyInfo info = new MyInfo())
                 {
                     info.Show();
-                    Boxes.Click(Named(info, "btnBindSina"));
+                    Boxes.Click(App.Control(info, "btnBindSina"));
                     Assert.True(EngineTests.Wait(() => boxes.Texts.Last().StartsWith("绑定成功")));
-                    Boxes.Click(Named(info, "btnBindQQ"));
+                    Boxes.Click(App.Control(info, "btnBindQQ"));
                     Assert.True(EngineTests.Wait(() => boxes.Texts.Last().StartsWith("授权成功") || boxes.Texts.Last().StartsWith("绑定成功，您以后可以直接用 腾讯")));
                 }
                 Assert.True(CurrentUser.UidsinaCanuse && CurrentUser.UidqqCanuse);
@@ -61,10 +56,10 @@ namespace talmeTro.Tests
             using (ContentQuick f = new ContentQuick())
             {
                 f.Show();
-                Named(f, "txtContent").Text = "快速发布 #手机# 测试";
-                Boxes.Click(Named(f, "btnPublish"));
+                App.Control(f, "txtContent").Text = "快速发布 #手机# 测试";
+                Boxes.Click(App.Control(f, "btnPublish"));
                 Store d = stub.Server.Data;
-                Assert.True(EngineTests.Wait(() => d.Posts.Count == 1 && Named(f, "btnPublish").Enabled));
+                Assert.True(EngineTests.Wait(() => d.Posts.Count == 1 && App.Control(f, "btnPublish").Enabled));
                 Assert.Equal(toSina, d.Statuses.Count(s => s.Plat == "sina" && s.Text == "快速发布 #手机# 测试"));
                 Assert.Equal(toQQ, d.Statuses.Count(s => s.Plat == "qq" && s.Text == "快速发布 #手机# 测试"));
                 Assert.Equal("手机", d.Posts.Single().Keyword);
@@ -79,8 +74,8 @@ namespace talmeTro.Tests
             {
                 f.Show();
                 string text = string.Concat(Enumerable.Repeat("新能源汽车销量再创新高。", 20));
-                Named(f, "txtContent").Text = text;
-                Boxes.Click(Named(f, "btnPublish"));
+                App.Control(f, "txtContent").Text = text;
+                Boxes.Click(App.Control(f, "btnPublish"));
                 Store d = stub.Server.Data;
                 Assert.True(EngineTests.Wait(() => d.Statuses.Any(s => s.Plat == "sina")));
                 WStatus status = d.Statuses.Single(s => s.Plat == "sina");
@@ -98,11 +93,11 @@ namespace talmeTro.Tests
                 using (MyInfo info = new MyInfo())
                 {
                     info.Show();
-                    Boxes.Click(Named(info, "btnSina"));
-                    Assert.Equal("小明", Named(info, "txtUserName").Text);
-                    Named(info, "txtCity").Text = "上海";
-                    ((ComboBox)Named(info, "cboSex")).Text = "女";
-                    Boxes.Click(Named(info, "btnSave"));
+                    Boxes.Click(App.Control(info, "btnSina"));
+                    Assert.Equal("小明", App.Control(info, "txtUserName").Text);
+                    App.Control(info, "txtCity").Text = "上海";
+                    ((ComboBox)App.Control(info, "cboSex")).Text = "女";
+                    Boxes.Click(App.Control(info, "btnSave"));
                     Assert.Contains("修改成功 ", boxes.Texts);
                 }
                 CurrentUser.UserName = "";
@@ -117,7 +112,7 @@ namespace talmeTro.Tests
                     c.txtTitle.Text = "新能源汽车销量再创新高";
                     c.txtKeyword.Text = "新能源";
                     c.Show();
-                    Boxes.Click(Named(c, "btnPublish"));
+                    Boxes.Click(App.Control(c, "btnPublish"));
                     Assert.Contains("发布成功!", boxes.Texts);
                 }
                 Post post = stub.Server.Data.Posts.Single();

@@ -1,5 +1,7 @@
 using System;
+using System.Linq;
 using System.Threading;
+using talmeTro.DataModel;
 
 namespace talmeTro.Tests
 {
@@ -13,6 +15,13 @@ namespace talmeTro.Tests
             int id = Interlocked.Increment(ref next);
             DataModel.CurrentUser.UserId = id;
             return id;
+        }
+
+        /// <summary>The plug-in targets from the seed database, as MainForm copies them at first start.</summary>
+        public static void SeedTargets()
+        {
+            foreach (TargetInfo t in DataCenter.Target.GetNewTargets())
+                if (!DataCenter.Target.GetTargets().Any(x => x.Id == t.Id)) DataCenter.Target.AddTarget(t);
         }
     }
 }
