@@ -38,6 +38,26 @@ namespace talmeTro.Tests
         }
 
         [Fact]
+        public void Setting_dialog_saves_the_close_behaviour()
+        {
+            int uid = TestEnv.NewUser();
+            Assert.True(Login.SetMemberLoginData("{\"UserId\":" + uid + ",\"UserName\":\"设置\"}"));
+            using (Boxes boxes = new Boxes())
+            using (Setting f = new Setting())
+            {
+                f.Show();
+                ((RadioButton)App.Control(f, "rdoExit")).Checked = true;
+                ((CheckBox)App.Control(f, "ckbNews")).Checked = false;
+                Boxes.Click(App.Control(f, "btnSave"));
+            }
+            SettingInfo.CloseWin = null;
+            DC.Setting.GetMySetting(uid);
+            Assert.Equal("2", SettingInfo.CloseWin);
+            Assert.Equal("1", SettingInfo.AlertMsg);
+            Assert.Equal("2", SettingInfo.AlertNews);
+        }
+
+        [Fact]
         public void Login_data_fills_the_user_and_creates_settings()
         {
             int uid = TestEnv.NewUser();
