@@ -32,6 +32,9 @@ namespace talmeTro.Tests
                 Assert.Equal("您绑定的 新浪微博账号 授权已过期，请重新授权", boxes.Texts.Last());
                 CurrentUser.Uidsina = "";
 
+                // a bind page that never answers fails the test instead of holding it
+                System.Diagnostics.Stopwatch open = System.Diagnostics.Stopwatch.StartNew();
+                App.OnOpen<BindWeibo>(b => { if (open.ElapsedMilliseconds > 40000) b.Close(); return false; });
                 using (MyInfo info = new MyInfo())
                 {
                     info.Show();
@@ -59,7 +62,7 @@ namespace talmeTro.Tests
                 App.Control(f, "txtContent").Text = "快速发布 #手机# 测试";
                 Boxes.Click(App.Control(f, "btnPublish"));
                 Store d = stub.Server.Data;
-                Assert.True(EngineTests.Wait(() => d.Posts.Count == 1 && App.Control(f, "btnPublish").Enabled));
+                Assert.True(EngineTests.Wait(() => d.Posts.Count == 1 && App.Control(f, "btnPublish").Enabled, 30000));
                 Assert.Equal(toSina, d.Statuses.Count(s => s.Plat == "sina" && s.Text == "快速发布 #手机# 测试"));
                 Assert.Equal(toQQ, d.Statuses.Count(s => s.Plat == "qq" && s.Text == "快速发布 #手机# 测试"));
                 Assert.Equal("手机", d.Posts.Single().Keyword);
@@ -77,7 +80,7 @@ namespace talmeTro.Tests
                 App.Control(f, "txtContent").Text = text;
                 Boxes.Click(App.Control(f, "btnPublish"));
                 Store d = stub.Server.Data;
-                Assert.True(EngineTests.Wait(() => d.Statuses.Any(s => s.Plat == "sina")));
+                Assert.True(EngineTests.Wait(() => d.Statuses.Any(s => s.Plat == "sina"), 30000));
                 WStatus status = d.Statuses.Single(s => s.Plat == "sina");
                 Assert.Equal(text.Substring(0, 100) + "... 长微博内容见图：", status.Text);
                 Assert.NotEqual("", status.Pic);
