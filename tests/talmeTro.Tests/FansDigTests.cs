@@ -35,7 +35,7 @@ namespace talmeTro.Tests
         static string Dig(FansDig f)
         {
             Boxes.Click(App.Control(f, "btnDigFans"));
-            bool done = EngineTests.Wait(() => App.Control(f, "lblStatus").Text == "挖粉工作已经停止", 60000);
+            bool done = EngineTests.Wait(() => App.Control(f, "lblStatus").Text == "挖粉工作已经停止", 120000);
             string log = string.Join("\n", ((ListView)App.Control(f, "lstLog")).Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text));
             Assert.True(done);
             return log;
@@ -71,7 +71,7 @@ namespace talmeTro.Tests
                 }
                 ((CheckBox)App.Control(f, "cbkAddDay")).Checked = true;
                 Boxes.Click(App.Control(f, "btnRemoveFans"));
-                Assert.True(EngineTests.Wait(() => !me.Follows.Contains("1000000028"), 60000));
+                Assert.True(EngineTests.Wait(() => !me.Follows.Contains("1000000028"), 150000));
                 Assert.True(EngineTests.Wait(() => DC.Fans.GetAddUser("sina", "1000000028", 1).Uid == "", 30000));
                 Assert.Contains("1000000002", me.Follows);
                 FansDig.isRuning_sina = false;

@@ -1,5 +1,6 @@
 using System;
 using System.IO;
+using System.Linq;
 using System.Net;
 using System.Net.Sockets;
 using System.Text.RegularExpressions;
@@ -47,6 +48,10 @@ namespace talmeTro.Tests
         public void Dispose()
         {
             Server.Stop();
+            // windows a failed test left open would answer the next test's server calls
+            foreach (System.Windows.Forms.Form f in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().ToList()) f.Dispose();
+            FansDig.isRuning_sina = false;
+            FansDig.isRuning_qq = false;
         }
     }
 }
