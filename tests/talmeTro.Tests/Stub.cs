@@ -29,10 +29,6 @@ namespace talmeTro.Tests
             Server = Server.Start(port, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "seed.json"));
             Affairs.Config.WebSiteUrl = "http://127.0.0.1:" + port + "/";
             Affairs.Config.OutsideUrl = Affairs.Config.WebSiteUrl + "out/";
-            Affairs.Config.NetErrorUrl = Affairs.Config.WebSiteUrl + "pages/neterror.php";
-            Affairs.Config.VipUrl = Affairs.Config.WebSiteUrl + "pages/viprank.php";
-            Affairs.Config.BindUrl = Affairs.Config.WebSiteUrl + "pages/bind.php";
-            Affairs.Config.NoPhoto = Affairs.Config.WebSiteUrl + "images/nophoto.gif";
         }
 
         /// <summary>Signs in through the login page and returns its #logininfo JSON.</summary>
