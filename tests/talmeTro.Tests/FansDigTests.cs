@@ -74,6 +74,10 @@ namespace talmeTro.Tests
                 Assert.True(EngineTests.Wait(() => !me.Follows.Contains("1000000028"), 150000));
                 Assert.True(EngineTests.Wait(() => DC.Fans.GetAddUser("sina", "1000000028", 1).Uid == "", 30000));
                 Assert.Contains("1000000002", me.Follows);
+                // stop the release, as a user would, so that no pass runs on into the next test
+                Skin.Button release = (Skin.Button)App.Control(f, "btnRemoveFans");
+                if (release.Caption != "一键释放关注名额") Boxes.Click(release);
+                Assert.True(EngineTests.Wait(() => release.Caption == "一键释放关注名额", 30000));
                 FansDig.isRuning_sina = false;
                 f.Dispose();
             }
