@@ -48,8 +48,10 @@ namespace talmeTro.Tests
         /// <summary>Signs in through the Login page that MainForm_Load opens, and waits for the main page.</summary>
         public static MainForm Start(string user, string password)
         {
+            Login signedIn = null;
             OnOpen<Login>(login =>
             {
+                signedIn = login;
                 WebBrowser wb = Find<WebBrowser>(login);
                 if (wb.Document == null || Named(wb, "username") == null) return false;
                 Named(wb, "username").SetAttribute("value", user);
@@ -60,6 +62,8 @@ namespace talmeTro.Tests
             MainForm main = new MainForm();
             main.Show();
             Assert.True(EngineTests.Wait(() => main.Visible && Handles.MainForm.webBrowser != null && Handles.MainForm.webBrowser.Document != null && Named(Handles.MainForm.webBrowser, "myName").InnerText != ""));
+            // under Mono the closed dialog's poll timer outlives it and would sign in again later
+            signedIn.Dispose();
             return main;
         }
 
