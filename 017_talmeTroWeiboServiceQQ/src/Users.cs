@@ -10,14 +10,12 @@ namespace talmeTro.WeiboServiceQQ
 {
     public class Users : talmeTro.WeiboInterface.IUsers
     {
-        internal const string Appidqq = "YOUR_QQ_APP_ID";
-
         /// <summary>
         /// 腾讯微博开放接口的公共参数
         /// </summary>
         internal static string[] Params(params string[] more)
         {
-            List<string> p = new List<string> { "access_token=" + CurrentUser.TokenQQ, "oauth_consumer_key=" + Appidqq, "openid=" + CurrentUser.Uidqq, "format=json" };
+            List<string> p = new List<string> { "access_token=" + CurrentUser.TokenQQ, "oauth_consumer_key=" + talmeTro.WebService.Config.Appidqq, "openid=" + CurrentUser.Uidqq, "format=json" };
             p.AddRange(more);
             return p.ToArray();
         }
