@@ -1129,6 +1129,7 @@ namespace talmeTro
             this.NeedMax = false;
             this.Text = "";
             this.Load += new System.EventHandler(this.MyInfo_Load);
+            this.FormClosing += new System.Windows.Forms.FormClosingEventHandler(this.MainForm_FormClosing);
             this.Controls.SetChildIndex(this.panelm, 0);
             this.Controls.SetChildIndex(this.panelt, 0);
             this.Controls.SetChildIndex(this.panelb, 0);

@@ -90,7 +90,7 @@ namespace talmeTro
         /// </summary>
         public int con_add_t_cout_low = 20;
         /// <summary>
-        /// Copied from txtCity on each key press, trimmed.
+        /// Copied from txtCity, trimmed, on each key press and when a dig starts.
         /// </summary>
         public string con_add_city = "";
         //释放条件
@@ -699,7 +699,7 @@ namespace talmeTro
         }
 
         /// <summary>
-        /// The stop routines call this after interrupting a worker that is waiting.
+        /// The stop routines call this after aborting a worker that is waiting.
         /// </summary>
         public void UpdateApiCalls()
         {
@@ -733,6 +733,7 @@ namespace talmeTro
                 // one disabled while the follow button stays usable for stopping.
                 lblStatus.Text = "挖粉工作进行中...";
                 SetBtnsStatus(false);
+                con_add_city = txtCity.Text.Trim();
                 StartAddFriend();
                 this.btnDigFans.Caption = "停止挖掘...";
             }
@@ -793,14 +794,13 @@ namespace talmeTro
             }
             if (TaskThread != null)
             {
-                // Polls every 500 ms. A worker found waiting or sleeping is interrupted and
-                // aborted, and the API counts are then saved. The loop also ends once the worker
-                // has exited on its own or the handle is gone.
+                // Polls every 500 ms. A worker found waiting or sleeping is aborted (an interrupt
+                // just before the abort trips Mono's runtime), and the API counts are then saved.
+                // The loop also ends once the worker has exited on its own or the handle is gone.
                 while (true)
                 {
                     if (TaskThread.ThreadState == ThreadState.WaitSleepJoin)
                     {
-                        TaskThread.Interrupt();
                         TaskThread.Abort();
                         UpdateApiCalls();
                         break;
@@ -879,7 +879,6 @@ namespace talmeTro
                 {
                     if (TaskThread_remove.ThreadState == ThreadState.WaitSleepJoin)
                     {
-                        TaskThread_remove.Interrupt();
                         TaskThread_remove.Abort();
                         UpdateApiCalls();
                         break;

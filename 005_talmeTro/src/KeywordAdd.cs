@@ -89,7 +89,7 @@ namespace talmeTro
         }
 
         /// <summary>
-        /// 线索点探测器：每个搜索插件搜一次，结果放在同一个TempResultList里，最后一个任务结束时Finish
+        /// 线索点探测器：每个搜索插件搜一次，结果放在同一个TempResultList里，所有任务结束后Finish
         /// </summary>
         public void Probe()
         {
@@ -100,6 +100,7 @@ namespace talmeTro
             tempResultList.FinishDelegate += delegate { if (IsHandleCreated) BeginInvoke(new FlushClient1(ShowFinish)); };
             IList<TargetInfo> targets = DataCenter.Target.GetTargets();
             string dir = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "Tasks");
+            List<Thread> threads = new List<Thread>();
             for (int i = 0; i < targets.Count; i++)
             {
                 TargetInfo t = targets[i];
@@ -113,11 +114,7 @@ namespace talmeTro
                     Log.Write("探测插件加载失败：" + t.FilePath + " " + ex.Message);
                     task = null;
                 }
-                if (task == null)
-                {
-                    if (i == targets.Count - 1) tempResultList.Finish();
-                    continue;
-                }
+                if (task == null) continue;
                 TaskInfo ts = new TaskInfo();
                 ts.Keyword = name;
                 ts.Target = t.Name;
@@ -129,9 +126,10 @@ namespace talmeTro
                 task.task = ts;
                 task.accessType = Constants.AccessType.Memory;
                 task.TempResultList = tempResultList;
-                task.isLast = i == targets.Count - 1;
-                new Thread(task.TaskExec) { IsBackground = true }.Start();
+                threads.Add(new Thread(task.TaskExec) { IsBackground = true });
+                threads[threads.Count - 1].Start();
             }
+            new Thread(delegate() { threads.ForEach(th => th.Join()); tempResultList.Finish(); }) { IsBackground = true }.Start();
         }
 
         private void ShowResult(ResultInfo r)

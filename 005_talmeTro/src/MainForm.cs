@@ -650,13 +650,12 @@ namespace talmeTro
             {
                 Task.TM.IsStop = true;
                 // Polls every 500 ms. It leaves the loop when the thread is in a wait state
-                // (interrupted and aborted), when the thread has ended and no tasks remain, or
-                // when the form's handle is gone.
+                // (aborted; an interrupt just before the abort trips Mono's runtime), when the
+                // thread has ended and no tasks remain, or when the form's handle is gone.
                 while (true)
                 {
                     if (TaskThread.ThreadState == System.Threading.ThreadState.WaitSleepJoin)
                     {
-                        TaskThread.Interrupt();
                         TaskThread.Abort();
                         break;
                     }

@@ -156,7 +156,7 @@ namespace talmeTro
                         DoSleep(5);
                         lastNum_CE = tEnt.NextStartIndex;
                     }
-                    // An empty list after paging ends Start here with a log message.
+                    // An empty list after paging logs a message and ends Start at JopOut.
                     if (main.myFriendIds.Count > 0)
                     {
                         main.BeginInvoke(flushAddLog, "总共获得关注数据" + main.myFriendIds.Count + "个");
@@ -164,7 +164,7 @@ namespace talmeTro
                     else
                     {
                         main.BeginInvoke(flushAddLog, "无法获取我的粉丝ID集合，任务中断！");
-                        return;
+                        goto JopOut;
                     }
                 }
                 // Handles one page of the target's followers per pass, starting at

@@ -32,9 +32,15 @@ namespace talmeTro.Tests
             return f;
         }
 
-        static string Dig(FansDig f)
+        static string Dig(Stub stub, FansDig f)
         {
-            Boxes.Click(App.Control(f, "btnDigFans"));
+            // the dig waits on its first call to the stand-in until a close has been refused
+            lock (stub.Server.Data)
+            {
+                Boxes.Click(App.Control(f, "btnDigFans"));
+                f.Close();
+                Assert.True(!f.IsDisposed && f.Visible);
+            }
             bool done = EngineTests.Wait(() => App.Control(f, "lblStatus").Text == "挖粉工作已经停止", 120000);
             string log = string.Join("\n", ((ListView)App.Control(f, "lstLog")).Items.Cast<ListViewItem>().Select(i => i.SubItems[1].Text));
             Assert.True(done);
@@ -50,7 +56,7 @@ namespace talmeTro.Tests
                 FansDig f = Open(stub);
                 WUser me = stub.Server.Data.Accounts("sina")[0];
                 int before = me.Follows.Count;
-                string log = Dig(f);
+                string log = Dig(stub, f);
                 // female, photo, not verified, 20..300 followers, >20 posts, posted within 3 days: 粉丝19 only;
                 // 粉丝10 passes too but already follows me
                 Assert.Equal(before + 1, me.Follows.Count);
@@ -84,6 +90,30 @@ namespace talmeTro.Tests
         }
 
         [Fact]
+        public void Dig_filters_by_the_city_in_the_box_and_ends_for_an_account_that_follows_nobody()
+        {
+            using (Stub stub = new Stub())
+            using (Boxes boxes = new Boxes())
+            {
+                FansDig f = Open(stub);
+                WUser me = stub.Server.Data.Accounts("sina")[0];
+                int before = me.Follows.Count;
+                // set as a paste would, with no key press: 粉丝19 (北京 海淀区) is left out
+                App.Control(f, "txtCity").Text = "杭州";
+                Assert.Contains("[粉丝19]不符合粉丝条件", Dig(stub, f));
+                Assert.Equal(before, me.Follows.Count);
+                Assert.Contains("请先停止正在运行的任务，才可关闭。", boxes.Texts);
+
+                me.Follows.Clear();
+                f.myFriendIds.Clear();
+                Assert.Contains("无法获取我的粉丝ID集合，任务中断！", Dig(stub, f));
+                Assert.True(App.Control(f, "btnDigFans").Enabled && App.Control(f, "btnRemoveFans").Enabled);
+                Assert.False(FansDig.isRuning_sina);
+                f.Dispose();
+            }
+        }
+
+        [Fact]
         public void Daily_follow_limit_stops_the_dig()
         {
             using (Stub stub = new Stub())
@@ -93,7 +123,7 @@ namespace talmeTro.Tests
                 WUser me = stub.Server.Data.Accounts("sina")[0];
                 me.FollowsToday = stub.Server.Data.FollowLimit;
                 int before = me.Follows.Count;
-                Dig(f);
+                Dig(stub, f);
                 Assert.Equal(before, me.Follows.Count);
                 Assert.Contains("hi 超人，你今天已经关注很多喽，请明天再来！", boxes.Texts);
                 Assert.Equal("", DC.Fans.GetAddUser("sina", "1000000028", 1).Uid);

@@ -16,7 +16,10 @@ namespace talmeTro.Tests
             using (Stub stub = new Stub())
             {
                 stub.SignIn("demo", "demo");
+                TestEnv.NewUser();
                 TestEnv.SeedTargets();
+                // a last target whose plug-in is missing
+                DC.Target.AddTarget(new TargetInfo { Id = 99, Name = "无插件", Status = 1, Address = "", FilePath = "talmeTro.TaskNone.dll", ClassName = "talmeTro.TaskNone", Code = "utf8", Type = "新闻" });
                 new WebService.CatchRule().SetCatchRule();
                 int before = DC.Result.GetResults(100, "高铁", "", "", 1, "").Count;
                 using (KeywordAdd f = new KeywordAdd())
@@ -24,11 +27,15 @@ namespace talmeTro.Tests
                     f.txtKeyword.Text = "高铁";
                     f.autoStart = true;
                     f.Show();
-                    Assert.True(EngineTests.Wait(() => f.lblDesc.Text.StartsWith("探测完成") && f.lvResult.Items.Count == 2));
+                    // the end comes after both plug-ins have listed their row
+                    Assert.True(EngineTests.Wait(() => f.lblDesc.Text.StartsWith("探测完成")));
+                    Assert.Equal("探测完成，共找到 2 条相关信息", f.lblDesc.Text);
+                    Assert.Equal(2, f.lvResult.Items.Count);
                     Assert.Equal("高铁新线开通运营", f.lvResult.Items[0].Text);
                     Assert.False(f.hasAddNew);
                 }
                 Assert.Equal(before, DC.Result.GetResults(100, "高铁", "", "", 1, "").Count);
+                DC.Target.DelTarget(99);
             }
         }
 

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Reflection;
 using System.Threading;
 using talmeTro.DataModel;
 using talmeTro.DataModel.Constants;
@@ -33,8 +34,8 @@ namespace talmeTro.Tests
                 try
                 {
                     int total = 0;
-                    // the second pass starts a period after the first, whose tasks are done by then
-                    Assert.True(EngineTests.Wait(() => int.Parse(scans.Text) >= 3, 20000));
+                    // the second pass has started, and no task of either pass is still running
+                    Assert.True(EngineTests.Wait(() => int.Parse(scans.Text) >= 3 && Task.TM.Tasks.Count == 0, 20000));
                     DC.Result.GetResultsByPage(0, "手机", uid, 1, 50, TargetType.NEWS, ref total);
                     Assert.InRange(total, 3, 6);
                     // and over the same pages it saves nothing new
@@ -61,6 +62,24 @@ namespace talmeTro.Tests
                 }
                 // the loop sees IsStop after its current period
                 Assert.True(loop.Join(15000));
+
+                // start and stop as the 情报机 button does, each stop while the loop sleeps between passes
+                System.Windows.Forms.Label status = (System.Windows.Forms.Label)main.Controls.Find("lblRunStatus", true).Single();
+                for (int round = 0; round < 30; round++)
+                {
+                    main.Start();
+                    Thread t = (Thread)typeof(MainForm).GetField("TaskThread", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(main);
+                    Assert.True(EngineTests.Wait(() => t.ThreadState == ThreadState.WaitSleepJoin && Task.TM.Tasks.Count == 0));
+                    main.Stop();
+                    Assert.True(EngineTests.Wait(() => status.Text == "停止任务成功！" && !t.IsAlive));
+                    status.Text = "";
+                }
+                // and after a restart new items are still stored
+                stub.Server.Data.News.Insert(0, new StubServer.News { Title = "手机新品今日开售", Source = "新华网", Summary = "手机", Date = DateTime.Now.ToString("yyyy-MM-dd HH:mm"), Link = "http://news.example.com/a/1008.html" });
+                main.Start();
+                int stored = 0;
+                Assert.True(EngineTests.Wait(() => DC.Result.GetResultsByPage(0, "手机", uid, 1, 50, "", ref stored).Any(r => r.Subject == "手机新品今日开售")));
+                Task.TM.IsStop = true;
             }
         }
     }

@@ -70,6 +70,28 @@ namespace talmeTro.Tests
         }
 
         [Fact]
+        public void Seeded_users_are_unpaid_and_a_timed_post_asks_for_VIP()
+        {
+            using (Stub stub = new Stub())
+            using (Boxes boxes = new Boxes(DialogResult.No))
+            {
+                foreach (User u in stub.Server.Data.Users)
+                {
+                    Assert.True(Login.SetMemberLoginData(stub.SignIn(u.UserName, u.Password)));
+                    Assert.Equal(0, CurrentUser.Rank);
+                    using (ContentQuick f = new ContentQuick())
+                    {
+                        f.Show();
+                        CheckBox timed = (CheckBox)App.Control(f, "cbkIsTime");
+                        timed.Checked = true;
+                        Assert.Equal("定时功能只有升级到VIP会员才能使用，您是否现在了解下？", boxes.Texts.Last());
+                        Assert.False(timed.Checked);
+                    }
+                }
+            }
+        }
+
+        [Fact]
         public void Long_text_goes_out_as_a_picture()
         {
             using (Stub stub = SignedIn(true, false))
