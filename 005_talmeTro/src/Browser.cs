@@ -10,6 +10,8 @@ namespace talmeTro
     {
         public System.Windows.Forms.WebBrowser webBrowser1;
         public bool max;
+        /// <summary>已绑定的文档：Mono的重绘会让同一文档再次完成载入，每个载入的文档只绑定一次</summary>
+        private HtmlDocument bound;
 
         public Browser()
         {
@@ -35,6 +37,8 @@ namespace talmeTro
 
         private void webBrowser1_DocumentCompleted(object sender, WebBrowserDocumentCompletedEventArgs e)
         {
+            if (webBrowser1.Document == bound) return;
+            bound = webBrowser1.Document;
             Handles.Browser handle = new Handles.Browser();
             handle.webBrowser = webBrowser1;
             handle.BindEvent();

@@ -36,11 +36,14 @@ namespace talmeTro.Tests
                 Assert.Equal(2, stub.Server.Data.Statuses.Count);
                 using (Browser b = OpenPage("pages/user.php", "getByUserId", "uid=1"))
                 {
+                    // a message box over the page first (Mono's modal loop refreshes the page beneath)
+                    MessageBox.Show("先看一眼");
+                    EngineTests.Wait(() => false, 500);
                     HtmlElement del = App.Named(b.webBrowser1, "delcontent");
                     bool back = false;
                     b.webBrowser1.Navigated += delegate { back = true; };
                     del.RaiseEvent("click");
-                    Assert.Equal("您确定要删除该条微博信息？", boxes.Texts.Single());
+                    Assert.Equal(new[] { "先看一眼", "您确定要删除该条微博信息？" }, boxes.Texts);
                     Assert.True(EngineTests.Wait(() => back && App.Named(b.webBrowser1, "delcontent") == null));
                 }
                 Assert.Empty(stub.Server.Data.Posts);
@@ -72,6 +75,56 @@ namespace talmeTro.Tests
                 Assert.Contains("pages/vippay.php?action=pay", seen.payUrl);
                 Assert.Contains("rank=1", seen.payUrl);
                 Assert.Equal(0, stub.Server.Data.FindUser(1).Rank);
+            }
+        }
+
+        [Fact]
+        public void Vip_rank_opens_one_window_after_refresh_ticks()
+        {
+            using (Stub stub = new Stub())
+            {
+                MainForm main = App.Start("demo", "demo");
+                try
+                {
+                    System.Reflection.MethodInfo tick = typeof(MainForm).GetMethod("timeCheckNew_Tick", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+                    for (int i = 0; i < 3; i++) tick.Invoke(main, new object[] { null, EventArgs.Empty });
+                    System.Collections.Generic.HashSet<Browser> opened = new System.Collections.Generic.HashSet<Browser>();
+                    using (Timer t = new Timer { Interval = 50 })
+                    {
+                        t.Tick += delegate { foreach (Browser b in Application.OpenForms.OfType<Browser>().Where(b => b.Visible).ToList()) { opened.Add(b); b.Close(); } };
+                        t.Start();
+                        Handles.MainForm.webBrowser.Document.GetElementById("vipRank").RaiseEvent("click");
+                    }
+                    Assert.Equal("升级为VIP会员，享受特权(demo)", opened.Single().Text);
+                }
+                finally
+                {
+                    App.Close(main);
+                }
+            }
+        }
+
+        [Fact]
+        public void Keyword_detail_opens_the_page_of_the_listed_keyword()
+        {
+            using (Stub stub = new Stub())
+            {
+                MainForm main = App.Start("demo", "demo");
+                try
+                {
+                    WebBrowser wb = Handles.MainForm.webBrowser;
+                    wb.Document.All.Cast<HtmlElement>().First(h => h.Name == "mykeylist_kw" && h.GetAttribute("n") == "手机").RaiseEvent("click");
+                    App.Named(wb, "keylist_kw").RaiseEvent("click");
+                    Browser page = Application.OpenForms.OfType<Browser>().Single();
+                    Assert.Equal("线索点 手机 -爱可罗", page.Text);
+                    Assert.True(EngineTests.Wait(() => page.webBrowser1.Document != null && page.webBrowser1.DocumentTitle == "线索点 手机"));
+                    Assert.Contains("国产手机新品发布", page.webBrowser1.Document.Body.InnerText);
+                    page.Dispose();
+                }
+                finally
+                {
+                    App.Close(main);
+                }
             }
         }
 

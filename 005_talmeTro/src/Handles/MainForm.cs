@@ -60,8 +60,6 @@ namespace talmeTro.Handles
                 }
             }
             evip.InnerHtml = string.Format(vipInfo, Config.VipUrl, CurrentUser.Rank, vipText);
-            evip.Click -= new HtmlElementEventHandler(OpenMsgBox);
-            evip.Click += new HtmlElementEventHandler(OpenMsgBox);
 
 
             System.Windows.Forms.HtmlElement emsg = webBrowser.Document.GetElementById("myMsg");
@@ -348,6 +346,7 @@ namespace talmeTro.Handles
                 System.Windows.Forms.HtmlElement ehc6 = webBrowser.Document.GetElementById("pagination");
                 ehc6.InnerHtml = "";
             }
+            foreach (HtmlElement link in webBrowser.Document.All.GetElementsByName("keylist_kw")) link.SetAttribute("n", mf.keyword);
             BindEvent_Result();
 
         }
@@ -976,6 +975,7 @@ namespace talmeTro.Handles
                         case "btnWatch":
                         case "myCareman":
                         case "btnKeluo":
+                        case "vipRank":
                             eleobj.Click -= new HtmlElementEventHandler(OpenMsgBox);
                             eleobj.Click += new HtmlElementEventHandler(OpenMsgBox);
                             break;
