@@ -1,4 +1,6 @@
+using System;
 using System.Configuration;
+using System.IO;
 
 namespace talmeTro.Affairs
 {
@@ -8,7 +10,8 @@ namespace talmeTro.Affairs
     public class Config
     {
         public static string WebSiteUrl = ConfigurationManager.AppSettings["ServerUrl"] ?? "http://127.0.0.1:8077/";
-        public static string NetErrorUrl { get { return WebSiteUrl + "pages/neterror.php"; } }
+        /// <summary>断网时显示的页面：程序旁Template下的本地页面，不需联网</summary>
+        public static string NetErrorUrl { get { return new Uri(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Template", "neterror.htm")).AbsoluteUri; } }
         public static string VipUrl { get { return WebSiteUrl + "pages/viprank.php"; } }
         public static string BindUrl { get { return WebSiteUrl + "pages/bind.php"; } }
         public static string NoPhoto { get { return WebSiteUrl + "images/nophoto.gif"; } }

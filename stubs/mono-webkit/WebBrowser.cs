@@ -5,6 +5,7 @@
  * pages and DocumentText, raises the load events from which SWF makes Navigating, Navigated and
  * DocumentCompleted, and hands out a DOM parsed by HtmlAgilityPack whose element events fire through
  * FireEvent. A click on <a href> navigates; a click on a form's submit button submits the form.
+ * Pages are requested through the program's RequestWeb, which sends outside addresses to OutsideUrl.
  */
 using System;
 using System.Collections.Generic;
@@ -146,7 +147,7 @@ namespace Mono.WebKit
             {
                 return "<html><head></head><body></body></html>";
             }
-            HttpWebRequest request = (HttpWebRequest)WebRequest.Create(uri);
+            HttpWebRequest request = talmeTro.Affairs.RequestWeb.Create(url);
             if (form != null)
             {
                 byte[] body = Encoding.UTF8.GetBytes(form);

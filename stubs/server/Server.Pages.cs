@@ -83,6 +83,20 @@ namespace talmeTro.StubServer
             return new Answer { Status = 404, Body = "not found" };
         }
 
+        /// <summary>新闻站的文章页：按链接的路径找种子新闻</summary>
+        private Answer Article(string path)
+        {
+            News n = Data.News.FirstOrDefault(x => new Uri(x.Link).AbsolutePath.TrimStart('/') == path);
+            if (n == null) return new Answer { Status = 404, Body = "not found" };
+            return Html(H(n.Title), "<h1>" + H(n.Title) + "</h1><p>" + H(n.Source) + " " + H(n.Date) + "</p><p>" + H(n.Summary) + "</p>");
+        }
+
+        /// <summary>微博站首页：该平台最新的微博</summary>
+        private Answer WeiboHome(string plat, string site)
+        {
+            return Html(site, "<h1>" + site + "</h1>" + string.Concat(Data.Statuses.Where(s => s.Plat == plat).Reverse().Take(20).Select(s => "<p>" + H(s.Text) + "</p>")));
+        }
+
         private List<News> Search(string keyword)
         {
             return Data.News.Where(n => keyword != "" && (n.Title.Contains(keyword) || n.Summary.Contains(keyword))).OrderByDescending(n => DateTime.Parse(n.Date)).ToList();

@@ -1,6 +1,7 @@
 /*
  * Stand-in for every server talmeTro talks to, none of which can be had here: the program's own
- * web service (datas/*.php and pages/*.php), the Sina and QQ Weibo APIs and the news search pages.
+ * web service (datas/*.php and pages/*.php), the Sina and QQ Weibo APIs, the news search pages and
+ * the outside pages the program's windows open (news articles, help, the Weibo sites' home pages).
  * An HttpListener on 127.0.0.1; outside addresses arrive as /out/<host>/<path> through the
  * program's OutsideUrl setting. Sign-in and Weibo OAuth are plain stand-ins; billing always
  * answers unpaid.
@@ -166,12 +167,15 @@ namespace talmeTro.StubServer
                     case "graph.qq.com": return QQ(c, path);
                     case "news.baidu.com": return BaiduNews(c);
                     case "news.google.com.hk": return GoogleNews(c);
+                    case "news.example.com": return Article(path);
+                    case "helpcenter.example": return Html("使用帮助", "<h1>使用帮助</h1><p>添加线索点后点击开始监控，程序按线索点搜索新闻并列出结果。</p>");
+                    case "weibo.com": return WeiboHome("sina", "新浪微博");
+                    case "t.qq.com": return WeiboHome("qq", "腾讯微博");
                 }
                 return new Answer { Status = 404, Body = "no such site" };
             }
             if (c.Path.StartsWith("images/") || c.Path.StartsWith("pics/")) return Picture(c.Path);
             if (c.Path == "pages/login.php") return LoginPage(c);
-            if (c.Path == "pages/neterror.php") return Html("网络错误", "<p>网络连接失败，请检查网络后重试。</p>");
             if (c.Path == "datas/version.php") return Text(VersionCheck(c));
             if (c.Path == "datas/catchrule.php") return Text(string.Concat(Data.Rules.Select(r => r.Key + "=" + r.Value + "\r\n")));
             User me = Data.FindUser(c.Int("userid"));

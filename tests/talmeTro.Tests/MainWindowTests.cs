@@ -38,6 +38,24 @@ namespace talmeTro.Tests
         }
 
         [Fact]
+        public void Sign_in_with_the_server_down_stays_on_the_local_net_error_page()
+        {
+            using (Stub stub = new Stub())
+            using (Login login = new Login())
+            {
+                stub.Server.Stop();
+                WebBrowser wb = App.Find<WebBrowser>(login);
+                login.Show();
+                Assert.True(EngineTests.Wait(() => wb.Document != null && wb.DocumentTitle == "网络错误"));
+                int loads = 0;
+                wb.Navigated += delegate { loads++; };
+                EngineTests.Wait(() => false, 2000);
+                Assert.Equal(0, loads);
+                Assert.True(wb.Url.IsFile);
+            }
+        }
+
+        [Fact]
         public void Setting_dialog_saves_the_close_behaviour()
         {
             int uid = TestEnv.NewUser();

@@ -129,6 +129,40 @@ namespace talmeTro.Tests
         }
 
         [Fact]
+        public void Outside_pages_open_from_the_main_window()
+        {
+            using (Stub stub = new Stub())
+            {
+                DC.User.AddUser(new UserInfo { UserId = 1, UserName = "demo", Photo = "" });
+                CurrentUser.UserId = 1;
+                DC.Result.DeleteResultByUserId(1);
+                DC.Result.AddResult(new ResultInfo { Subject = "新能源汽车销量再创新高", Link = "http://news.example.com/a/1003.html", Keyword = "新能源", Type = "新闻", UserId = 1, NewsDate = "2026-12-17 11:00:00", Target = "百度新闻", Source = "中新网" });
+                MainForm main = App.Start("demo", "demo");
+                try
+                {
+                    WebBrowser wb = Handles.MainForm.webBrowser;
+                    App.Named(wb, "newslink").RaiseEvent("click");
+                    Content content = Application.OpenForms.OfType<Content>().Single();
+                    Assert.True(EngineTests.Wait(() => content.webBrowser1.Document != null && content.webBrowser1.DocumentTitle == "新能源汽车销量再创新高"));
+                    Assert.Contains("新能源汽车月销量同比增长三成。", content.webBrowser1.Document.Body.InnerText);
+                    content.Dispose();
+
+                    typeof(MainForm).GetMethod("linkHelp_LinkClicked", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(main, new object[] { null, null });
+                    wb.Document.GetElementById("weibo").RaiseEvent("click");
+                    wb.Document.GetElementById("qq").RaiseEvent("click");
+                    Browser[] pages = Application.OpenForms.OfType<Browser>().ToArray();
+                    Assert.True(EngineTests.Wait(() => pages.All(p => p.webBrowser1.Document != null && p.webBrowser1.Document.Body.InnerText != "")));
+                    Assert.Equal(new[] { "使用帮助", "新浪微博", "腾讯微博" }, pages.Select(p => p.webBrowser1.DocumentTitle));
+                    foreach (Browser p in pages) p.Dispose();
+                }
+                finally
+                {
+                    App.Close(main);
+                }
+            }
+        }
+
+        [Fact]
         public void Result_list_pages_and_shows_nothing_for_an_empty_keyword()
         {
             using (Stub stub = new Stub())
