@@ -22,6 +22,16 @@ namespace talmeTro.Tests
             return b;
         }
 
+        /// <summary>demo's local store holds just these results; then demo signs in</summary>
+        static MainForm StartWithResults(params ResultInfo[] results)
+        {
+            DC.User.AddUser(new UserInfo { UserId = 1, UserName = "demo", Photo = "" });
+            CurrentUser.UserId = 1;
+            DC.Result.DeleteResultByUserId(1);
+            foreach (ResultInfo r in results) DC.Result.AddResult(r);
+            return App.Start("demo", "demo");
+        }
+
         [Fact]
         public void Delcontent_deletes_a_post_everywhere_and_goes_back()
         {
@@ -133,11 +143,7 @@ namespace talmeTro.Tests
         {
             using (Stub stub = new Stub())
             {
-                DC.User.AddUser(new UserInfo { UserId = 1, UserName = "demo", Photo = "" });
-                CurrentUser.UserId = 1;
-                DC.Result.DeleteResultByUserId(1);
-                DC.Result.AddResult(new ResultInfo { Subject = "新能源汽车销量再创新高", Link = "http://news.example.com/a/1003.html", Keyword = "新能源", Type = "新闻", UserId = 1, NewsDate = "2026-12-17 11:00:00", Target = "百度新闻", Source = "中新网" });
-                MainForm main = App.Start("demo", "demo");
+                MainForm main = StartWithResults(new ResultInfo { Subject = "新能源汽车销量再创新高", Link = "http://news.example.com/a/1003.html", Keyword = "新能源", Type = "新闻", UserId = 1, NewsDate = "2026-12-17 11:00:00", Target = "百度新闻", Source = "中新网" });
                 try
                 {
                     WebBrowser wb = Handles.MainForm.webBrowser;
@@ -167,12 +173,7 @@ namespace talmeTro.Tests
         {
             using (Stub stub = new Stub())
             {
-                DC.User.AddUser(new UserInfo { UserId = 1, UserName = "demo", Photo = "" });
-                CurrentUser.UserId = 1;
-                DC.Result.DeleteResultByUserId(1);
-                for (int i = 1; i <= 12; i++)
-                    DC.Result.AddResult(new ResultInfo { Subject = "手机新闻" + i, Link = "http://n/" + i, Keyword = "手机", Type = "新闻", UserId = 1, NewsDate = "2026-12-" + (i + 10) + " 08:00:00", Target = "百度新闻", Source = "来源" });
-                MainForm main = App.Start("demo", "demo");
+                MainForm main = StartWithResults(Enumerable.Range(1, 12).Select(i => new ResultInfo { Subject = "手机新闻" + i, Link = "http://n/" + i, Keyword = "手机", Type = "新闻", UserId = 1, NewsDate = "2026-12-" + (i + 10) + " 08:00:00", Target = "百度新闻", Source = "来源" }).ToArray());
                 try
                 {
                     main.keyword = "手机";
