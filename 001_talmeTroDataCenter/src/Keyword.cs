@@ -4,8 +4,8 @@
  * creates one crawl task per configured target. Deleting one removes its tasks and then its
  * results, and a status change is copied onto the keyword's tasks. Those follow-on steps go
  * through Target, Task and Result, and each of those takes its own lock while this class still
- * holds its lock. Other failures are either logged and turned into false, zero or an empty list,
- * or dropped silently, depending on the method.
+ * holds its lock. Other failures are logged and turned into false, zero or an empty list, except
+ * in the status and hidden changes, which drop them silently.
  */
 using System;
 using System.Collections.Generic;
@@ -31,8 +31,7 @@ namespace talmeTro.DataCenter
 
         /// <summary>
         /// Casts the status enum to its integer value for the store. Any error other than a locked
-        /// database ends the loop without logging and yields an empty list, so a caller cannot tell
-        /// a failed read from a user with no keywords.
+        /// database is logged and ends the loop with an empty list.
         /// </summary>
         public static IList<KeywordInfo> GetKeywords(KeywordStatus status, int userId)
         {
@@ -53,6 +52,8 @@ namespace talmeTro.DataCenter
                     }
                     else
                     {
+                        string runmsg = @"异常出现在[GetKeywords@{0}@{1}]，异常信息：{2}";
+                        Log.Write(string.Format(runmsg, ex.Source, ex.TargetSite, ex.Message));
                         break;
                     }
                 }
@@ -61,8 +62,7 @@ namespace talmeTro.DataCenter
         }
 
         /// <summary>
-        /// Uses the same retry pattern as GetKeywords. A non-lock error returns 0 and is not
-        /// logged.
+        /// Uses the same retry pattern as GetKeywords. A non-lock error is logged and returns 0.
         /// </summary>
         public static int GetKeywordCount(KeywordStatus status, int userId)
         {
@@ -83,6 +83,8 @@ namespace talmeTro.DataCenter
                     }
                     else
                     {
+                        string runmsg = @"异常出现在[GetKeywordCount@{0}@{1}]，异常信息：{2}";
+                        Log.Write(string.Format(runmsg, ex.Source, ex.TargetSite, ex.Message));
                         break;
                     }
                 }
@@ -105,8 +107,8 @@ namespace talmeTro.DataCenter
                         bool iskadd = false;
                         // This inner catch covers only the insert. On a locked database, continue
                         // leaves the lock and restarts the outer loop, so the insert is tried
-                        // again. Any other insert error is dropped and leaves iskadd false, so no
-                        // tasks are created.
+                        // again. Any other insert error goes on to the outer catch, which logs it
+                        // and returns false, so no tasks are created.
                         try
                         {
                             iskadd = IKeyword.AddKeyword(keyword);
@@ -117,6 +119,7 @@ namespace talmeTro.DataCenter
                             {
                                 continue;
                             }
+                            throw;
                         }
                         if (iskadd)
                         {
@@ -255,8 +258,10 @@ namespace talmeTro.DataCenter
                                 {
                                     continue;
                                 }
-                                // Any other error gives up on this keyword with isdel false and
-                                // writes nothing to the log.
+                                // Any other error is logged and gives up on this keyword with isdel
+                                // false.
+                                string runmsg = @"异常出现在[DelKeywords@{0}@{1}]，异常信息：{2}";
+                                Log.Write(string.Format(runmsg, ex.Source, ex.TargetSite, ex.Message));
                                 break;
                             }
                         }
@@ -306,6 +311,8 @@ namespace talmeTro.DataCenter
                             {
                                 continue;
                             }
+                            string runmsg = @"异常出现在[DelKeyword@{0}@{1}]，异常信息：{2}";
+                            Log.Write(string.Format(runmsg, ex.Source, ex.TargetSite, ex.Message));
                             break;
                         }
                     }

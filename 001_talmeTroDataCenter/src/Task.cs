@@ -20,8 +20,8 @@ namespace talmeTro.DataCenter
         static DataInterface.ITask ITask = DataAccess.CreateTask();
 
         /// <summary>
-        /// Unlike the writes, this read takes no lock. A non-lock error is not logged and yields an
-        /// empty list, so a failed read looks the same as a user with no tasks.
+        /// Unlike the writes, this read takes no lock. A non-lock error is logged and yields an
+        /// empty list.
         /// </summary>
         public static IList<TaskInfo> GetTasks(int userId)
         {
@@ -37,6 +37,8 @@ namespace talmeTro.DataCenter
                     {
                         continue;
                     }
+                    string runmsg = @"异常出现在[GetTasks@{0}@{1}]，异常信息：{2}";
+                    Log.Write(string.Format(runmsg, ex.Source, ex.TargetSite, ex.Message));
                     break;
                 }
             }

@@ -22,11 +22,17 @@ namespace talmeTro.DataModel
         }
         public int GetCount()
         {
-            return list.Count;
+            lock (lokhelper)
+            {
+                return list.Count;
+            }
         }
         public void Clear()
         {
-            list.Clear();
+            lock (lokhelper)
+            {
+                list.Clear();
+            }
         }
         public List<ResultInfo> List
         {

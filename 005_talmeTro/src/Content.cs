@@ -11,11 +11,6 @@ namespace talmeTro
     /// </summary>
     public class Content : Skin.SubForm
     {
-        /// <summary>
-        /// 截图（快速发布读取）
-        /// </summary>
-        public static Image image;
-
         public System.Windows.Forms.TextBox txtLink1;
         public System.Windows.Forms.TextBox txtTitle;
         public System.Windows.Forms.TextBox txtKeyword;

@@ -165,13 +165,16 @@ namespace talmeTro
         /// <summary>
         /// Ticks each platform whose account is usable, and enables a box only when both are
         /// usable, so a single usable platform can't be unticked. An unusable Tencent account also
-        /// hides its box and icon; an unusable Sina one only disables and clears its box.
+        /// hides its box and icon, and a usable one shows them again; an unusable Sina one only
+        /// disables and clears its box.
         /// </summary>
         private void ReSetCbk()
         {
             if (CurrentUser.UidqqCanuse)
             {
                 ckbQQ.Checked = true;
+                ckbQQ.Visible = true;
+                pictureBox2.Visible = true;
 
                 if (CurrentUser.UidsinaCanuse)
                 {
@@ -264,7 +267,13 @@ namespace talmeTro
                 newinfo.Subject = info.Subject;
                 newinfo.UserId = info.UserId;
                 newinfo.Platform = type;
-                return WebService.Content.Publish_Time(newinfo);
+                string result = WebService.Content.Publish_Time(newinfo);
+                // A rejected or failed schedule frees its time again.
+                if (!result.Contains("成功"))
+                {
+                    Program.selectTimeList.Remove(info.SendTime);
+                }
+                return result;
 
             }
             else
@@ -280,10 +289,19 @@ namespace talmeTro
         private void CallBackMethodPublish(IAsyncResult ar)
         {
             // The delegate was passed as the async state, which is how this callback reaches
-            // EndInvoke; EndInvoke also rethrows any exception from MethodPublish here.
+            // EndInvoke; EndInvoke also rethrows any exception from MethodPublish here, which is
+            // reported as a failed publish.
             DelegatePublish methodClient = (DelegatePublish)ar.AsyncState;
 
-            string str = methodClient.EndInvoke(ar);
+            string str;
+            try
+            {
+                str = methodClient.EndInvoke(ar);
+            }
+            catch (Exception)
+            {
+                str = "发布失败，请检查网络 稍候再试 ";
+            }
 
             FlushClient flushClient = new FlushClient(DoAfterPublish);
             // Control.BeginInvoke queues DoAfterPublish on the UI thread, because the callback
@@ -409,6 +427,7 @@ namespace talmeTro
                     imgs.Add(a);
                 }
                 txtFilePath.Text = Method.SaveImage(fun.SynthesisImgW(imgs));
+                imgs.ForEach(b => b.Dispose());
                 piccaption = txtContent.Text.Substring(0, 100) + "... 长微博内容见图：";
             }
             if (piccaption != "")
@@ -520,8 +539,8 @@ namespace talmeTro
             MouseCapture frm = new MouseCapture(true);
             frm.ShowDialog();
             this.Show();
-            Content.image = frm.img;
-            string url1 = Method.SaveImage(Content.image);
+            image = frm.img;
+            string url1 = Method.SaveImage(image);
             // An empty path from SaveImage means nothing was saved, and the preview is left as it
             // was.
             if (url1 != "")

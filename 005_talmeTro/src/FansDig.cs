@@ -460,6 +460,9 @@ namespace talmeTro
             }
             else
             {
+                // The earlier target is dropped, so a start does not dig it instead.
+                currentTargetUid = "";
+                currentTagertName = "";
                 picBoxTargetImage.Visible = false;
                 lblUserInfoResult.Text = "该用户不存在，或暂时无法获得";
             }
@@ -498,9 +501,9 @@ namespace talmeTro
         /// </summary>
         private void SetSelf(bool isSelft)
         {
-            // Keeps the two job buttons in opposite states.
+            // One's own name disables the dig button; the release button stays usable.
             btnDigFans.Enabled = !isSelft;
-            btnRemoveFans.Enabled = isSelft;
+            btnRemoveFans.Enabled = true;
         }
 
 

@@ -326,6 +326,7 @@ namespace talmeTro
                 hasChange = true;
                 MainForm.taskListChange = true;
             }
+            ka.Dispose();
 
             BindData();
         }

@@ -375,12 +375,12 @@ namespace talmeTro
             bw.FormTitle = "用 新浪微博账号 绑定爱可罗";
             bw.Text = bw.FormTitle;
             bw.ShowDialog();
-            // binded is read after the modal dialog closes; when true, SetBind rebuilds both rows
-            // from CurrentUser and the fill button is enabled.
+            // binded is read after the modal dialog closes; when true, the message follows the
+            // caption the button had (绑定 for a new binding), then SetBind rebuilds both rows from
+            // CurrentUser and the fill button is enabled.
             if (bw.binded == true)
             {
-                SetBind();
-                if (btnBindQQ.Caption == "绑定")
+                if (btnBindSina.Caption == "绑定")
                 {
                     Message.ShowMessage("绑定成功，您以后可以直接用 新浪微博账号 登录爱可罗了 ");
                 }
@@ -388,6 +388,7 @@ namespace talmeTro
                 {
                     Message.ShowMessage("授权成功，您可以在爱可罗上发布新浪微博了 ");
                 }
+                SetBind();
                 btnSina.Enabled = true;
             }
         }
@@ -429,7 +430,6 @@ namespace talmeTro
             bw.ShowDialog();
             if (bw.binded == true)
             {
-                SetBind();
                 if (btnBindQQ.Caption == "绑定")
                 {
                     Message.ShowMessage("绑定成功，您以后可以直接用 腾讯微博账号 登录爱可罗 ");
@@ -439,6 +439,7 @@ namespace talmeTro
                     Message.ShowMessage("授权成功，您可以在爱可罗上发布腾讯微博了 ");
                     
                 }
+                SetBind();
                 btnQQ.Enabled = true;
             }
             

@@ -124,15 +124,18 @@ namespace talmeTro
                             int maxint = 2;
                             if (!int.TryParse(max, out maxint))
                                 maxint = 2;
-                            // Polls once a second until the count falls below the cap; only code
-                            // outside this method can lower the count.
+                            // Polls once a second until the count falls below the cap or a stop is
+                            // asked for; only code outside this method can lower the count. After a
+                            // stop no further task is started.
                             if (TM.Tasks.Count >= maxint)
                             {
-                                while (TM.Tasks.Count >= maxint)
+                                while (TM.Tasks.Count >= maxint && !TM.IsStop)
                                 {
                                     Sleep(1000);
                                 }
                             }
+                            if (TM.IsStop)
+                                break;
                             // Registered before the thread starts, so the count and CheckTaskExist
                             // already include it on later passes.
                             TM.AddTask(item);

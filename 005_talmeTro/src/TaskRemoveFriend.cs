@@ -380,10 +380,11 @@ namespace talmeTro
                                 if (resultTemp.Success)
                                 {
                                     main.BeginInvoke(FlushAPICall, false);
-                                    // Removal happens on any successful call, before the code is
-                                    // checked, so 20522 and unknown codes also drop the account
-                                    // from the cache.
-                                    main.myFriendlist.Remove(item);
+                                    // Only an unfollow (0) or a not-followed answer (20522) drops
+                                    // the account from the cache; the daily limit and unknown
+                                    // codes keep it for a later pass.
+                                    if (resultTemp.Code == "0" || resultTemp.Code == "20522")
+                                        main.myFriendlist.Remove(item);
                                     // Only code 0 counts as a release and deletes the local add
                                     // record. 20524 shows the daily-limit message and aborts the
                                     // thread via Finish. 20522 only updates the status label.
@@ -437,7 +438,8 @@ namespace talmeTro
                             if (resultTemp.Success)
                             {
                                 main.BeginInvoke(FlushAPICall, false);
-                                main.myFriendlist.Remove(item);
+                                if (resultTemp.Code == "0" || resultTemp.Code == "20522")
+                                    main.myFriendlist.Remove(item);
                                 switch (resultTemp.Code)
                                 {
                                     case "20524":
@@ -531,8 +533,10 @@ namespace talmeTro
                         {
                             main.BeginInvoke(FlushAPICall, false);
                             // Keeps the cache in step, so a later run that reuses
-                            // main.myFriendlist does not try the same account again.
-                            main.myFriendlist.Remove(item);
+                            // main.myFriendlist does not try the same account again; the daily
+                            // limit and unknown codes keep it for a later pass.
+                            if (resultTemp.Code == "0" || resultTemp.Code == "20522")
+                                main.myFriendlist.Remove(item);
                             switch (resultTemp.Code)
                             {
                                 case "20524":

@@ -35,8 +35,7 @@ namespace talmeTro {
         /// </summary>
         private string platName = "";
         /// <summary>
-        /// Page sizes for the paged service calls. Only the sina branch of Start assigns them;
-        /// otherwise they stay 0.
+        /// Page sizes for the paged service calls, set by the platform's branch of Start.
         /// </summary>
         private int requestCount_Fans;
         private int requestCount_FansUids;
@@ -150,7 +149,7 @@ namespace talmeTro {
         /// aborting the current thread, so it must not be called on the UI thread.
         /// </summary>
         public void Start() {
-            // Only the sina branch creates the service objects and sets the page sizes that the
+            // Each platform's branch creates the service objects and sets the page sizes that the
             // rest of Start relies on.
             if (this.main.plat == "sina") {
                 this.platName = "新浪";
@@ -162,6 +161,11 @@ namespace talmeTro {
             }
             if (this.main.plat == "qq") {
                 this.platName = "腾讯";
+                this.IWeiboUsers = new talmeTro.WeiboServiceQQ.Users();
+                this.IFriendships = new talmeTro.WeiboServiceQQ.Friendships();
+                this.requestCount_FansUids = 200;
+                this.requestCount_Fans = 100;
+                this.requestCount_FanAndFriendUids = 200;
             }
 
             // Each wrapper binds a form method. BeginInvoke queues it on the UI thread and returns
@@ -289,9 +293,8 @@ namespace talmeTro {
                 this.main.BeginInvoke(addLog, new object[] { "即将逐个检查条件并加关注..." });
                 using (IEnumerator<WeiboUserInfo> enumerator2 = followersResult.EntityList.GetEnumerator()) {
                     while (enumerator2.MoveNext()) {
-                        // The counter is compared with a strict greater-than. With limit_add_day
-                        // 100, the job stops only once the counter reaches 101.
-                        if (this.main.limit_add_day_current > this.main.limit_add_day) {
+                        // With limit_add_day 100, the job stops once the counter reaches 100.
+                        if (this.main.limit_add_day_current >= this.main.limit_add_day) {
                             this.main.BeginInvoke(addLog, new object[] { "您的今天的关注限额已经用完，升级成VIP用户！" });
                             Message.ShowMessage("您的今天的关注限额已经用完，升级成VIP用户！");
                             stopped = true;

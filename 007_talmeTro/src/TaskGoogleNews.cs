@@ -88,9 +88,12 @@ namespace talmeTro
         {
             //数值
             DateTime date = DateTime.Now;
-            // Convert.ToInt32 throws on an empty or non-numeric count. The value is negated so
-            // that, for example, "5" with "分钟" gives the time five minutes before now.
-            int dateSL = Convert.ToInt32(time_sl) * -1;
+            // An empty or non-numeric count (an item that shows an absolute date) gives 0, so the
+            // date stays now. The value is negated so that, for example, "5" with "分钟" gives the
+            // time five minutes before now.
+            int dateSL;
+            int.TryParse(time_sl, out dateSL);
+            dateSL *= -1;
             string dateDW = time_dw;
 
             // Any unit not listed leaves the date at the current time.

@@ -44,6 +44,7 @@ namespace talmeTro.WeiboServiceSina
             string strResult = Request.RequestByGet(url);
 
             TResult<string> result = new TResult<string>();
+            result.EntityList = new List<string>();
             if (strResult == "net error")
             {
                 result.Success = false;
@@ -52,7 +53,7 @@ namespace talmeTro.WeiboServiceSina
 
             Dictionary<string, Object> node = (Dictionary<string, Object>)JSON.Instance.ToObject(strResult);
 
-            if (node.Count > 0)
+            if (node.ContainsKey("ids"))
             {
                 ArrayList node_lists = new ArrayList();
                 node_lists = node["ids"] as ArrayList;
@@ -111,6 +112,7 @@ namespace talmeTro.WeiboServiceSina
             string strResult = Request.RequestByGet(url);
 
             TResult<string> result = new TResult<string>();
+            result.EntityList = new List<string>();
             if (strResult == "net error")
             {
                 result.Success = false;
@@ -118,7 +120,7 @@ namespace talmeTro.WeiboServiceSina
             }
 
             Dictionary<string, Object> node = (Dictionary<string, Object>)JSON.Instance.ToObject(strResult);
-            if (node.Count > 0)
+            if (node.ContainsKey("ids"))
             {
                 ArrayList node_lists = new ArrayList();
                 node_lists = node["ids"] as ArrayList;
@@ -169,6 +171,7 @@ namespace talmeTro.WeiboServiceSina
             string strResult = Request.RequestByGet(url);
 
             TResult<string> result = new TResult<string>();
+            result.EntityList = new List<string>();
             if (strResult == "net error")
             {
                 result.Success = false;
@@ -176,7 +179,7 @@ namespace talmeTro.WeiboServiceSina
             }
 
             Dictionary<string, Object> node = (Dictionary<string, Object>)JSON.Instance.ToObject(strResult);
-            if (node.Count > 0)
+            if (node.ContainsKey("ids"))
             {
                 ArrayList node_lists = new ArrayList();
                 node_lists = node["ids"] as ArrayList;

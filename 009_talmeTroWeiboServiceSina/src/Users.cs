@@ -32,13 +32,13 @@ namespace talmeTro.WeiboServiceSina
             string strTemp = strResult.TrimEnd(']').TrimStart('[');
 
             UserCountInfo info = new UserCountInfo();
-            if (strTemp == "net error")
+            if (strTemp == "net error" || strTemp == "")
             {
                 return info;
             }
 
             Dictionary<string, Object> nodeCount = (Dictionary<string, Object>)JSON.Instance.ToObject(strTemp);
-            if (nodeCount.Count > 0)
+            if (nodeCount.ContainsKey("followers_count"))
             {
                 int.TryParse(nodeCount["followers_count"].ToString(), out info.followers);
                 int.TryParse(nodeCount["friends_count"].ToString(), out info.friends);

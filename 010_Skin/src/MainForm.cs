@@ -58,7 +58,7 @@ namespace Skin
                     panelb.Width = tempwidth - 20;
                     panelt.Width = tempwidth - 20;
                     btclose.Left = tempwidth - 57;
-                    btmin.Left = tempwidth - 120;
+                    btmin.Left = needMaxbt ? tempwidth - 120 : tempwidth - 89;
                     btmax.Left = tempwidth - 89;
                     btres.Left = tempwidth - 89;
                 }
@@ -302,10 +302,10 @@ namespace Skin
             }
         }
 
-        //拖动窗口右下角的改变大小
+        //按住左键拖动窗口右下角的改变大小
         private void jiao1_MouseMove(object sender, MouseEventArgs e)
         {
-            if (!needMaxbt)
+            if (!needMaxbt || e.Button != MouseButtons.Left)
                 return;
             Frame fm = new Frame();
             fm.Width = Width + 1;
@@ -320,6 +320,7 @@ namespace Skin
                 BorderWidth = fm.size.Width;
                 Refresh();
             }
+            fm.Dispose();
         }              
     }
 }

@@ -127,7 +127,7 @@ namespace Skin
                         // 按钮根据width重新设置自身的坐标
                         btclose.Left = width - 57;
 
-                        btmin.Left = width - 120;
+                        btmin.Left = needMaxbt ? width - 120 : width - 89;
                         btmax.Left = width - 89;
                         // 设置还原按钮Left
                         btres.Left = width - 89;
@@ -332,10 +332,10 @@ namespace Skin
         }
         #endregion
 
-        // 通过拖动右下角改变窗口大小
+        // 通过拖动右下角改变窗口大小（按住左键时）
         private void jiao1_MouseMove(object sender, MouseEventArgs e)
         {
-            if (needMaxbt)
+            if (needMaxbt && e.Button == MouseButtons.Left)
             {
                 Frame frame = new Frame();
                 frame.Width = Width + 1;
@@ -350,6 +350,7 @@ namespace Skin
                     BorderWidth = frame.size.Width;
                     Refresh();
                 }
+                frame.Dispose();
             }
         }
 

@@ -186,7 +186,7 @@ namespace talmeTro.WebService
                 qq_t qq = new qq_t();
                 while (true)
                 {
-                    qq.Del_t(cidqq);
+                    source = qq.Del_t(cidqq);
                     repeat = repeat + 1;
                     if (source == true || repeat >= 3)
                     {

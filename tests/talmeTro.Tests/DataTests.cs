@@ -46,6 +46,25 @@ namespace talmeTro.Tests
         }
 
         [Fact]
+        public void Task_ids_past_a_byte_load_and_a_failed_keyword_insert_is_false()
+        {
+            int uid = TestEnv.NewUser();
+            TestEnv.SeedTargets();
+            Assert.True(DC.Keyword.AddKeyword(new KeywordInfo { Name = "k", Status = 1, UserId = uid }));
+            using (Mono.Data.Sqlite.SqliteConnection c = new Mono.Data.Sqlite.SqliteConnection(DBUtility.SQLite.SQLiteHelper.CatcherConnstr.Replace("{0}", uid.ToString())))
+            {
+                c.Open();
+                new Mono.Data.Sqlite.SqliteCommand("update task set id = id + 300", c).ExecuteNonQuery();
+                new Mono.Data.Sqlite.SqliteCommand("drop table keyword", c).ExecuteNonQuery();
+            }
+            IList<TaskInfo> tasks = DC.Task.GetTasks(uid);
+            Assert.NotEmpty(tasks);
+            Assert.All(tasks, t => Assert.True(t.Id > 300));
+            Assert.False(DC.Keyword.AddKeyword(new KeywordInfo { Name = "k2", Status = 1, UserId = uid }));
+            Assert.Equal(tasks.Count, DC.Task.GetTasks(uid).Count);
+        }
+
+        [Fact]
         public void Targets_copy_from_seed_and_keep_tasks_in_step()
         {
             IList<TargetInfo> seed = DC.Target.GetNewTargets();

@@ -120,6 +120,16 @@ namespace talmeTro.Tests
             using (Boxes boxes = new Boxes())
             {
                 FansDig f = Open(stub);
+                // a name typed after the lookup leaves release usable, and a missing name digs nobody
+                Control name = App.Control(f, "txtName");
+                name.Text = "没有这个人";
+                typeof(Control).GetMethod("OnKeyDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(name, new object[] { new KeyEventArgs(Keys.A) });
+                Assert.True(App.Control(f, "btnRemoveFans").Enabled);
+                Boxes.Click(App.Control(f, "btnDigFans"));
+                Assert.Equal("", f.currentTargetUid);
+                Assert.DoesNotContain("确定要按右边条件开始挖粉？ ", boxes.Texts);
+                name.Text = "科技日报";
+                Boxes.Click(App.Control(f, "btnGetUserInfo"));
                 WUser me = stub.Server.Data.Accounts("sina")[0];
                 me.FollowsToday = stub.Server.Data.FollowLimit;
                 int before = me.Follows.Count;

@@ -82,5 +82,49 @@ namespace talmeTro.Tests
                 Task.TM.IsStop = true;
             }
         }
+
+        [Fact]
+        public void Stop_while_waiting_for_a_free_slot_starts_no_further_task()
+        {
+            using (Stub stub = new Stub())
+            {
+                stub.SignIn("demo", "demo");
+                int uid = TestEnv.NewUser();
+                TestEnv.SeedTargets();
+                Assert.True(new WebService.CatchRule().SetCatchRule());
+                // newest keyword first: 新能源's two tasks take both slots, 手机's wait
+                DC.Keyword.AddKeyword(new KeywordInfo { Name = "手机", Status = 1, UserId = uid });
+                DC.Keyword.AddKeyword(new KeywordInfo { Name = "新能源", Status = 1, UserId = uid });
+                // a loop that an earlier test stopped sees its stop first
+                Assert.True(EngineTests.Wait(() => Task.TM.Tasks.Count == 0));
+                EngineTests.Wait(() => false, 2000);
+                Task.TM.IsStop = false;
+                MainForm main = new MainForm();
+                IntPtr handle = main.Handle;
+                Thread loop = new Thread(new Task(main).Start);
+                lock (stub.Server.Data)
+                {
+                    loop.Start();
+                    Assert.True(EngineTests.Wait(() => Task.TM.Tasks.Count == 2));
+                    EngineTests.Wait(() => false, 1500);
+                    Task.TM.IsStop = true;
+                }
+                Assert.True(loop.Join(15000));
+                Assert.True(EngineTests.Wait(() => Task.TM.Tasks.Count == 0));
+                int total = 0;
+                Assert.NotEmpty(DC.Result.GetResultsByPage(0, "新能源", uid, 1, 50, "", ref total));
+                Assert.Empty(DC.Result.GetResultsByPage(0, "手机", uid, 1, 50, "", ref total));
+                main.Dispose();
+            }
+        }
+
+        [Fact]
+        public void Google_item_with_no_relative_time_is_dated_now()
+        {
+            Type google = Assembly.LoadFile(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Tasks", "talmeTro.TaskGoogleNews.dll")).GetType("talmeTro.TaskGoogleNews");
+            MethodInfo convert = google.GetMethod("ConvertDate", BindingFlags.NonPublic | BindingFlags.Static);
+            Assert.InRange(DateTime.Parse((string)convert.Invoke(null, new object[] { "5", "分钟" })), DateTime.Now.AddMinutes(-6), DateTime.Now.AddMinutes(-4));
+            Assert.InRange(DateTime.Parse((string)convert.Invoke(null, new object[] { "", "" })), DateTime.Now.AddMinutes(-1), DateTime.Now);
+        }
     }
 }

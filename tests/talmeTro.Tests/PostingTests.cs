@@ -70,6 +70,23 @@ namespace talmeTro.Tests
         }
 
         [Fact]
+        public void Quick_post_that_gets_no_readable_answer_fails_and_gives_the_window_back()
+        {
+            using (Stub stub = SignedIn(true, false))
+            using (ContentQuick f = new ContentQuick())
+            {
+                f.Show();
+                // the Weibo API answers with a page that is not JSON
+                Affairs.Config.OutsideUrl = Affairs.Config.WebSiteUrl + "out/nowhere/";
+                App.Control(f, "txtContent").Text = "发不出去的微博";
+                Boxes.Click(App.Control(f, "btnPublish"));
+                Assert.True(EngineTests.Wait(() => App.Control(f, "btnPublish").Enabled, 30000));
+                Assert.Equal("发不出去的微博", App.Control(f, "txtContent").Text);
+                Assert.Empty(stub.Server.Data.Posts);
+            }
+        }
+
+        [Fact]
         public void Seeded_users_are_unpaid_and_a_timed_post_asks_for_VIP()
         {
             using (Stub stub = new Stub())

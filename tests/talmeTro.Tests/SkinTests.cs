@@ -44,6 +44,26 @@ namespace talmeTro.Tests
         }
 
         [Fact]
+        public void Corner_opens_the_resize_frame_only_with_the_left_button_held()
+        {
+            Form[] forms = { new Dialog(), new Window() };
+            foreach (Form f in forms)
+            {
+                f.Show();
+                bool framed = false;
+                using (Timer t = new Timer { Interval = 1 })
+                {
+                    t.Tick += delegate { framed |= Application.OpenForms.OfType<Skin.Frame>().Any(); };
+                    t.Start();
+                    typeof(Control).GetMethod("OnMouseMove", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(Find(f, "jiao1"), new object[] { new MouseEventArgs(MouseButtons.None, 0, 2, 2, 0) });
+                    Application.DoEvents();
+                }
+                Assert.False(framed);
+                f.Dispose();
+            }
+        }
+
+        [Fact]
         public void MainForm_maximises_and_restores()
         {
             using (Window w = new Window())

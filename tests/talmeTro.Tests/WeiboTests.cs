@@ -80,6 +80,22 @@ namespace talmeTro.Tests
         }
 
         [Fact]
+        public void Sina_counts_and_id_lists_come_back_empty_on_an_error_answer()
+        {
+            using (Stub stub = Bound())
+            {
+                WeiboServiceSina.Friendships f = new WeiboServiceSina.Friendships();
+                Assert.Equal(21, new WeiboServiceSina.Users().GetUserCounts("1000000002").followers);
+                Assert.NotEmpty(f.GetFriendIds("", "1000000001", 50, 0).EntityList);
+                CurrentUser.TokenSina = "expired";
+                Assert.Equal(0, new WeiboServiceSina.Users().GetUserCounts("1000000002").followers);
+                Assert.Empty(f.GetFollowerIds("", "1000000002", 50, 0).EntityList);
+                Assert.Empty(f.GetFriendIds("", "1000000001", 50, 0).EntityList);
+                Assert.Empty(f.GetFollowerAndFriendIds("1000000001", 50, 0).EntityList);
+            }
+        }
+
+        [Fact]
         public void Follow_relation_unfollow_and_paging_on_both_platforms()
         {
             using (Stub stub = Bound())

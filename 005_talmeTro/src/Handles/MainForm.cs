@@ -422,6 +422,7 @@ namespace talmeTro.Handles
         {
             KeywordAdd frm = new KeywordAdd();
             frm.ShowDialog();
+            frm.Dispose();
         }
 
         public static void KeywordQuick(object sender, HtmlElementEventArgs e)
@@ -600,7 +601,7 @@ namespace talmeTro.Handles
                             Affairs.Message.ShowMessage("您当前登录的账号为专业版用户。\n\n请向提供商索取iKeluoPost.exe文件放入安装目录中  ");
                             Content f = new Content();
                             f.txtLink1.Text = heSender.GetAttribute("link");
-                            f.txtTitle.Text = heSender.GetAttribute("title");
+                            f.txtTitle.Text = heSender.GetAttribute("subject");
                             f.txtKeyword.Text = heSender.GetAttribute("kw");
                             f.webBrowser1.Url = new Uri(f.txtLink1.Text);
                             f.initX = 1000;
@@ -705,11 +706,14 @@ namespace talmeTro.Handles
                 else
                 {
                     if (CurrentUser.UidsinaCanuse == true && CurrentUser.UidqqCanuse == false
-                        && CurrentUser.ApiCalls_AddfriendSina_Limit != -1 && CheckFansDigIsOpen("sina") == false)
+                        && CurrentUser.ApiCalls_AddfriendSina_Limit != -1)
                     {
-                        var f = new FansDig();
-                        f.plat = "sina";
-                        f.Show();
+                        if (CheckFansDigIsOpen("sina") == false)
+                        {
+                            var f = new FansDig();
+                            f.plat = "sina";
+                            f.Show();
+                        }
                         return;
                     }
 
