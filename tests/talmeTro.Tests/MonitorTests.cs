@@ -12,16 +12,23 @@ namespace talmeTro.Tests
     [Collection("stub")]
     public class MonitorTests
     {
+        /// <summary>demo signed in, a new local user with the seed targets, the catch rules read and these keywords added in order</summary>
+        static int Keywords(Stub stub, params string[] names)
+        {
+            stub.SignIn("demo", "demo");
+            int uid = TestEnv.NewUser();
+            TestEnv.SeedTargets();
+            Assert.True(new WebService.CatchRule().SetCatchRule());
+            foreach (string name in names) DC.Keyword.AddKeyword(new KeywordInfo { Name = name, Status = 1, UserId = uid });
+            return uid;
+        }
+
         [Fact]
         public void Loop_runs_both_plugins_saves_new_results_once_and_stops()
         {
             using (Stub stub = new Stub())
             {
-                stub.SignIn("demo", "demo");
-                int uid = TestEnv.NewUser();
-                TestEnv.SeedTargets();
-                Assert.True(new WebService.CatchRule().SetCatchRule());
-                DC.Keyword.AddKeyword(new KeywordInfo { Name = "手机", Status = 1, UserId = uid });
+                int uid = Keywords(stub, "手机");
                 int notices = 0;
                 HasNewCountDelegate count = delegate { Interlocked.Increment(ref notices); };
                 MainForm.NewResultCount.HasNewCountDelegate += count;
@@ -88,13 +95,8 @@ namespace talmeTro.Tests
         {
             using (Stub stub = new Stub())
             {
-                stub.SignIn("demo", "demo");
-                int uid = TestEnv.NewUser();
-                TestEnv.SeedTargets();
-                Assert.True(new WebService.CatchRule().SetCatchRule());
                 // newest keyword first: 新能源's two tasks take both slots, 手机's wait
-                DC.Keyword.AddKeyword(new KeywordInfo { Name = "手机", Status = 1, UserId = uid });
-                DC.Keyword.AddKeyword(new KeywordInfo { Name = "新能源", Status = 1, UserId = uid });
+                int uid = Keywords(stub, "手机", "新能源");
                 // a loop that an earlier test stopped sees its stop first
                 Assert.True(EngineTests.Wait(() => Task.TM.Tasks.Count == 0));
                 EngineTests.Wait(() => false, 2000);
