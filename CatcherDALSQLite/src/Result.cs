@@ -122,7 +122,7 @@ namespace talmeTro.CatcherDALSQLite
         /// </summary>
         /// <param name="subject"></param>
         /// <returns></returns>
-        public bool IsExitInResult(int userId, string subject)
+        public bool IsExistInResult(int userId, string subject)
         {
             string sSql = "select count(*) from result where userid=" + userId + " and subject='" + EscapeSql(subject) + "'";
             SQLiteParameter[] cmdparms = new SQLiteParameter[0];

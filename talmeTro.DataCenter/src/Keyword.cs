@@ -162,7 +162,7 @@ namespace talmeTro.DataCenter
                         }
                     }
                 }
-                catch (System.Exception ex)
+                catch (Exception ex)
                 {
                     // The log entry records the method name, the exception's source, the method
                     // that threw, and the message.
@@ -277,7 +277,7 @@ namespace talmeTro.DataCenter
                         }
                     }
                 }
-                catch (System.Exception ex)
+                catch (Exception ex)
                 {
                     string runmsg = @"异常出现在[DelKeywords@{0}@{1}]，异常信息：{2}";
                     Log.Write(string.Format(runmsg, ex.Source, ex.TargetSite, ex.Message));
@@ -368,7 +368,7 @@ namespace talmeTro.DataCenter
                         }
                     }
                 }
-                catch (System.Exception ex)
+                catch (Exception ex)
                 {
                     string runmsg = @"异常出现在[ChangeKeywordsStatus@{0}@{1}]，异常信息：{2}";
                     Log.Write(string.Format(runmsg, ex.Source, ex.TargetSite, ex.Message));
@@ -413,7 +413,7 @@ namespace talmeTro.DataCenter
                         }
                     }
                 }
-                catch (System.Exception ex)
+                catch (Exception ex)
                 {
                     string runmsg = @"异常出现在[ChangeKeywordsHidden@{0}@{1}]，异常信息：{2}";
                     Log.Write(string.Format(runmsg, ex.Source, ex.TargetSite, ex.Message));
@@ -457,7 +457,7 @@ namespace talmeTro.DataCenter
                     }
                 }
             }
-            catch (System.Exception ex)
+            catch (Exception ex)
             {
                 string runmsg = @"异常出现在[ChangeKeywordStatus@{0}@{1}]，异常信息：{2}";
                 Log.Write(string.Format(runmsg, ex.Source, ex.TargetSite, ex.Message));
@@ -497,7 +497,7 @@ namespace talmeTro.DataCenter
                     }
                 }
             }
-            catch (System.Exception ex)
+            catch (Exception ex)
             {
                 string runmsg = @"异常出现在[ChangeKeywordHidden@{0}@{1}]，异常信息：{2}";
                 Log.Write(string.Format(runmsg, ex.Source, ex.TargetSite, ex.Message));

@@ -112,7 +112,7 @@ namespace talmeTro.DataCenter
         /// A non-lock error reports true, so a failed lookup is treated as if the subject were
         /// already stored.
         /// </summary>
-        public static bool IsExitInResult(int userId, string subject)
+        public static bool IsExistInResult(int userId, string subject)
         {
             while (true)
             {
@@ -120,7 +120,7 @@ namespace talmeTro.DataCenter
                 {
                     lock (lokhelper)
                     {
-                        return IResult.IsExitInResult(userId, subject);
+                        return IResult.IsExistInResult(userId, subject);
                     }
                 }
                 catch (Exception ex)
@@ -129,7 +129,7 @@ namespace talmeTro.DataCenter
                     {
                         continue;
                     }
-                    string runmsg = @"异常出现在[IsExitInResult@{0}@{1}]，异常信息：{2}";
+                    string runmsg = @"异常出现在[IsExistInResult@{0}@{1}]，异常信息：{2}";
                     Log.Write(string.Format(runmsg, ex.Source, ex.TargetSite, ex.Message));
                     return true;
                 }

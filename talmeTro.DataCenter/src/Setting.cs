@@ -15,22 +15,18 @@ namespace talmeTro.DataCenter
 
         public static bool GetMySetting(int userId)
         {
-            bool isok;
             lock (lokhelper)
             {
-                isok = ISetting.GetMySetting(userId);
+                return ISetting.GetMySetting(userId);
             }
-            return isok;
         }
 
         public static bool SetMySetting(int userId)
         {
-            bool isok;
             lock (lokhelper)
             {
-                isok = ISetting.SetMySetting(userId);
+                return ISetting.SetMySetting(userId);
             }
-            return isok;
         }
 
         public static bool AddMySetting(int userId)

@@ -25,32 +25,26 @@ namespace talmeTro.DataCenter
         /// </summary>
         public static IList<TargetInfo> GetTargets()
         {
-            IList<TargetInfo> tarInfo;
             lock (lokhelper)
             {
-                tarInfo = ITarget.GetTargets();
+                return ITarget.GetTargets();
             }
-            return tarInfo;
         }
 
         public static IList<TargetInfo> GetTargets(string type)
         {
-            IList<TargetInfo> tarInfo;
             lock (lokhelper)
             {
-                tarInfo = ITarget.GetTargets(type);
+                return ITarget.GetTargets(type);
             }
-            return tarInfo;
         }
 
         public static IList<TargetInfo> GetNewTargets()
         {
-            IList<TargetInfo> tarInfo;
             lock (lokhelper)
             {
-                tarInfo = ITarget.GetNewTargets();
+                return ITarget.GetNewTargets();
             }
-            return tarInfo;
         }
 
         /// <summary>
@@ -92,8 +86,8 @@ namespace talmeTro.DataCenter
                         {
                             // KeywordStatus.All fetches keywords of every status, and each
                             // new task copies its keyword's status.
-                            IList<KeywordInfo> ul2 = Keyword.GetKeywords(KeywordStatus.All, u.UserId);
-                            foreach (KeywordInfo k in ul2)
+                            IList<KeywordInfo> kl = Keyword.GetKeywords(KeywordStatus.All, u.UserId);
+                            foreach (KeywordInfo k in kl)
                             {
                                 TaskInfo ts = new TaskInfo();
                                 ts.CatchDetail = tar.CatchDetail;
@@ -121,7 +115,7 @@ namespace talmeTro.DataCenter
                     return true;
                 }
             }
-            catch (System.Exception ex)
+            catch (Exception ex)
             {
                 string runmsg = @"异常出现在[AddTarget@{0}@{1}]，异常信息：{2}";
                 Log.Write(string.Format(runmsg, ex.Source, ex.TargetSite, ex.Message));

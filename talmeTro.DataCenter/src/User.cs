@@ -20,32 +20,26 @@ namespace talmeTro.DataCenter
         /// </summary>
         public static IList<UserInfo> GetUsers()
         {
-            IList<UserInfo> u;
             lock (lokhelper)
             {
-                u = IUser.GetUsers();
+                return IUser.GetUsers();
             }
-            return u;
         }
 
         public static UserInfo GetUser(int userId)
         {
-            UserInfo u;
             lock (lokhelper)
             {
-                u = IUser.GetUser(userId);
+                return IUser.GetUser(userId);
             }
-            return u;
         }
 
         public static bool AddUser(UserInfo user)
         {
-            bool isa;
             lock (lokhelper)
             {
-                isa = IUser.AddUser(user);
+                return IUser.AddUser(user);
             }
-            return isa;
         }
     }
 }

@@ -2,7 +2,6 @@
  * Returns the store's current version strings, read under a lock with no retry or error handling,
  * so exceptions reach the caller.
  */
-using System;
 using talmeTro.DataFactory;
 
 namespace talmeTro.DataCenter
@@ -15,12 +14,10 @@ namespace talmeTro.DataCenter
 
         public static string[] GetCurrent()
         {
-            System.String[] cu;
             lock (lokhelper)
             {
-                cu = IVersion.GetCurrent();
+                return IVersion.GetCurrent();
             }
-            return cu;
         }
     }
 }

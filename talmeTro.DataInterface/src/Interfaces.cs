@@ -39,7 +39,7 @@ namespace talmeTro.DataInterface
     {
         bool AddResult(ResultInfo result);
         IList<ResultInfo> GetResults(int rows, string keyword, string target, string time, int userId, int pageIndex, int pageSize, string type, ref int count);
-        bool IsExitInResult(int userId, string subject);
+        bool IsExistInResult(int userId, string subject);
         bool DeleteResultByKeyword(string keyword, int userId);
         bool DeleteResultByUserId(int userId);
     }

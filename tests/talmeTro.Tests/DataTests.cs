@@ -41,7 +41,7 @@ namespace talmeTro.Tests
             Assert.Equal(2, DC.Keyword.DelKeywords(new List<string> { "苹果", "b'c" }, uid));
             Assert.Empty(DC.Keyword.GetKeywords(KeywordStatus.All, uid));
             Assert.Empty(DC.Task.GetTasks(uid));
-            Assert.False(DC.Result.IsExitInResult(uid, "s"));
+            Assert.False(DC.Result.IsExistInResult(uid, "s"));
             DC.Target.DelTarget(900 + uid);
         }
 
@@ -88,8 +88,8 @@ namespace talmeTro.Tests
             int uid = TestEnv.NewUser();
             for (int i = 1; i <= 5; i++)
                 DC.Result.AddResult(new ResultInfo { Subject = "n" + i, Link = "l", Keyword = i < 4 ? "a" : "b", Type = i == 5 ? TargetType.BBS : TargetType.NEWS, UserId = uid, NewsDate = "2026-01-0" + i + " 00:00:00", Target = "t" });
-            Assert.True(DC.Result.IsExitInResult(uid, "n1"));
-            Assert.False(DC.Result.IsExitInResult(uid, "n9"));
+            Assert.True(DC.Result.IsExistInResult(uid, "n1"));
+            Assert.False(DC.Result.IsExistInResult(uid, "n9"));
             int count = 0;
             IList<ResultInfo> page = DC.Result.GetResultsByPage(0, "a", uid, 2, 2, TargetType.NEWS, ref count);
             Assert.Equal(3, count);
