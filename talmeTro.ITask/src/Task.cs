@@ -100,7 +100,7 @@ namespace talmeTro
         {
             if (accessType == AccessType.Database)
             {
-                if (!DataCenter.Result.IsExitInResult(result.UserId, result.Subject))
+                if (!DataCenter.Result.IsExistInResult(result.UserId, result.Subject))
                 {
                     if (DataCenter.Result.AddResult(result))
                     {
