@@ -89,9 +89,7 @@ namespace talmeTro.CatcherDALSQLite
             }
             object[] parms = new object[0];
 
-            int result = Convert.ToInt32(SQLiteHelper.ExecuteScalar(string.Format(SQLiteHelper.CatcherConnstr, userId),sSql, parms));
-
-            return result;
+            return Convert.ToInt32(SQLiteHelper.ExecuteScalar(string.Format(SQLiteHelper.CatcherConnstr, userId),sSql, parms));
         }
 
         /// <summary>

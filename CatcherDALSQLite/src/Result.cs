@@ -28,7 +28,7 @@ namespace talmeTro.CatcherDALSQLite
             SQLiteConnection myConn = new SQLiteConnection(string.Format(SQLiteHelper.CatcherConnstr, result.UserId));
 
             object[] cmdParms = new object[]
-            { result.Subject,result.Link,result.NewsDate,System.DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"),result.Target,result.UserId,result.Keyword,result.Type,result.Source};
+            { result.Subject,result.Link,result.NewsDate,DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss"),result.Target,result.UserId,result.Keyword,result.Type,result.Source};
             SQLiteHelper.ExecuteNonQuery(myConn, sSql, cmdParms);
 
             return true;

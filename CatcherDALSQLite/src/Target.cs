@@ -130,8 +130,7 @@ namespace talmeTro.CatcherDALSQLite
             string SQLString = "select count(*) from target";
             object[] newParams = { 
 	    };
-            int result = Convert.ToInt32(SQLiteHelper.ExecuteScalar(SQLiteHelper.talmeTroConnstr, SQLString,  newParams));
-            return result;
+            return Convert.ToInt32(SQLiteHelper.ExecuteScalar(SQLiteHelper.talmeTroConnstr, SQLString,  newParams));
         }
     }
 }
