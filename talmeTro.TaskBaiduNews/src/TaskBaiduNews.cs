@@ -9,11 +9,11 @@ namespace talmeTro
     {
         protected override void Execute()
         {
-            string url = ((TargetInfo)base.task).Address;
+            string url = task.Address;
             string source = RequestWeb.GetWebData(url, CatchRule.TaskBaiduNewsEncode);
             Regex regex = new Regex(CatchRule.TaskBaiduNewsTarget);
             MatchCollection matchs = regex.Matches(source);
-            string last = base.task.Last;
+            string last = task.Last;
             string first = "";
             int i = 0;
             foreach (Match match in matchs)
@@ -30,7 +30,7 @@ namespace talmeTro
                 if (title.Trim() == last.Trim()) break;
                 if (first.Length == 0)
                 {
-                    base.UpdateTaskLast(title);
+                    UpdateTaskLast(title);
                     first = title;
                 }
                 ResultInfo ri = new ResultInfo();
@@ -38,16 +38,16 @@ namespace talmeTro
                 ri.Link = link;
                 ri.NewsDate = dt.ToString("yyyy-MM-dd HH:mm:ss");
                 ri.Subject = title;
-                ri.Target = base.task.Target;
-                ri.UserId = base.task.UserId;
-                ri.Keyword = base.task.Keyword;
-                ri.Type = base.task.Type;
+                ri.Target = task.Target;
+                ri.UserId = task.UserId;
+                ri.Keyword = task.Keyword;
+                ri.Type = task.Type;
                 ri.Source = from;
-                if (base.SaveResult(ri)) i++;
+                if (SaveResult(ri)) i++;
             }
             if (i > 0)
             {
-                base.NotifyNewCount(i);
+                NotifyNewCount(i);
             }
         }
     }
