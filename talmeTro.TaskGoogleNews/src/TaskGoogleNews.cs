@@ -12,7 +12,7 @@ namespace talmeTro
         protected override void Execute()
         {
             //请求数据      
-            string address = ((TargetInfo)this.task).Address;
+            string address = this.task.Address;
             string data = RequestWeb.GetWebData(address, CatchRule.TaskGoogleNewsEncode);
 
             Regex reg = new Regex(CatchRule.TaskGoogleNewsTarget);
@@ -101,14 +101,14 @@ namespace talmeTro
             {
                 case "秒钟":
                 case "秒":
-                    date = date.AddSeconds((double)dateSL);
+                    date = date.AddSeconds(dateSL);
                     break;
                 case "分钟":
-                    date =  date.AddMinutes((double)dateSL ); break;
+                    date =  date.AddMinutes(dateSL ); break;
                 case "小时":
-                    date=date.AddHours((Double)dateSL ); break;
+                    date=date.AddHours(dateSL ); break;
                 case "天":
-                    date = date.AddDays((Double)dateSL); break;
+                    date = date.AddDays(dateSL); break;
             }
 
             // This text is parsed back with DateTime.TryParse, so both sides use the current
