@@ -46,11 +46,11 @@ namespace talmeTro
         /// </summary>
         protected abstract void Execute();
 
-        public void AddManager(ITaskManage tmptemp)
+        public void AddManager(ITaskManage taskManage)
         {           
             if (this.MyTaskManage == null)
             {
-                this.MyTaskManage = tmptemp;
+                this.MyTaskManage = taskManage;
             }           
         }
         
