@@ -55,8 +55,7 @@ namespace talmeTro.WeiboServiceSina
 
             if (node.ContainsKey("ids"))
             {
-                ArrayList node_lists = new ArrayList();
-                node_lists = node["ids"] as ArrayList;
+                ArrayList node_lists = node["ids"] as ArrayList;
                 result.RequestCount = requestCount;
                 result.TotalCount = Convert.ToInt32(node["total_number"]);
                 result.NextStartIndex = Convert.ToInt32(node["next_cursor"]);
@@ -122,8 +121,7 @@ namespace talmeTro.WeiboServiceSina
             Dictionary<string, Object> node = (Dictionary<string, Object>)JSON.Instance.ToObject(strResult);
             if (node.ContainsKey("ids"))
             {
-                ArrayList node_lists = new ArrayList();
-                node_lists = node["ids"] as ArrayList;
+                ArrayList node_lists = node["ids"] as ArrayList;
                 result.RequestCount = requestCount;
                 result.TotalCount = Convert.ToInt32(node["total_number"]);
                 result.NextStartIndex = Convert.ToInt32(node["next_cursor"]);
@@ -181,8 +179,7 @@ namespace talmeTro.WeiboServiceSina
             Dictionary<string, Object> node = (Dictionary<string, Object>)JSON.Instance.ToObject(strResult);
             if (node.ContainsKey("ids"))
             {
-                ArrayList node_lists = new ArrayList();
-                node_lists = node["ids"] as ArrayList;
+                ArrayList node_lists = node["ids"] as ArrayList;
                 result.RequestCount = requestCount;
                 result.TotalCount = Convert.ToInt32(node["total_number"]);
                 List<string> list = new List<string>();
@@ -467,8 +464,7 @@ namespace talmeTro.WeiboServiceSina
             Dictionary<string, Object> node = (Dictionary<string, Object>)JSON.Instance.ToObject(strResult);
             if (node.Count > 0)
             {
-                ArrayList node_lists = new ArrayList();
-                node_lists = node["users"] as ArrayList;
+                ArrayList node_lists = node["users"] as ArrayList;
                 foreach (Dictionary<string, Object> node_list in node_lists)
                 {
                     WeiboUserInfo info = new WeiboUserInfo();
@@ -582,8 +578,7 @@ namespace talmeTro.WeiboServiceSina
             Dictionary<string, Object> node = (Dictionary<string, Object>)JSON.Instance.ToObject(strResult);
             if (node.Count > 0)
             {
-                ArrayList node_lists = new ArrayList();
-                node_lists = node["users"] as ArrayList;
+                ArrayList node_lists = node["users"] as ArrayList;
                 foreach (Dictionary<string, Object> node_list in node_lists)
                 {
                     WeiboUserInfo info = new WeiboUserInfo();
