@@ -52,36 +52,36 @@ namespace Skin
             panelm.BackgroundImage = new Bitmap(Image.FromStream(Assembly.GetExecutingAssembly().GetManifestResourceStream("Skin.Res.border.bg.bmp")));
             panelb.BackgroundImage = new Bitmap(Image.FromStream(Assembly.GetExecutingAssembly().GetManifestResourceStream("Skin.Res.border.borderbm_s.bmp")));
 
-            Bitmap bit9 = new Bitmap(Image.FromStream(Assembly.GetExecutingAssembly().GetManifestResourceStream("Skin.Res.border.CloseBtn.bmp")));
-            bit9.MakeTransparent(Color.FromArgb(255, 0, 255));
+            Bitmap closeBit = new Bitmap(Image.FromStream(Assembly.GetExecutingAssembly().GetManifestResourceStream("Skin.Res.border.CloseBtn.bmp")));
+            closeBit.MakeTransparent(Color.FromArgb(255, 0, 255));
 
-            btclose.NormalImage = bit9.Clone(new Rectangle(0, 0, 37, 22), PixelFormat.Format64bppPArgb);
-            btclose.MoveImage = bit9.Clone(new Rectangle(37, 0, 37, 22), PixelFormat.Format64bppPArgb);
-            btclose.DownImage = bit9.Clone(new Rectangle(74, 0, 37, 22), PixelFormat.Format64bppPArgb);
+            btclose.NormalImage = closeBit.Clone(new Rectangle(0, 0, 37, 22), PixelFormat.Format64bppPArgb);
+            btclose.MoveImage = closeBit.Clone(new Rectangle(37, 0, 37, 22), PixelFormat.Format64bppPArgb);
+            btclose.DownImage = closeBit.Clone(new Rectangle(74, 0, 37, 22), PixelFormat.Format64bppPArgb);
             btclose.BackgroundImage = btclose.NormalImage;
 
-            Bitmap bit = new Bitmap(Image.FromStream(Assembly.GetExecutingAssembly().GetManifestResourceStream("Skin.Res.border.MinBtn.bmp")));
-            bit.MakeTransparent(Color.FromArgb(255, 0, 255));
+            Bitmap minBit = new Bitmap(Image.FromStream(Assembly.GetExecutingAssembly().GetManifestResourceStream("Skin.Res.border.MinBtn.bmp")));
+            minBit.MakeTransparent(Color.FromArgb(255, 0, 255));
 
-            btmin.NormalImage = bit.Clone(new Rectangle(0, 0, 31, 22), PixelFormat.Format64bppPArgb);
-            btmin.MoveImage = bit.Clone(new Rectangle(31, 0, 31, 22), PixelFormat.Format64bppPArgb);
-            btmin.DownImage = bit.Clone(new Rectangle(62, 0, 31, 22), PixelFormat.Format64bppPArgb);
+            btmin.NormalImage = minBit.Clone(new Rectangle(0, 0, 31, 22), PixelFormat.Format64bppPArgb);
+            btmin.MoveImage = minBit.Clone(new Rectangle(31, 0, 31, 22), PixelFormat.Format64bppPArgb);
+            btmin.DownImage = minBit.Clone(new Rectangle(62, 0, 31, 22), PixelFormat.Format64bppPArgb);
             btmin.BackgroundImage = btmin.NormalImage;
 
-            Bitmap bit1 = new Bitmap(Image.FromStream(Assembly.GetExecutingAssembly().GetManifestResourceStream("Skin.Res.border.MaxBtn.bmp")));
-            bit1.MakeTransparent(Color.FromArgb(255, 0, 255));
+            Bitmap maxBit = new Bitmap(Image.FromStream(Assembly.GetExecutingAssembly().GetManifestResourceStream("Skin.Res.border.MaxBtn.bmp")));
+            maxBit.MakeTransparent(Color.FromArgb(255, 0, 255));
 
-            btmax.NormalImage = bit1.Clone(new Rectangle(0, 0, 32, 22), PixelFormat.Format64bppPArgb);
-            btmax.MoveImage = bit1.Clone(new Rectangle(32, 0, 32, 22), PixelFormat.Format64bppPArgb);
-            btmax.DownImage = bit1.Clone(new Rectangle(64, 0, 32, 22), PixelFormat.Format64bppPArgb);
+            btmax.NormalImage = maxBit.Clone(new Rectangle(0, 0, 32, 22), PixelFormat.Format64bppPArgb);
+            btmax.MoveImage = maxBit.Clone(new Rectangle(32, 0, 32, 22), PixelFormat.Format64bppPArgb);
+            btmax.DownImage = maxBit.Clone(new Rectangle(64, 0, 32, 22), PixelFormat.Format64bppPArgb);
             btmax.BackgroundImage = btmax.NormalImage;
 
-            Bitmap bit2 = new Bitmap(Image.FromStream(Assembly.GetExecutingAssembly().GetManifestResourceStream("Skin.Res.button.RestrBtn.bmp")));
-            bit2.MakeTransparent(Color.FromArgb(255, 0, 255));
+            Bitmap restoreBit = new Bitmap(Image.FromStream(Assembly.GetExecutingAssembly().GetManifestResourceStream("Skin.Res.button.RestrBtn.bmp")));
+            restoreBit.MakeTransparent(Color.FromArgb(255, 0, 255));
 
-            btres.NormalImage = bit2.Clone(new Rectangle(0, 0, 32, 22), PixelFormat.Format64bppPArgb);
-            btres.MoveImage = bit2.Clone(new Rectangle(32, 0, 32, 22), PixelFormat.Format64bppPArgb);
-            btres.DownImage = bit2.Clone(new Rectangle(64, 0, 32, 22), PixelFormat.Format64bppPArgb);
+            btres.NormalImage = restoreBit.Clone(new Rectangle(0, 0, 32, 22), PixelFormat.Format64bppPArgb);
+            btres.MoveImage = restoreBit.Clone(new Rectangle(32, 0, 32, 22), PixelFormat.Format64bppPArgb);
+            btres.DownImage = restoreBit.Clone(new Rectangle(64, 0, 32, 22), PixelFormat.Format64bppPArgb);
             btres.BackgroundImage = btres.NormalImage;
 
             // 设置窗口样式（GWL_STYLE = -16）：WS_SYSMENU | WS_MINIMIZEBOX
