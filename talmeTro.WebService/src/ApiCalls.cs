@@ -8,7 +8,6 @@ namespace talmeTro.WebService
     {
         public static bool Update()
         {
-            ApiCallsInfo info = new ApiCallsInfo();
             string url = "datas/apicalls.php";
             string action = "update";
             string[] pparams = new string[4];

@@ -62,7 +62,6 @@ namespace talmeTro.WebService
                 s.Append(String.Format(format, f));
             }
             string keywords = s.ToString().TrimEnd(',');
-            s = null;
             pparams[0] = "keywords=" + keywords;
             string requestUrl = Request.RequestUrlBuilder(url, action, pparams);
             string result = Request.CheckResponseData(Request.RequestByPost(requestUrl));
@@ -92,7 +91,6 @@ namespace talmeTro.WebService
                 s.Append(String.Format(format, f));
             }
             string keywords = s.ToString().TrimEnd(',');
-            s = null;
             pparams[0] = "keywords=" + keywords;
             pparams[1] = "hidden=" + hidden;
 
@@ -124,7 +122,6 @@ namespace talmeTro.WebService
                 s.Append(String.Format(format, f));
             }
             string keywords = s.ToString().TrimEnd(',');
-            s = null;
             pparams[0] = "keywords=" + keywords;
             pparams[1] = "status=" + status;
 

@@ -103,7 +103,6 @@ namespace talmeTro.WebService
             string[] pparams = { "access_token=" + CurrentUser.TokenQQ, "oauth_consumer_key=" + Config.Appidqq, "openid=" + CurrentUser.Uidqq, "format=", "id=" + id };
             string requestUrl = Request.RequestUrlBuilderForOut(url, pparams);
             string responseStr = Request.RequestByPost(requestUrl);
-            WeiboInfo info = new WeiboInfo();
             if (responseStr == "net error")
             {
                 return false;

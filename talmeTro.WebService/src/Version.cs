@@ -24,7 +24,7 @@ namespace talmeTro.WebService
                         info.Current = current;
                         info.Target = m1["target"].ToString();
                         info.Path = m1["path"].ToString();
-                        info.Must = m1["must"].ToString() == "1" ? true : false;
+                        info.Must = m1["must"].ToString() == "1";
                         return info;
                     }
                 }
