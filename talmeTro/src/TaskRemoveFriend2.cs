@@ -47,7 +47,7 @@ namespace talmeTro {
         private IFriendships IFriendships;
 
         public TaskRemoveFriend2(FansDig m) {
-            this.main = m;
+            main = m;
         }
 
         /// <summary>
@@ -70,35 +70,35 @@ namespace talmeTro {
         /// followed. A filter value of -1, or an empty city, turns that filter off.
         /// </summary>
         private int CheckFansContion(WeiboUserInfo wbUser) {
-            if ((this.main.con_add_city != "") && !wbUser.location.Contains(this.main.con_add_city)) {
+            if ((main.con_add_city != "") && !wbUser.location.Contains(main.con_add_city)) {
                 return 1;
             }
             // The follower-count range is inclusive: with low 50 and high 500, counts 50 and 500
             // pass and 501 is rejected.
-            if ((this.main.con_add_followers_high != -1) && (wbUser.followers_count > this.main.con_add_followers_high)) {
+            if ((main.con_add_followers_high != -1) && (wbUser.followers_count > main.con_add_followers_high)) {
                 return 1;
             }
-            if ((this.main.con_add_followers_low != -1) && (wbUser.followers_count < this.main.con_add_followers_low)) {
+            if ((main.con_add_followers_low != -1) && (wbUser.followers_count < main.con_add_followers_low)) {
                 return 1;
             }
-            if ((this.main.con_add_friends_high != -1) && (wbUser.friends_count > this.main.con_add_friends_high)) {
+            if ((main.con_add_friends_high != -1) && (wbUser.friends_count > main.con_add_friends_high)) {
                 return 1;
             }
-            if ((this.main.con_add_friends_low != -1) && (wbUser.friends_count < this.main.con_add_friends_low)) {
+            if ((main.con_add_friends_low != -1) && (wbUser.friends_count < main.con_add_friends_low)) {
                 return 1;
             }
-            if (this.main.con_add_has_v != -1) {
+            if (main.con_add_has_v != -1) {
                 // A con_add_has_v of 1 requires verified accounts; any other value except -1
                 // requires unverified ones.
-                bool wantVerified = this.main.con_add_has_v == 1;
+                bool wantVerified = main.con_add_has_v == 1;
                 if (wbUser.verified != wantVerified) {
                     return 1;
                 }
             }
-            if (this.main.con_add_sex != -1) {
+            if (main.con_add_sex != -1) {
                 // A con_add_sex of 1 requires "m"; any other value except -1 requires "f", so an
                 // empty gender fails both.
-                string wantGender = (this.main.con_add_sex == 1) ? "m" : "f";
+                string wantGender = (main.con_add_sex == 1) ? "m" : "f";
                 if (wbUser.gender != wantGender) {
                     return 1;
                 }
@@ -106,14 +106,14 @@ namespace talmeTro {
             // Rejects users whose latest post is older than con_add_t_day days. With 7 and a post
             // from 10 days ago, created_at plus 7 days is 3 days in the past, so the method
             // returns 1.
-            if ((this.main.con_add_t_day != -1) && wbUser.statusInfo.created_at.AddDays((double) this.main.con_add_t_day).Ticks < DateTime.Now.Ticks) {
+            if ((main.con_add_t_day != -1) && wbUser.statusInfo.created_at.AddDays(main.con_add_t_day).Ticks < DateTime.Now.Ticks) {
                 return 1;
             }
-            if ((this.main.con_add_t_cout_low != -1) && (wbUser.statuses_count < this.main.con_add_t_cout_low)) {
+            if ((main.con_add_t_cout_low != -1) && (wbUser.statuses_count < main.con_add_t_cout_low)) {
                 return 1;
             }
-            if (this.main.con_add_has_photo != -1) {
-                if (this.main.con_add_has_photo == 1) {
+            if (main.con_add_has_photo != -1) {
+                if (main.con_add_has_photo == 1) {
                     if (!wbUser.hasPhoto) {
                         return 1;
                     }
@@ -126,7 +126,7 @@ namespace talmeTro {
             if (wbUser.isMyFans) {
                 return 2;
             }
-            if (this.main.myFriendIds.Contains(wbUser.uid)) {
+            if (main.myFriendIds.Contains(wbUser.uid)) {
                 return 3;
             }
             return 0;
@@ -151,61 +151,61 @@ namespace talmeTro {
         public void Start() {
             // Each platform's branch creates the service objects and sets the page sizes that the
             // rest of Start relies on.
-            if (this.main.plat == "sina") {
-                this.platName = "新浪";
-                this.IWeiboUsers = new talmeTro.WeiboServiceSina.Users();
-                this.IFriendships = new talmeTro.WeiboServiceSina.Friendships();
-                this.requestCount_FansUids = 2000;
-                this.requestCount_Fans = 100;
-                this.requestCount_FanAndFriendUids = 2000;
+            if (main.plat == "sina") {
+                platName = "新浪";
+                IWeiboUsers = new talmeTro.WeiboServiceSina.Users();
+                IFriendships = new talmeTro.WeiboServiceSina.Friendships();
+                requestCount_FansUids = 2000;
+                requestCount_Fans = 100;
+                requestCount_FanAndFriendUids = 2000;
             }
-            if (this.main.plat == "qq") {
-                this.platName = "腾讯";
-                this.IWeiboUsers = new talmeTro.WeiboServiceQQ.Users();
-                this.IFriendships = new talmeTro.WeiboServiceQQ.Friendships();
-                this.requestCount_FansUids = 200;
-                this.requestCount_Fans = 100;
-                this.requestCount_FanAndFriendUids = 200;
+            if (main.plat == "qq") {
+                platName = "腾讯";
+                IWeiboUsers = new talmeTro.WeiboServiceQQ.Users();
+                IFriendships = new talmeTro.WeiboServiceQQ.Friendships();
+                requestCount_FansUids = 200;
+                requestCount_Fans = 100;
+                requestCount_FanAndFriendUids = 200;
             }
 
             // Each wrapper binds a form method. BeginInvoke queues it on the UI thread and returns
             // at once, so log lines can appear after the work has moved on.
-            TaskRemoveFriend2.FlushClient1_String addLog = new TaskRemoveFriend2.FlushClient1_String(this.main.AddLog);
-            TaskRemoveFriend2.FlushClient2_String_int addLog2 = new TaskRemoveFriend2.FlushClient2_String_int(this.main.AddLog2);
-            TaskRemoveFriend2.FlushClient2_int_int setFansCount = new TaskRemoveFriend2.FlushClient2_int_int(this.main.SetFansCount);
-            TaskRemoveFriend2.FlushClient1_String setBtnsText = new TaskRemoveFriend2.FlushClient1_String(this.main.SetBtnsText);
-            TaskRemoveFriend2.FlushClient1_String setStatusText = new TaskRemoveFriend2.FlushClient1_String(this.main.SetlblStatusText);
-            TaskRemoveFriend2.FlushClient1_Bool setBtnsStatus = new TaskRemoveFriend2.FlushClient1_Bool(this.main.SetBtnsStatus);
-            TaskRemoveFriend2.FlushClient updateCboUser = new TaskRemoveFriend2.FlushClient(this.main.UpdateCboUser);
-            TaskRemoveFriend2.FlushClient1_Bool updateApiCallCount = new TaskRemoveFriend2.FlushClient1_Bool(this.main.UpdateAPICallCount);
+            FlushClient1_String addLog = new FlushClient1_String(main.AddLog);
+            FlushClient2_String_int addLog2 = new FlushClient2_String_int(main.AddLog2);
+            FlushClient2_int_int setFansCount = new FlushClient2_int_int(main.SetFansCount);
+            FlushClient1_String setBtnsText = new FlushClient1_String(main.SetBtnsText);
+            FlushClient1_String setStatusText = new FlushClient1_String(main.SetlblStatusText);
+            FlushClient1_Bool setBtnsStatus = new FlushClient1_Bool(main.SetBtnsStatus);
+            FlushClient updateCboUser = new FlushClient(main.UpdateCboUser);
+            FlushClient1_Bool updateApiCallCount = new FlushClient1_Bool(main.UpdateAPICallCount);
             // Set by any stop condition. It ends the unfollow phase, keeps the follow phase from
             // starting and suppresses the completion message.
             bool stopped = false;
             // The mutual-follow ids are fetched only when the form's cache is empty, so later runs
             // reuse the list gathered earlier.
-            if (this.main.myFollowerAndFriendIds.Count == 0) {
-                this.main.BeginInvoke(addLog, new object[] { "准备获取我的双向关注列表..." });
+            if (main.myFollowerAndFriendIds.Count == 0) {
+                main.BeginInvoke(addLog, "准备获取我的双向关注列表...");
                 int startIndex = 0;
                 while (true) {
                     // With startIndex 0 and a page size of 2000, the log shows [1-2000]. The next
                     // page starts at NextStartIndex, not at startIndex plus the page size.
-                    this.main.BeginInvoke(addLog, new object[] { string.Format("获取我的双向关注数据[{0}-{1}]...", startIndex + 1, startIndex + this.requestCount_FanAndFriendUids) });
-                    TResult<string> idsResult = this.IFriendships.GetFollowerAndFriendIds(this.main.myUid, this.requestCount_FanAndFriendUids, startIndex);
-                    this.main.BeginInvoke(updateApiCallCount, new object[] { false });
+                    main.BeginInvoke(addLog, string.Format("获取我的双向关注数据[{0}-{1}]...", startIndex + 1, startIndex + requestCount_FanAndFriendUids));
+                    TResult<string> idsResult = IFriendships.GetFollowerAndFriendIds(main.myUid, requestCount_FanAndFriendUids, startIndex);
+                    main.BeginInvoke(updateApiCallCount, false);
                     // Each page is appended before HasNext is checked, so the last page is kept. A
                     // 5-second pause separates page requests.
-                    this.main.myFollowerAndFriendIds.AddRange(idsResult.EntityList);
+                    main.myFollowerAndFriendIds.AddRange(idsResult.EntityList);
                     if (!idsResult.HasNext) {
                         break;
                     }
-                    this.DoSleep(5);
+                    DoSleep(5);
                     startIndex = idsResult.NextStartIndex;
                 }
-                if (this.main.myFollowerAndFriendIds.Count > 0) {
-                    this.main.BeginInvoke(addLog, new object[] { "总共获得双向关注数据" + this.main.myFollowerAndFriendIds.Count + "个" });
+                if (main.myFollowerAndFriendIds.Count > 0) {
+                    main.BeginInvoke(addLog, "总共获得双向关注数据" + main.myFollowerAndFriendIds.Count + "个");
                 }
                 else {
-                    this.main.BeginInvoke(addLog, new object[] { "没有获取到任何双向关注数据！" });
+                    main.BeginInvoke(addLog, "没有获取到任何双向关注数据！");
                 }
             }
             // Works through stored follow records from 10 days downward. With con_del_add_day 7 it
@@ -213,67 +213,64 @@ namespace talmeTro {
             // loop is a do-while.
             int day = 10;
             do {
-                IList<AddUserInfo> addUsers = Fans.GetAddUsers(this.main.plat, 0, day, CurrentUser.UserId);
-                this.main.BeginInvoke(addLog, new object[] { string.Format("获取{0}天前我加关注,但对方还没关注我的，共{1}个", day, addUsers.Count) });
-                using (IEnumerator<AddUserInfo> enumerator = addUsers.GetEnumerator()) {
-                    while (enumerator.MoveNext()) {
-                        AddUserInfo item = enumerator.Current;
-                        // Mutual follows already in the cache are marked with 1 in the store
-                        // without spending an API call.
-                        if (this.main.myFollowerAndFriendIds.Contains(item.Uid)) {
-                            Fans.UpdateAddUser(this.main.plat, item.Uid, 1, CurrentUser.UserId);
+                IList<AddUserInfo> addUsers = Fans.GetAddUsers(main.plat, 0, day, CurrentUser.UserId);
+                main.BeginInvoke(addLog, string.Format("获取{0}天前我加关注,但对方还没关注我的，共{1}个", day, addUsers.Count));
+                foreach (AddUserInfo item in addUsers) {
+                    // Mutual follows already in the cache are marked with 1 in the store
+                    // without spending an API call.
+                    if (main.myFollowerAndFriendIds.Contains(item.Uid)) {
+                        Fans.UpdateAddUser(main.plat, item.Uid, 1, CurrentUser.UserId);
+                        continue;
+                    }
+                    // Each relation lookup counts as an API call and is followed by an
+                    // 8-second pause, whatever the outcome.
+                    Result relation = IFriendships.GetRelation("", main.myUid, "", item.Uid);
+                    main.BeginInvoke(updateApiCallCount, false);
+                    DoSleep(8);
+                    if (relation.Success) {
+                        // Relation codes 3 and 2 mark the record the same way as a mutual
+                        // follow; only code 1 leads to an unfollow.
+                        if (relation.NewId == 3) {
+                            Fans.UpdateAddUser(main.plat, item.Uid, 1, CurrentUser.UserId);
                             continue;
                         }
-                        // Each relation lookup counts as an API call and is followed by an
-                        // 8-second pause, whatever the outcome.
-                        Result relation = this.IFriendships.GetRelation("", this.main.myUid, "", item.Uid);
-                        this.main.BeginInvoke(updateApiCallCount, new object[] { false });
-                        this.DoSleep(8);
-                        if (relation.Success) {
-                            // Relation codes 3 and 2 mark the record the same way as a mutual
-                            // follow; only code 1 leads to an unfollow.
-                            if (relation.NewId == 3) {
-                                Fans.UpdateAddUser(this.main.plat, item.Uid, 1, CurrentUser.UserId);
+                        if (relation.NewId == 2) {
+                            Fans.UpdateAddUser(main.plat, item.Uid, 1, CurrentUser.UserId);
+                            continue;
+                        }
+                        if (relation.NewId == 1) {
+                            // A failed unfollow call moves straight to the next record, with
+                            // no one-minute pause.
+                            Result delResult = IFriendships.DelFriend("", item.Uid);
+                            if (!delResult.Success) {
                                 continue;
                             }
-                            if (relation.NewId == 2) {
-                                Fans.UpdateAddUser(this.main.plat, item.Uid, 1, CurrentUser.UserId);
-                                continue;
+                            string code = delResult.Code;
+                            // This code stops the whole job: the record loop breaks, the day
+                            // loop breaks on stopped, and the follow phase is skipped.
+                            if (code == "20524") {
+                                main.BeginInvoke(addLog, "hi 超人，你今天已经取消关注很多喽，请明天再来！");
+                                talmeTro.Affairs.Message.ShowMessage("hi 超人，你今天已经取消关注很多喽，请明天再来！");
+                                stopped = true;
+                                break;
                             }
-                            if (relation.NewId == 1) {
-                                // A failed unfollow call moves straight to the next record, with
-                                // no one-minute pause.
-                                Result delResult = this.IFriendships.DelFriend("", item.Uid);
-                                if (!delResult.Success) {
-                                    continue;
-                                }
-                                string code = delResult.Code;
-                                // This code stops the whole job: the record loop breaks, the day
-                                // loop breaks on stopped, and the follow phase is skipped.
-                                if (code == "20524") {
-                                    this.main.BeginInvoke(addLog, new object[] { "hi 超人，你今天已经取消关注很多喽，请明天再来！" });
-                                    talmeTro.Affairs.Message.ShowMessage("hi 超人，你今天已经取消关注很多喽，请明天再来！");
-                                    stopped = true;
-                                    break;
-                                }
-                                if (code == "20522") {
-                                    this.main.BeginInvoke(setStatusText, new object[] { "还没关注此用户" });
-                                }
-                                else if (code == "0") {
-                                    // On code 0 the form's count goes down by one and the stored
-                                    // record is deleted, so it is not checked again.
-                                    this.main.BeginInvoke(setFansCount, new object[] { -1, 0 });
-                                    Fans.DelAddUser(this.main.plat, item.Uid, CurrentUser.UserId);
-                                }
-                                else {
-                                    this.main.BeginInvoke(addLog, new object[] { "接口返回的结果代码不详！" });
-                                }
-                                // Every successful unfollow call, except one that stopped the job,
-                                // is followed by a 60-second pause.
-                                int seconds = 60;
-                                this.main.BeginInvoke(addLog, new object[] { "频繁操作会被" + this.platName + "禁止，休息一分钟后，继续处理TA的下一个粉丝..." });
-                                this.DoSleep(seconds);
+                            if (code == "20522") {
+                                main.BeginInvoke(setStatusText, "还没关注此用户");
                             }
+                            else if (code == "0") {
+                                // On code 0 the form's count goes down by one and the stored
+                                // record is deleted, so it is not checked again.
+                                main.BeginInvoke(setFansCount, -1, 0);
+                                Fans.DelAddUser(main.plat, item.Uid, CurrentUser.UserId);
+                            }
+                            else {
+                                main.BeginInvoke(addLog, "接口返回的结果代码不详！");
+                            }
+                            // Every successful unfollow call, except one that stopped the job,
+                            // is followed by a 60-second pause.
+                            int seconds = 60;
+                            main.BeginInvoke(addLog, "频繁操作会被" + platName + "禁止，休息一分钟后，继续处理TA的下一个粉丝...");
+                            DoSleep(seconds);
                         }
                     }
                 }
@@ -282,120 +279,117 @@ namespace talmeTro {
                 }
                 day--;
             }
-            while (day > this.main.con_del_add_day);
+            while (day > main.con_del_add_day);
             // Follow phase: pages through the target's followers from the form's saved position,
             // 100 per page on sina.
             while (!stopped) {
-                this.main.BeginInvoke(addLog, new object[] { string.Format("获取目标用户的粉丝[{0}-{1}]...", this.main.currentTargetStartIndex + 1, this.main.currentTargetStartIndex + this.requestCount_Fans) });
-                TResult<WeiboUserInfo> followersResult = this.IFriendships.GetFollowers("", this.main.currentTargetUid, this.requestCount_Fans, this.main.currentTargetStartIndex, this.main.currentTargetFollowers);
+                main.BeginInvoke(addLog, string.Format("获取目标用户的粉丝[{0}-{1}]...", main.currentTargetStartIndex + 1, main.currentTargetStartIndex + requestCount_Fans));
+                TResult<WeiboUserInfo> followersResult = IFriendships.GetFollowers("", main.currentTargetUid, requestCount_Fans, main.currentTargetStartIndex, main.currentTargetFollowers);
                 //调用统计
-                this.main.BeginInvoke(updateApiCallCount, new object[] { false });
-                this.main.BeginInvoke(addLog, new object[] { "即将逐个检查条件并加关注..." });
-                using (IEnumerator<WeiboUserInfo> enumerator2 = followersResult.EntityList.GetEnumerator()) {
-                    while (enumerator2.MoveNext()) {
-                        // With limit_add_day 100, the job stops once the counter reaches 100.
-                        if (this.main.limit_add_day_current >= this.main.limit_add_day) {
-                            this.main.BeginInvoke(addLog, new object[] { "您的今天的关注限额已经用完，升级成VIP用户！" });
-                            Message.ShowMessage("您的今天的关注限额已经用完，升级成VIP用户！");
-                            stopped = true;
-                            break;
-                        }
-                        WeiboUserInfo current = enumerator2.Current;
-                        int condition = this.CheckFansContion(current);
-                        // Gives the last-post age for the log: a post 5 hours old gives Days 0 and
-                        // the within-24-hours text, while one 30 hours old gives Days 1.
-                        TimeSpan span = DateTime.Now.Subtract(current.statusInfo.created_at);
-                        string lastPost = (span.Days == 0) ? "24小时内" : (span.Days + "天内");
-                        string verifiedText = current.verified ? "加V" : "没加V";
-                        // Any gender other than "m" is shown with the female label.
-                        string genderText = (current.gender == "m") ? "男" : "女";
-                        string photoText = current.hasPhoto ? "有头像" : "无头像";
-                        string location = current.location;
-                        // The second argument to addLog2 is 1 only for users about to be followed
-                        // and 0 for every skipped user.
-                        if (condition == 1) {
-                            this.main.BeginInvoke(addLog2, new object[] { string.Format("[{0}]不符合粉丝条件！                                            ({1}个粉丝,{2}个关注,{3}条微博,最后微博{4},{5},{6},{7},{8})", new object[] { current.screen_name, current.followers_count, current.friends_count, current.statuses_count, lastPost, verifiedText, genderText, photoText, location }), 0 });
-                        }
-                        else if (condition == 2) {
-                            this.main.BeginInvoke(addLog2, new object[] { string.Format("[{0}]已经是我的粉丝了，跳过！                                   ({1}个粉丝,{2}个关注,{3}条微博,最后微博:{4},{5},{6},{7},{8})", new object[] { current.screen_name, current.followers_count, current.friends_count, current.statuses_count, lastPost, verifiedText, genderText, photoText, location }), 0 });
-                        }
-                        else if (condition == 3) {
-                            this.main.BeginInvoke(addLog2, new object[] { string.Format("[{0}]已经是我关注的了，跳过！                                   ({1}个粉丝,{2}个关注,{3}条微博,最后微博:{4},{5},{6},{7},{8})", new object[] { current.screen_name, current.followers_count, current.friends_count, current.statuses_count, lastPost, verifiedText, genderText, photoText, location }), 0 });
-                        }
-                        else {
-                            this.main.BeginInvoke(addLog2, new object[] { string.Format("[{0}]符合条件,加关注！                                            ({1}个粉丝,{2}个关注,{3}条微博,最后微博:{4},{5},{6},{7},{8})", new object[] { current.screen_name, current.followers_count, current.friends_count, current.statuses_count, lastPost, verifiedText, genderText, photoText, location }), 1 });
-                            // When the profile's friend count exceeds the cached friend ids, the
-                            // cache is incomplete. In that case the service is asked for the
-                            // relation before following.
-                            if (this.main.MyWeiboUserInfo.friends_count > this.main.myFriendIds.Count) {
-                                Result targetRelation = this.IFriendships.GetRelation("", this.main.myUid, "", current.uid);
-                                this.main.BeginInvoke(updateApiCallCount, new object[] { false });
-                                this.DoSleep(8);
-                                if (targetRelation.Success) {
-                                    // Code 3 skips without caching, while codes 2 and 1 cache the
-                                    // uid so later checks return 3 without an API call. A failed
-                                    // lookup or any other code falls through to the follow call.
-                                    if (targetRelation.NewId == 3) {
-                                        continue;
-                                    }
-                                    if (targetRelation.NewId == 2) {
-                                        this.main.myFriendIds.Add(current.uid);
-                                        continue;
-                                    }
-                                    if (targetRelation.NewId == 1) {
-                                        this.main.myFriendIds.Add(current.uid);
-                                        continue;
-                                    }
+                main.BeginInvoke(updateApiCallCount, false);
+                main.BeginInvoke(addLog, "即将逐个检查条件并加关注...");
+                foreach (WeiboUserInfo current in followersResult.EntityList) {
+                    // With limit_add_day 100, the job stops once the counter reaches 100.
+                    if (main.limit_add_day_current >= main.limit_add_day) {
+                        main.BeginInvoke(addLog, "您的今天的关注限额已经用完，升级成VIP用户！");
+                        Message.ShowMessage("您的今天的关注限额已经用完，升级成VIP用户！");
+                        stopped = true;
+                        break;
+                    }
+                    int condition = CheckFansContion(current);
+                    // Gives the last-post age for the log: a post 5 hours old gives Days 0 and
+                    // the within-24-hours text, while one 30 hours old gives Days 1.
+                    TimeSpan span = DateTime.Now.Subtract(current.statusInfo.created_at);
+                    string lastPost = (span.Days == 0) ? "24小时内" : (span.Days + "天内");
+                    string verifiedText = current.verified ? "加V" : "没加V";
+                    // Any gender other than "m" is shown with the female label.
+                    string genderText = (current.gender == "m") ? "男" : "女";
+                    string photoText = current.hasPhoto ? "有头像" : "无头像";
+                    string location = current.location;
+                    // The second argument to addLog2 is 1 only for users about to be followed
+                    // and 0 for every skipped user.
+                    if (condition == 1) {
+                        main.BeginInvoke(addLog2, string.Format("[{0}]不符合粉丝条件！                                            ({1}个粉丝,{2}个关注,{3}条微博,最后微博{4},{5},{6},{7},{8})", current.screen_name, current.followers_count, current.friends_count, current.statuses_count, lastPost, verifiedText, genderText, photoText, location), 0);
+                    }
+                    else if (condition == 2) {
+                        main.BeginInvoke(addLog2, string.Format("[{0}]已经是我的粉丝了，跳过！                                   ({1}个粉丝,{2}个关注,{3}条微博,最后微博:{4},{5},{6},{7},{8})", current.screen_name, current.followers_count, current.friends_count, current.statuses_count, lastPost, verifiedText, genderText, photoText, location), 0);
+                    }
+                    else if (condition == 3) {
+                        main.BeginInvoke(addLog2, string.Format("[{0}]已经是我关注的了，跳过！                                   ({1}个粉丝,{2}个关注,{3}条微博,最后微博:{4},{5},{6},{7},{8})", current.screen_name, current.followers_count, current.friends_count, current.statuses_count, lastPost, verifiedText, genderText, photoText, location), 0);
+                    }
+                    else {
+                        main.BeginInvoke(addLog2, string.Format("[{0}]符合条件,加关注！                                            ({1}个粉丝,{2}个关注,{3}条微博,最后微博:{4},{5},{6},{7},{8})", current.screen_name, current.followers_count, current.friends_count, current.statuses_count, lastPost, verifiedText, genderText, photoText, location), 1);
+                        // When the profile's friend count exceeds the cached friend ids, the
+                        // cache is incomplete. In that case the service is asked for the
+                        // relation before following.
+                        if (main.MyWeiboUserInfo.friends_count > main.myFriendIds.Count) {
+                            Result targetRelation = IFriendships.GetRelation("", main.myUid, "", current.uid);
+                            main.BeginInvoke(updateApiCallCount, false);
+                            DoSleep(8);
+                            if (targetRelation.Success) {
+                                // Code 3 skips without caching, while codes 2 and 1 cache the
+                                // uid so later checks return 3 without an API call. A failed
+                                // lookup or any other code falls through to the follow call.
+                                if (targetRelation.NewId == 3) {
+                                    continue;
+                                }
+                                if (targetRelation.NewId == 2) {
+                                    main.myFriendIds.Add(current.uid);
+                                    continue;
+                                }
+                                if (targetRelation.NewId == 1) {
+                                    main.myFriendIds.Add(current.uid);
+                                    continue;
                                 }
                             }
-                            // Follow calls are reported to the API counter with true, unlike the
-                            // read calls, which pass false.
-                            Result addResult = this.IFriendships.AddFriend("", current.uid);
-                            this.main.BeginInvoke(updateApiCallCount, new object[] { true });
-                            if (addResult.Success) {
-                                string addCode = addResult.Code;
-                                // Codes 20501 and 20505 end the job at once, without incrementing
-                                // the daily counter and without a pause.
-                                if (addCode == "20501") {
-                                    this.main.BeginInvoke(addLog, new object[] { "您今天关注的人太多了，请明天再来！" });
-                                    Message.ShowMessage("您今天关注的人太多了，请明天再来！");
-                                    stopped = true;
-                                    break;
-                                }
-                                if (addCode == "20505") {
-                                    this.main.BeginInvoke(addLog, new object[] { "加关注请求超过上限，请先释放关注名额！" });
-                                    Message.ShowMessage("加关注请求超过上限，请先释放关注名额！");
-                                    stopped = true;
-                                    break;
-                                }
-                                if (addCode == "20504") {
-                                    this.main.BeginInvoke(setStatusText, new object[] { "不能关注自己" });
-                                }
-                                else if (addCode == "20506") {
-                                    // Code 20506 only caches the uid, so later checks skip this
-                                    // user.
-                                    this.main.myFriendIds.Add(current.uid);
-                                }
-                                else if (addCode == "0") {
-                                    // On code 0 the form's count goes up by one, the uid is
-                                    // cached, and the follow is recorded through Fans with the
-                                    // NewId the call returned.
-                                    int newId = addResult.NewId;
-                                    this.main.BeginInvoke(setFansCount, new object[] { 1, 0 });
-                                    this.main.myFriendIds.Add(current.uid);
-                                    Fans.InsertAddUser(this.main.plat, current.uid, newId, CurrentUser.UserId);
-                                }
-                                else {
-                                    this.main.BeginInvoke(addLog, new object[] { "接口返回的结果代码不详！" });
-                                }
-                                // Every successful follow call that did not stop the job counts
-                                // against the daily limit and is followed by a 60-second pause,
-                                // even when the code was not 0.
-                                this.main.limit_add_day_current++;
-                                int restSeconds = 60;
-                                this.main.BeginInvoke(addLog, new object[] { "操作频繁会被" + this.platName + "禁止，休息一分钟后，继续处理TA的下一个粉丝..." });
-                                this.DoSleep(restSeconds);
+                        }
+                        // Follow calls are reported to the API counter with true, unlike the
+                        // read calls, which pass false.
+                        Result addResult = IFriendships.AddFriend("", current.uid);
+                        main.BeginInvoke(updateApiCallCount, true);
+                        if (addResult.Success) {
+                            string addCode = addResult.Code;
+                            // Codes 20501 and 20505 end the job at once, without incrementing
+                            // the daily counter and without a pause.
+                            if (addCode == "20501") {
+                                main.BeginInvoke(addLog, "您今天关注的人太多了，请明天再来！");
+                                Message.ShowMessage("您今天关注的人太多了，请明天再来！");
+                                stopped = true;
+                                break;
                             }
+                            if (addCode == "20505") {
+                                main.BeginInvoke(addLog, "加关注请求超过上限，请先释放关注名额！");
+                                Message.ShowMessage("加关注请求超过上限，请先释放关注名额！");
+                                stopped = true;
+                                break;
+                            }
+                            if (addCode == "20504") {
+                                main.BeginInvoke(setStatusText, "不能关注自己");
+                            }
+                            else if (addCode == "20506") {
+                                // Code 20506 only caches the uid, so later checks skip this
+                                // user.
+                                main.myFriendIds.Add(current.uid);
+                            }
+                            else if (addCode == "0") {
+                                // On code 0 the form's count goes up by one, the uid is
+                                // cached, and the follow is recorded through Fans with the
+                                // NewId the call returned.
+                                int newId = addResult.NewId;
+                                main.BeginInvoke(setFansCount, 1, 0);
+                                main.myFriendIds.Add(current.uid);
+                                Fans.InsertAddUser(main.plat, current.uid, newId, CurrentUser.UserId);
+                            }
+                            else {
+                                main.BeginInvoke(addLog, "接口返回的结果代码不详！");
+                            }
+                            // Every successful follow call that did not stop the job counts
+                            // against the daily limit and is followed by a 60-second pause,
+                            // even when the code was not 0.
+                            main.limit_add_day_current++;
+                            int restSeconds = 60;
+                            main.BeginInvoke(addLog, "操作频繁会被" + platName + "禁止，休息一分钟后，继续处理TA的下一个粉丝...");
+                            DoSleep(restSeconds);
                         }
                     }
                 }
@@ -406,27 +400,27 @@ namespace talmeTro {
                 }
                 // Saves the next start index for the target through Fans, so paging progress
                 // outlasts this run; the form's user list is then refreshed.
-                Fans.AddTargetUser(this.main.currentTargetUid, this.main.currentTagertName, this.main.currentTagertScreen, followersResult.NextStartIndex, this.main.plat, CurrentUser.UserId);
-                this.main.BeginInvoke(updateCboUser);
+                Fans.AddTargetUser(main.currentTargetUid, main.currentTagertName, main.currentTagertScreen, followersResult.NextStartIndex, main.plat, CurrentUser.UserId);
+                main.BeginInvoke(updateCboUser);
                 if (!followersResult.HasNext) {
                     break;
                 }
                 // Advances the shared position, then waits the number of seconds given by
                 // Method.GetRandomSecond before fetching the next page.
-                this.main.currentTargetStartIndex = followersResult.NextStartIndex;
+                main.currentTargetStartIndex = followersResult.NextStartIndex;
                 int randomSecond = Method.GetRandomSecond();
-                this.main.BeginInvoke(addLog, new object[] { "操作频繁会被" + this.platName + "禁止，休息片刻后，继续挖掘TA的下一批粉丝..." });
-                this.DoSleep(randomSecond);
+                main.BeginInvoke(addLog, "操作频繁会被" + platName + "禁止，休息片刻后，继续挖掘TA的下一批粉丝...");
+                DoSleep(randomSecond);
             }
             // The completion line appears only when no stop condition ended the job. The stop
             // messages and button reset below run in every case.
             if (!stopped) {
-                this.main.BeginInvoke(addLog, new object[] { "任务执行完毕，退出线程" });
+                main.BeginInvoke(addLog, "任务执行完毕，退出线程");
             }
-            this.main.BeginInvoke(addLog, new object[] { "停止任务成功！" });
-            this.main.BeginInvoke(setBtnsText, new object[] { "一键挖掘TA的粉丝" });
-            this.main.BeginInvoke(setStatusText, new object[] { "挖粉工作已经停止" });
-            this.main.BeginInvoke(setBtnsStatus, new object[] { true });
+            main.BeginInvoke(addLog, "停止任务成功！");
+            main.BeginInvoke(setBtnsText, "一键挖掘TA的粉丝");
+            main.BeginInvoke(setStatusText, "挖粉工作已经停止");
+            main.BeginInvoke(setBtnsStatus, true);
             // Ends the worker thread by raising ThreadAbortException in it; the calls already
             // queued with BeginInvoke still run on the UI thread.
             Thread.CurrentThread.Abort();
