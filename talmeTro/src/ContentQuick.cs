@@ -306,7 +306,7 @@ namespace talmeTro
             FlushClient flushClient = new FlushClient(DoAfterPublish);
             // Control.BeginInvoke queues DoAfterPublish on the UI thread, because the callback
             // itself runs on the worker thread.
-            BeginInvoke(flushClient, new object[] { str });//托管给WinForm主线程执行
+            BeginInvoke(flushClient, str);//托管给WinForm主线程执行
         }
 
         /// <summary>

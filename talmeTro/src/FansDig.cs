@@ -793,7 +793,7 @@ namespace talmeTro
             // BeginInvoke needs a window handle, so every UI post is guarded by IsHandleCreated.
             if (IsHandleCreated)
             {
-                BeginInvoke(fAddLog, new object[] { "正在等待现有任务完成……" });
+                BeginInvoke(fAddLog, "正在等待现有任务完成……");
             }
             if (TaskThread != null)
             {
@@ -831,12 +831,12 @@ namespace talmeTro
                 {
                     isRuning_qq = false;
                 }
-                BeginInvoke(fAddLog, new object[] { "停止任务成功！" });
-                BeginInvoke(fAddLog, new object[] { "-----------------------------------" });
+                BeginInvoke(fAddLog, "停止任务成功！");
+                BeginInvoke(fAddLog, "-----------------------------------");
                 // Restoring the start caption puts btnDigFans_Click back into start mode.
-                BeginInvoke(fSetBtnsText, new object[] { "一键挖掘TA的粉丝" });
-                BeginInvoke(fSetlblStatus, new object[] { "挖粉工作已经停止" });
-                BeginInvoke(fSetBtns, new object[] { true });
+                BeginInvoke(fSetBtnsText, "一键挖掘TA的粉丝");
+                BeginInvoke(fSetlblStatus, "挖粉工作已经停止");
+                BeginInvoke(fSetBtns, true);
                 
 
                 BeginInvoke(faddok);
@@ -874,7 +874,7 @@ namespace talmeTro
 
             if (IsHandleCreated)
             {
-                BeginInvoke(fAddLog, new object[] { "正在等待现有任务完成……" });
+                BeginInvoke(fAddLog, "正在等待现有任务完成……");
             }
             if (TaskThread_remove != null)
             {
@@ -906,11 +906,11 @@ namespace talmeTro
                 {
                     isRuning_qq = false;
                 }
-                BeginInvoke(fAddLog, new object[] { "停止任务成功！" });
-                BeginInvoke(fAddLog, new object[] { "-----------------------------------" });
-                BeginInvoke(fSetBtnsText, new object[] { "一键释放关注名额" });
-                BeginInvoke(fSetlblStatus, new object[] { "释放工作已经停止" });
-                BeginInvoke(fSetBtns, new object[] { true });
+                BeginInvoke(fAddLog, "停止任务成功！");
+                BeginInvoke(fAddLog, "-----------------------------------");
+                BeginInvoke(fSetBtnsText, "一键释放关注名额");
+                BeginInvoke(fSetlblStatus, "释放工作已经停止");
+                BeginInvoke(fSetBtns, true);
                 
                 BeginInvoke(faddok);
             }
