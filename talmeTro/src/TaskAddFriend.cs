@@ -405,7 +405,7 @@ namespace talmeTro
             {
                 // A value of 1 demands a verified account, and any other value except -1 demands
                 // an unverified one.
-                bool isOk = main.con_add_has_v == 1 ? true : false;
+                bool isOk = main.con_add_has_v == 1;
                 if (wbUser.verified != isOk)
                         return 1;                 
             }

@@ -70,9 +70,9 @@ namespace talmeTro
             // BeginInvoke; each call is queued asynchronously, so log lines show in call order but
             // after the fact.
             FlushClient FlushDigStop = new FlushClient(main.StopNotify);
-            FlushClient2_String_int FlushDigLog_2 = new FlushClient2_String_int(main.AddLog2);
+            FlushClient2_String_int FlushDigLog2 = new FlushClient2_String_int(main.AddLog2);
             FlushClient2_int_int FlushSetFansCounts = new FlushClient2_int_int(main.SetFansCount);
-            FlushClient1_String FlushDigLog_1 = new FlushClient1_String(main.AddLog);
+            FlushClient1_String FlushDigLog = new FlushClient1_String(main.AddLog);
             FlushClient1_String FlushDigNot = new FlushClient1_String(main.SetBtnsText2);
             FlushClient1_String FlushlblStatusText = new FlushClient1_String(main.SetlblStatusText);
             FlushClient1_Bool FlushBtnsStatus = new FlushClient1_Bool(main.SetBtnsStatus);
@@ -104,18 +104,18 @@ namespace talmeTro
             if (main.plat == "qq")
             {
                 platName = "腾讯";
-                main.BeginInvoke(FlushDigLog_2, "很遗憾，腾讯微博接口暂时不支持该功能哦 ", 0);
-                main.BeginInvoke(FlushDigLog_2, "过些天再试试吧，相信腾讯不会让我们等太久 ", 0);
-                main.BeginInvoke(FlushDigLog_2, "请先使用新浪微博平台的挖粉机吧 ", 0);
+                main.BeginInvoke(FlushDigLog2, "很遗憾，腾讯微博接口暂时不支持该功能哦 ", 0);
+                main.BeginInvoke(FlushDigLog2, "过些天再试试吧，相信腾讯不会让我们等太久 ", 0);
+                main.BeginInvoke(FlushDigLog2, "请先使用新浪微博平台的挖粉机吧 ", 0);
                 Finish();
                 return;
             }
 
-            main.BeginInvoke(FlushDigLog_1, "一键释放关注名额任务启动...");
+            main.BeginInvoke(FlushDigLog, "一键释放关注名额任务启动...");
 
             if (main.cbkAddDay.Checked)
             {
-                main.BeginInvoke(FlushDigLog_1, "即将取消关注:" + main.con_del_add_day + "天前，我加的，但没回加的...");
+                main.BeginInvoke(FlushDigLog, "即将取消关注:" + main.con_del_add_day + "天前，我加的，但没回加的...");
 
                 // hasNextFriend is cleared after a full paging pass. If both conditions are
                 // checked, the second condition therefore reuses the list built here, minus the
@@ -127,7 +127,7 @@ namespace talmeTro
                     {
                         // The shown range is 1-based. With currentFriendStartIndex 0 and page size
                         // 100 it reads [1-100].
-                        main.BeginInvoke(FlushDigLog_1, string.Format("获取我的关注对象[{0}-{1}]...", main.currentFriendStartIndex + 1, main.currentFriendStartIndex + requestCount_Friends));
+                        main.BeginInvoke(FlushDigLog, string.Format("获取我的关注对象[{0}-{1}]...", main.currentFriendStartIndex + 1, main.currentFriendStartIndex + requestCount_Friends));
                         // Fetches one page of followed accounts starting at the form's cursor; the
                         // form's own friends_count is passed as the upper bound.
                         TResult<WeiboUserInfo> uTempResult = IFriendships.GetFriends("", main.myUid, requestCount_Friends, main.currentFriendStartIndex, main.MyWeiboUserInfo.friends_count);
@@ -140,7 +140,7 @@ namespace talmeTro
                         // The page's own list is processed, not main.myFriendlist, so removals
                         // from the cache during the loop do not affect the list being enumerated.
                         int count = DelFriend_AddDay(uTempResult.EntityList as List<WeiboUserInfo>);
-                        if (count == 0) main.BeginInvoke(FlushDigLog_1, "该批记录没有符合条件的！");
+                        if (count == 0) main.BeginInvoke(FlushDigLog, "该批记录没有符合条件的！");
 
                         // Paging stops when the service reports no more pages. Otherwise the
                         // cursor moves to the next start index and a random 5–15 s pause runs
@@ -156,7 +156,7 @@ namespace talmeTro
                             main.currentFriendStartIndex = uTempResult.NextStartIndex;
 
                             int tempSecond = Method.GetRandomSecond2(5, 15);
-                            main.BeginInvoke(FlushDigLog_1, "休息" + tempSecond + "秒后继续读取我的下一批关注人...");
+                            main.BeginInvoke(FlushDigLog, "休息" + tempSecond + "秒后继续读取我的下一批关注人...");
 
                             DoSleep(tempSecond);
                         }
@@ -168,18 +168,18 @@ namespace talmeTro
                     // Enumerates a copy because DelFriend_AddDay removes items from
                     // main.myFriendlist. A foreach over the cache itself would throw
                     // InvalidOperationException on the first removal.
-                    List<WeiboUserInfo> tempStatus3 = new List<WeiboUserInfo>();
-                    tempStatus3.AddRange(main.myFriendlist);
+                    List<WeiboUserInfo> friendList = new List<WeiboUserInfo>();
+                    friendList.AddRange(main.myFriendlist);
 
-                    DelFriend_AddDay(tempStatus3);
+                    DelFriend_AddDay(friendList);
                 }
 
                 // count_AddDay counts only removals from the follow-age branch. Removals by
                 // DelFriend_AddDay's no-record branch go to count_HasNoTDay.
                 if (count_AddDay == 0)
                 {
-                    main.BeginInvoke(FlushDigLog_1, "没有任何记录符合条件:[" + main.con_del_add_day + "天前，我加的，但没回加的]");
-                    main.BeginInvoke(FlushDigLog_1, "请放宽取消关注的第一条件！");
+                    main.BeginInvoke(FlushDigLog, "没有任何记录符合条件:[" + main.con_del_add_day + "天前，我加的，但没回加的]");
+                    main.BeginInvoke(FlushDigLog, "请放宽取消关注的第一条件！");
                 }
             }
 
@@ -189,11 +189,11 @@ namespace talmeTro
             {
                 if (main.con_del_t_day != -1)
                 {
-                    main.BeginInvoke(FlushDigLog_1, "即将取消关注:回加我的粉丝中，" + main.con_del_t_day + "天内没有发微博的...");
+                    main.BeginInvoke(FlushDigLog, "即将取消关注:回加我的粉丝中，" + main.con_del_t_day + "天内没有发微博的...");
                 }
                 else
                 {
-                    main.BeginInvoke(FlushDigLog_1, "即将取消关注:回加我的粉丝中，无限制条件，按顺序取消关注...");
+                    main.BeginInvoke(FlushDigLog, "即将取消关注:回加我的粉丝中，无限制条件，按顺序取消关注...");
                 }
 
                 // Same paging as above, but when the first condition already paged through
@@ -203,7 +203,7 @@ namespace talmeTro
                     //读取好友
                     while (true)
                     {
-                        main.BeginInvoke(FlushDigLog_1, string.Format("获取我的关注对象[{0}-{1}]...", main.currentFriendStartIndex + 1, main.currentFriendStartIndex + requestCount_Friends));
+                        main.BeginInvoke(FlushDigLog, string.Format("获取我的关注对象[{0}-{1}]...", main.currentFriendStartIndex + 1, main.currentFriendStartIndex + requestCount_Friends));
                         TResult<WeiboUserInfo> uTempResult = IFriendships.GetFriends("", main.myUid, requestCount_Friends, main.currentFriendStartIndex, main.MyWeiboUserInfo.friends_count);
                         main.myFriendlist.AddRange((IEnumerable<WeiboUserInfo>)uTempResult.EntityList);
                         main.BeginInvoke(FlushAPICall, false);
@@ -212,7 +212,7 @@ namespace talmeTro
                         // The batch result is used only to log an empty batch; the run total comes
                         // from count_HasNoTDay.
                         int count = DelFriend_HasNoTDay(uTempResult.EntityList as List<WeiboUserInfo>);
-                        if (count == 0) main.BeginInvoke(FlushDigLog_1, "该批记录没有符合条件的！");
+                        if (count == 0) main.BeginInvoke(FlushDigLog, "该批记录没有符合条件的！");
 
                         if (!uTempResult.HasNext)
                         {
@@ -223,7 +223,7 @@ namespace talmeTro
                             main.currentFriendStartIndex = uTempResult.NextStartIndex;
 
                             int tempSecond = Method.GetRandomSecond2(5, 15);
-                            main.BeginInvoke(FlushDigLog_1, "休息" + tempSecond + "秒后继续读取我的下一批关注人...");
+                            main.BeginInvoke(FlushDigLog, "休息" + tempSecond + "秒后继续读取我的下一批关注人...");
 
                             DoSleep(tempSecond);
                         }
@@ -234,23 +234,23 @@ namespace talmeTro
                 {
                     // Copy for the same reason as above: DelFriend_HasNoTDay removes from
                     // main.myFriendlist while enumerating.
-                    List<WeiboUserInfo> tempStatus3 = new List<WeiboUserInfo>();
-                    tempStatus3.AddRange(main.myFriendlist);
+                    List<WeiboUserInfo> friendList = new List<WeiboUserInfo>();
+                    friendList.AddRange(main.myFriendlist);
 
-                    DelFriend_HasNoTDay(tempStatus3);
+                    DelFriend_HasNoTDay(friendList);
                 }
 
                 if (count_HasNoTDay == 0)
                 {
-                    main.BeginInvoke(FlushDigLog_1, "没有任何记录符合条件:[回加我的粉丝中，" + main.con_del_t_day + "天内没有发微博的]");
-                    main.BeginInvoke(FlushDigLog_1, "请放宽取消关注的第二条件！");
+                    main.BeginInvoke(FlushDigLog, "没有任何记录符合条件:[回加我的粉丝中，" + main.con_del_t_day + "天内没有发微博的]");
+                    main.BeginInvoke(FlushDigLog, "请放宽取消关注的第二条件！");
                 }
 
             }
 
             // The total is the sum of both counters, including no-record removals made by
             // DelFriend_AddDay that count toward count_HasNoTDay.
-            main.BeginInvoke(FlushDigLog_1, "本次任务总共释放关注名额" + (count_AddDay + count_HasNoTDay) + "个");
+            main.BeginInvoke(FlushDigLog, "本次任务总共释放关注名额" + (count_AddDay + count_HasNoTDay) + "个");
 
             if (main.plat == "sina")
             {
@@ -264,9 +264,9 @@ namespace talmeTro
             // Ending sequence: refresh API counters, log, restore button text, status and enabled
             // state, then run StopNotify. It mirrors Finish, with extra log lines.
             main.BeginInvoke(FlushAPI);
-            main.BeginInvoke(FlushDigLog_1, "任务执行完毕，退出线程");
-            main.BeginInvoke(FlushDigLog_1, "停止任务成功！");
-            main.BeginInvoke(FlushDigLog_1, "-----------------------------------");
+            main.BeginInvoke(FlushDigLog, "任务执行完毕，退出线程");
+            main.BeginInvoke(FlushDigLog, "停止任务成功！");
+            main.BeginInvoke(FlushDigLog, "-----------------------------------");
 
             main.BeginInvoke(FlushDigNot, "一键释放关注名额");
             main.BeginInvoke(FlushlblStatusText, "释放工作已经停止");
@@ -287,9 +287,9 @@ namespace talmeTro
             // UI and aborts the current thread, so callers never regain control. This is used for
             // the QQ case and for the daily-limit result code.
             FlushClient FlushDigStop = new FlushClient(main.StopNotify);
-            FlushClient2_String_int FlushDigLog_2 = new FlushClient2_String_int(main.AddLog2);
+            FlushClient2_String_int FlushDigLog2 = new FlushClient2_String_int(main.AddLog2);
             FlushClient2_int_int FlushSetFansCounts = new FlushClient2_int_int(main.SetFansCount);
-            FlushClient1_String FlushDigLog_1 = new FlushClient1_String(main.AddLog);
+            FlushClient1_String FlushDigLog = new FlushClient1_String(main.AddLog);
             FlushClient1_String FlushDigNot = new FlushClient1_String(main.SetBtnsText2);
             FlushClient1_String FlushlblStatusText = new FlushClient1_String(main.SetlblStatusText);
             FlushClient1_Bool FlushBtnsStatus = new FlushClient1_Bool(main.SetBtnsStatus);
@@ -307,8 +307,8 @@ namespace talmeTro
             }
 
             main.BeginInvoke(FlushAPI);
-            main.BeginInvoke(FlushDigLog_1, "停止任务成功！");
-            main.BeginInvoke(FlushDigLog_1, "-----------------------------------");
+            main.BeginInvoke(FlushDigLog, "停止任务成功！");
+            main.BeginInvoke(FlushDigLog, "-----------------------------------");
 
             main.BeginInvoke(FlushDigNot, "一键释放关注名额");
             main.BeginInvoke(FlushlblStatusText, "释放工作已经停止");
@@ -326,16 +326,16 @@ namespace talmeTro
         public int DelFriend_AddDay(List<WeiboUserInfo> ulist)
         {
             int result = 0;
-            FlushClient2_String_int FlushDigLog_2 = new FlushClient2_String_int(main.AddLog2);
+            FlushClient2_String_int FlushDigLog2 = new FlushClient2_String_int(main.AddLog2);
             FlushClient2_int_int FlushSetFansCounts = new FlushClient2_int_int(main.SetFansCount);
-            FlushClient1_String FlushDigLog_1 = new FlushClient1_String(main.AddLog);
+            FlushClient1_String FlushDigLog = new FlushClient1_String(main.AddLog);
             FlushClient1_String FlushDigNot = new FlushClient1_String(main.SetBtnsText2);
             FlushClient1_String FlushlblStatusText = new FlushClient1_String(main.SetlblStatusText);
             FlushClient1_Bool FlushBtnsStatus = new FlushClient1_Bool(main.SetBtnsStatus);
             FlushClient1_Bool FlushAPICall = new FlushClient1_Bool(main.UpdateAPICallCount);
             FlushClient FlushAPI = new FlushClient(main.UpdateApiCalls);
 
-            main.BeginInvoke(FlushDigLog_1, "即将逐个检查条件并取消关注...");
+            main.BeginInvoke(FlushDigLog, "即将逐个检查条件并取消关注...");
             foreach (WeiboUserInfo item in ulist)
             {
                 string statusTime = "无微博";
@@ -391,7 +391,7 @@ namespace talmeTro
                                     switch (resultTemp.Code)
                                     {
                                         case "20524":
-                                            main.BeginInvoke(FlushDigLog_1, "hi 超人，你今天已经取消关注很多喽，请明天再来！");
+                                            main.BeginInvoke(FlushDigLog, "hi 超人，你今天已经取消关注很多喽，请明天再来！");
                                             Affairs.Message.ShowMessage("hi 超人，你今天已经取消关注很多喽，请明天再来！");
                                             Finish();
                                             break;
@@ -401,7 +401,7 @@ namespace talmeTro
                                         case "0":
                                             count_HasNoTDay++;
                                             result++;
-                                            main.BeginInvoke(FlushDigLog_2, string.Format("[{0}]没有关注我，并且" + main.con_del_t_day + "天没发微博,取消关注TA！" + "                                            ({1}个粉丝,{2}个关注,{3}条微博,最后微博:{4},{5},{6},{7},{8})", item.nick_name, item.followers_count, item.friends_count, item.statuses_count, statusTime, isv, gender, hphoto, location), 1);
+                                            main.BeginInvoke(FlushDigLog2, string.Format("[{0}]没有关注我，并且" + main.con_del_t_day + "天没发微博,取消关注TA！" + "                                            ({1}个粉丝,{2}个关注,{3}条微博,最后微博:{4},{5},{6},{7},{8})", item.nick_name, item.followers_count, item.friends_count, item.statuses_count, statusTime, isv, gender, hphoto, location), 1);
                                             main.BeginInvoke(FlushSetFansCounts, -1, 0);
 
                                             // Deletes the stored add record for this uid, so a
@@ -410,13 +410,13 @@ namespace talmeTro
 
                                             break;
                                         default:
-                                            main.BeginInvoke(FlushDigLog_1, "接口返回的结果代码不详！");
+                                            main.BeginInvoke(FlushDigLog, "接口返回的结果代码不详！");
                                             break;
                                     }
                                     // The pause follows each successful call regardless of code,
                                     // spacing unfollows 5–15 seconds apart.
                                     int Secondtemp3 = Method.GetRandomSecond2(5, 15);
-                                    main.BeginInvoke(FlushDigLog_1, "休息" + Secondtemp3 + "秒后继续读取我的下一批关注人...");
+                                    main.BeginInvoke(FlushDigLog, "休息" + Secondtemp3 + "秒后继续读取我的下一批关注人...");
 
                                     DoSleep(Secondtemp3);
                                 }
@@ -443,7 +443,7 @@ namespace talmeTro
                                 switch (resultTemp.Code)
                                 {
                                     case "20524":
-                                        main.BeginInvoke(FlushDigLog_1, "hi 超人，你今天已经取消关注很多喽，请明天再来！");
+                                        main.BeginInvoke(FlushDigLog, "hi 超人，你今天已经取消关注很多喽，请明天再来！");
                                         Affairs.Message.ShowMessage("hi 超人，你今天已经取消关注很多喽，请明天再来！");
                                         Finish();
                                         break;
@@ -456,18 +456,18 @@ namespace talmeTro
                                         // nothing.
                                         count_AddDay++;
                                         result++;
-                                        main.BeginInvoke(FlushDigLog_2, string.Format("[{0}]还没关注我,取消关注TA！" + "                                            ({1}个粉丝,{2}个关注,{3}条微博,最后微博:{4},{5},{6},{7},{8})", item.nick_name, item.followers_count, item.friends_count, item.statuses_count, statusTime, isv, gender, hphoto, location), 1);
+                                        main.BeginInvoke(FlushDigLog2, string.Format("[{0}]还没关注我,取消关注TA！" + "                                            ({1}个粉丝,{2}个关注,{3}条微博,最后微博:{4},{5},{6},{7},{8})", item.nick_name, item.followers_count, item.friends_count, item.statuses_count, statusTime, isv, gender, hphoto, location), 1);
                                         main.BeginInvoke(FlushSetFansCounts, -1, 0);
 
                                         Fans.DelAddUser(main.plat, item.uid, CurrentUser.UserId);
 
                                         break;
                                     default:
-                                        main.BeginInvoke(FlushDigLog_1, "接口返回的结果代码不详！");
+                                        main.BeginInvoke(FlushDigLog, "接口返回的结果代码不详！");
                                         break;
                                 }
                                 int Secondtemp = Method.GetRandomSecond2(5, 15);
-                                main.BeginInvoke(FlushDigLog_1, "休息" + Secondtemp + "秒后继续读取我的下一批关注人...");
+                                main.BeginInvoke(FlushDigLog, "休息" + Secondtemp + "秒后继续读取我的下一批关注人...");
 
                                 DoSleep(Secondtemp);
                             }
@@ -491,16 +491,16 @@ namespace talmeTro
             // days, or all such accounts when it is -1. It uses the same success, code and pause
             // handling as DelFriend_AddDay and returns this list's count of successful unfollows.
             int result = 0;
-            FlushClient2_String_int FlushDigLog_2 = new FlushClient2_String_int(main.AddLog2);
+            FlushClient2_String_int FlushDigLog2 = new FlushClient2_String_int(main.AddLog2);
             FlushClient2_int_int FlushSetFansCounts = new FlushClient2_int_int(main.SetFansCount);
-            FlushClient1_String FlushDigLog_1 = new FlushClient1_String(main.AddLog);
+            FlushClient1_String FlushDigLog = new FlushClient1_String(main.AddLog);
             FlushClient1_String FlushDigNot = new FlushClient1_String(main.SetBtnsText2);
             FlushClient1_String FlushlblStatusText = new FlushClient1_String(main.SetlblStatusText);
             FlushClient1_Bool FlushBtnsStatus = new FlushClient1_Bool(main.SetBtnsStatus);
             FlushClient1_Bool FlushAPICall = new FlushClient1_Bool(main.UpdateAPICallCount);
             FlushClient FlushAPI = new FlushClient(main.UpdateApiCalls);
 
-            main.BeginInvoke(FlushDigLog_1, "即将逐个检查条件并取消关注...");
+            main.BeginInvoke(FlushDigLog, "即将逐个检查条件并取消关注...");
             // Callers pass either a fresh page or a copy of the cache; the loop removes items from
             // main.myFriendlist, never from ulist.
             foreach (WeiboUserInfo item in ulist)
@@ -540,7 +540,7 @@ namespace talmeTro
                             switch (resultTemp.Code)
                             {
                                 case "20524":
-                                    main.BeginInvoke(FlushDigLog_1, "hi 超人，你今天已经取消关注很多喽，请明天再来！");
+                                    main.BeginInvoke(FlushDigLog, "hi 超人，你今天已经取消关注很多喽，请明天再来！");
                                     Affairs.Message.ShowMessage("hi 超人，你今天已经取消关注很多喽，请明天再来！");
                                     Finish();
                                     break;
@@ -550,21 +550,21 @@ namespace talmeTro
                                 case "0":
                                     count_HasNoTDay++;
                                     result++;
-                                    main.BeginInvoke(FlushDigLog_2, string.Format("[{0}]" + main.con_del_t_day + "天没发微博,取消关注TA！" + "                                            ({1}个粉丝,{2}个关注,{3}条微博,最后微博:{4},{5},{6},{7},{8})", item.nick_name, item.followers_count, item.friends_count, item.statuses_count, statusTime, isv, gender, hphoto, location), 1);
+                                    main.BeginInvoke(FlushDigLog2, string.Format("[{0}]" + main.con_del_t_day + "天没发微博,取消关注TA！" + "                                            ({1}个粉丝,{2}个关注,{3}条微博,最后微博:{4},{5},{6},{7},{8})", item.nick_name, item.followers_count, item.friends_count, item.statuses_count, statusTime, isv, gender, hphoto, location), 1);
                                     main.BeginInvoke(FlushSetFansCounts, -1, 0);
 
                                     Fans.DelAddUser(main.plat, item.uid, CurrentUser.UserId);
 
                                     break;
                                 default:
-                                    main.BeginInvoke(FlushDigLog_1, "接口返回的结果代码不详！");
+                                    main.BeginInvoke(FlushDigLog, "接口返回的结果代码不详！");
                                     break;
                             }
                             // The pause runs only after a successful call. Accounts that are
                             // skipped or fail add no delay, so a batch with no matches finishes at
                             // once.
                             int Secondtemp3 = Method.GetRandomSecond2(5, 15);
-                            main.BeginInvoke(FlushDigLog_1, "休息" + Secondtemp3 + "秒后继续读取我的下一批关注人...");
+                            main.BeginInvoke(FlushDigLog, "休息" + Secondtemp3 + "秒后继续读取我的下一批关注人...");
 
                             DoSleep(Secondtemp3);
                         }
