@@ -4,7 +4,7 @@
  * without blocking the form. btnPublish_Click builds a ContentInfo and runs MethodPublish on a
  * pool thread through a delegate's BeginInvoke. CallBackMethodPublish then marshals the result
  * back to the UI thread, where DoAfterPublish re-enables the controls. Typing drives
- * CheckWordLimt, whose overlimit flag decides whether publishing renders the text into an image. A
+ * CheckWordLimit, whose overlimit flag decides whether publishing renders the text into an image. A
  * 300 ms timer tucks the window behind a screen edge when the cursor is away and pulls it back
  * when the cursor returns.
  */
@@ -99,7 +99,7 @@ namespace talmeTro
         public static extern Boolean PtInRect(ref Rectangle Rects, Point lpPoint);
 
         /// <summary>
-        /// Limit in characters; CheckWordLimt compares against twice this, because it counts ASCII
+        /// Limit in characters; CheckWordLimit compares against twice this, because it counts ASCII
         /// as 1 and everything else as 2.
         /// </summary>
         int maxstrlen = 140;
@@ -583,7 +583,7 @@ namespace talmeTro
         /// <summary>
         /// 检查输入内容是否超出微博限制
         /// </summary>
-        private void CheckWordLimt()
+        private void CheckWordLimit()
         {
             int strLimt = maxstrlen;
             string strWord = txtContent.Text.Trim();
@@ -612,7 +612,7 @@ namespace talmeTro
 
         private void txtContent_KeyUp(object sender, KeyEventArgs e)
         {
-            CheckWordLimt();
+            CheckWordLimit();
         }
 
         #region 关键字
@@ -769,7 +769,7 @@ namespace talmeTro
 
         private void txtContent_TextChanged(object sender, EventArgs e)
         {
-            CheckWordLimt();
+            CheckWordLimit();
         }
 
         /// <summary>
@@ -855,7 +855,7 @@ namespace talmeTro
 
         /// <summary>
         /// Designer layout and event wiring. The word-count labels start hidden, though
-        /// CheckWordLimt still updates them, and the edge timer is enabled here, so it runs from
+        /// CheckWordLimit still updates them, and the edge timer is enabled here, so it runs from
         /// creation.
         /// </summary>
         private void InitializeComponent()

@@ -57,11 +57,11 @@ namespace talmeTro
         /// <summary>
         /// 是否新浪版活动正在运行
         /// </summary>
-        public static bool isRuning_sina = false;
+        public static bool isRunning_sina = false;
         /// <summary>
         /// 是否腾讯版活动正在运行
         /// </summary>
-        public static bool isRuning_qq = false;
+        public static bool isRunning_qq = false;
 
         //挖掘条件
         public int con_add_has_photo = 1;
@@ -118,8 +118,8 @@ namespace talmeTro
         /// Name of the last looked-up target. GetTargetUserInfo returns early when the typed name
         /// equals it, so a repeat lookup keeps all current target fields unchanged.
         /// </summary>
-        public string currentTagertName = "";
-        public string currentTagertScreen = "";
+        public string currentTargetName = "";
+        public string currentTargetScreen = "";
         /// <summary>
         /// Holds the uid of the last successfully found target. btnDigFans_Click refuses to start
         /// while it is empty.
@@ -409,7 +409,7 @@ namespace talmeTro
             }
             // The same name as the current target skips the network lookup. btnDigFans_Click
             // relies on this, since it calls this method on every start.
-            if (txtName.Text.Trim() == currentTagertName)
+            if (txtName.Text.Trim() == currentTargetName)
             {
                 return;
             }
@@ -428,8 +428,8 @@ namespace talmeTro
                 currentTargetFollowers = tagert.followers_count;
                 currentTargetFriends = tagert.friends_count;
                 currentTargetUid = tagert.uid;
-                currentTagertName = tagert.nick_name;
-                currentTagertScreen = tagert.screen_name;
+                currentTargetName = tagert.nick_name;
+                currentTargetScreen = tagert.screen_name;
                 // A stored record for this target, platform and user supplies a start index; with
                 // no record the index is 0.
                 TargetUserInfo info = Fans.GetTargetUser(plat, currentTargetUid, CurrentUser.UserId);
@@ -441,7 +441,7 @@ namespace talmeTro
                 {
                     currentTargetStartIndex = 0;
                 }
-                lblUserInfoResult.Text = string.Format(currentTagertName + "的粉丝{0}个，关注{1}个 ", tagert.followers_count, tagert.friends_count);
+                lblUserInfoResult.Text = string.Format(currentTargetName + "的粉丝{0}个，关注{1}个 ", tagert.followers_count, tagert.friends_count);
                 //加载图片
                 try
                 {
@@ -462,7 +462,7 @@ namespace talmeTro
             {
                 // The earlier target is dropped, so a start does not dig it instead.
                 currentTargetUid = "";
-                currentTagertName = "";
+                currentTargetName = "";
                 picBoxTargetImage.Visible = false;
                 lblUserInfoResult.Text = "该用户不存在，或暂时无法获得";
             }
@@ -825,11 +825,11 @@ namespace talmeTro
             {
                 if (plat == "sina")
                 {
-                    isRuning_sina = false;
+                    isRunning_sina = false;
                 }
                 if (plat == "qq")
                 {
-                    isRuning_qq = false;
+                    isRunning_qq = false;
                 }
                 BeginInvoke(fAddLog, "停止任务成功！");
                 BeginInvoke(fAddLog, "-----------------------------------");
@@ -900,11 +900,11 @@ namespace talmeTro
             {
                 if (plat == "sina")
                 {
-                    isRuning_sina = false;
+                    isRunning_sina = false;
                 }
                 if (plat == "qq")
                 {
-                    isRuning_qq = false;
+                    isRunning_qq = false;
                 }
                 BeginInvoke(fAddLog, "停止任务成功！");
                 BeginInvoke(fAddLog, "-----------------------------------");

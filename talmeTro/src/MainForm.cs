@@ -418,7 +418,7 @@ namespace talmeTro
                 {
                     // Quitting is refused while either FansDig run is active; MainForm_FormClosing
                     // repeats this check for closes started elsewhere.
-                    if (FansDig.isRuning_sina || FansDig.isRuning_qq)
+                    if (FansDig.isRunning_sina || FansDig.isRunning_qq)
                     {
                         Affairs.Message.ShowMessage("请先停止正在运行的挖粉机，才可退出。");
                         Handles.MainForm.CheckFansDigIsOpen("sina");
@@ -777,7 +777,7 @@ namespace talmeTro
         {
             // Cancelling here blocks every close path, including the tray menu's exit item, while
             // either FansDig run is active.
-            if (FansDig.isRuning_sina || FansDig.isRuning_qq)
+            if (FansDig.isRunning_sina || FansDig.isRunning_qq)
             {
                 Affairs.Message.ShowMessage("请先停止正在运行的挖粉机，才可退出。");
                 Handles.MainForm.CheckFansDigIsOpen("sina");

@@ -69,9 +69,9 @@ namespace talmeTro
                         // Example: with FilePath " Foo.dll ", the path becomes the executable's
                         // folder followed by \Tasks\Foo.dll.
                         string TaskPath = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "Tasks", item.FilePath.Trim());
-                        if (!System.IO.File.Exists(TaskPath))
+                        if (!File.Exists(TaskPath))
                         {
-                            Log.Write("找不到文件：" + item.FilePath.ToString());
+                            Log.Write("找不到文件：" + item.FilePath);
                         }
                         else
                         {
@@ -173,7 +173,7 @@ namespace talmeTro
         {
             try
             {
-                System.Threading.Thread.Sleep(time);
+                Thread.Sleep(time);
             }
             catch (Exception ex)
             {

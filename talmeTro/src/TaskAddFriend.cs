@@ -3,7 +3,7 @@
  * FansDig form, reading its quotas, filter settings and cached ID list from that form and
  * reporting back through its methods. Start first checks the daily follow quota, then pages
  * through the user's own followed IDs once, then pages through the target's followers, filtering
- * each one with CheckFansContion and following the matches. After every page it writes the
+ * each one with CheckFansCondition and following the matches. After every page it writes the
  * target's paging position to DataCenter. Every exit after the quota check, whether normal or
  * early, ends at the JopOut label, which clears the platform's running flag, restores the form's
  * controls and aborts the current thread.
@@ -119,7 +119,7 @@ namespace talmeTro
                     requestCount_FansUids = 2000;
                     requestCount_Fans = 100;
                     count_Adds = 0;
-                    FansDig.isRuning_sina = true;
+                    FansDig.isRunning_sina = true;
                 }
                 if (main.plat == "qq")
                 {
@@ -129,13 +129,13 @@ namespace talmeTro
                     requestCount_FansUids = 200;
                     requestCount_Fans = 100;
                     count_Adds = 0;
-                    FansDig.isRuning_qq = true;
+                    FansDig.isRunning_qq = true;
                 }
 
-                main.BeginInvoke(flushAddLog, "一键挖掘[" + main.currentTagertName + "]的粉丝任务启动...");
+                main.BeginInvoke(flushAddLog, "一键挖掘[" + main.currentTargetName + "]的粉丝任务启动...");
                 // Registers the target with start index 0 before any paging; the stored index is
                 // overwritten after each page below.
-                talmeTro.DataCenter.Fans.AddTargetUser(main.currentTargetUid, main.currentTagertName, main.currentTagertScreen, 0, main.plat, DataModel.CurrentUser.UserId);
+                talmeTro.DataCenter.Fans.AddTargetUser(main.currentTargetUid, main.currentTargetName, main.currentTargetScreen, 0, main.plat, DataModel.CurrentUser.UserId);
                 main.BeginInvoke(flushUpdateCurrUser);
 
                 // The followed-ID list is kept on the form, so it is fetched only while empty.
@@ -183,7 +183,7 @@ namespace talmeTro
                         // Codes: 0 follow, 1 fails a filter, 2 already follows the user, 3 already
                         // in the followed list. The display strings below are built for every
                         // user, whatever the code.
-                        int isOk = CheckFansContion(wbUser);//0符合，1粉丝信息不合要求，2，我的粉丝，3,关注中
+                        int isOk = CheckFansCondition(wbUser);//0符合，1粉丝信息不合要求，2，我的粉丝，3,关注中
                         // Age of the user's latest post: 0 days shows as within 24 hours, and 5
                         // shows as within 5 days.
                         TimeSpan ts = DateTime.Now.Subtract(wbUser.statusInfo.created_at);
@@ -338,7 +338,7 @@ namespace talmeTro
                     }
                     // Saves the next start index for this target after each page and before
                     // HasNext is checked, so the stored position follows the last finished page.
-                    DataCenter.Fans.AddTargetUser(main.currentTargetUid, main.currentTagertName, main.currentTagertScreen, tWBUser.NextStartIndex, main.plat, DataModel.CurrentUser.UserId);
+                    DataCenter.Fans.AddTargetUser(main.currentTargetUid, main.currentTargetName, main.currentTargetScreen, tWBUser.NextStartIndex, main.plat, DataModel.CurrentUser.UserId);
                     main.BeginInvoke(flushUpdateCurrUser);
                     // Stops when the service reports no further page; otherwise the loop advances
                     // the index and pauses a random number of seconds.
@@ -357,8 +357,8 @@ namespace talmeTro
             // running flag for main.plat, refreshes the call counts, resets the button text and
             // status label, re-enables the buttons and notifies the form.
             JopOut:
-            if (main.plat == "sina") FansDig.isRuning_sina = false;
-            if (main.plat == "qq")   FansDig.isRuning_qq = false;
+            if (main.plat == "sina") FansDig.isRunning_sina = false;
+            if (main.plat == "qq")   FansDig.isRunning_qq = false;
             main.BeginInvoke(flushApiCalls);
             main.BeginInvoke(flushAddLog, "停止任务成功！");
             main.BeginInvoke(flushSetBtnsText, "一键挖掘TA的粉丝");
@@ -375,7 +375,7 @@ namespace talmeTro
         /// checks come last, so a user who both fails a filter and is already followed is reported
         /// as 1.
         /// </summary>
-        private int CheckFansContion(WeiboUserInfo wbUser)
+        private int CheckFansCondition(WeiboUserInfo wbUser)
         { 
             if(main.con_add_city!="")
             {

@@ -93,7 +93,7 @@ namespace talmeTro
                 requestCount_Friends = 100;
                 requestCount_FanAndFriendUids = 2000;
 
-                FansDig.isRuning_sina = true;
+                FansDig.isRunning_sina = true;
 
                 count_AddDay = 0;
                 count_HasNoTDay = 0;
@@ -254,12 +254,12 @@ namespace talmeTro
 
             if (main.plat == "sina")
             {
-                FansDig.isRuning_sina = false;
+                FansDig.isRunning_sina = false;
             }
 
             if (main.plat == "qq")
             {
-                FansDig.isRuning_qq = false;
+                FansDig.isRunning_qq = false;
             }
             // Ending sequence: refresh API counters, log, restore button text, status and enabled
             // state, then run StopNotify. It mirrors Finish, with extra log lines.
@@ -298,12 +298,12 @@ namespace talmeTro
 
             if (main.plat == "sina")
             {
-                FansDig.isRuning_sina = false;
+                FansDig.isRunning_sina = false;
             }
 
             if (main.plat == "qq")
             {
-                FansDig.isRuning_qq = false;
+                FansDig.isRunning_qq = false;
             }
 
             main.BeginInvoke(FlushAPI);

@@ -4,7 +4,7 @@
  * position. Start first fills the mutual-follow id cache if it is empty. It then re-checks stored
  * follow records from day 10 down to just above con_del_add_day, unfollowing where relation code 1
  * comes back. Next it pages through the target account's followers, runs each one through
- * CheckFansContion and follows the matches. Every UI update goes through BeginInvoke, API calls
+ * CheckFansCondition and follows the matches. Every UI update goes through BeginInvoke, API calls
  * are spaced by fixed sleeps, and a stop code or the daily limit ends both phases early.
  */
 namespace talmeTro {
@@ -69,7 +69,7 @@ namespace talmeTro {
         /// already follows me, 3 if myFriendIds holds the uid, and 0 when the user should be
         /// followed. A filter value of -1, or an empty city, turns that filter off.
         /// </summary>
-        private int CheckFansContion(WeiboUserInfo wbUser) {
+        private int CheckFansCondition(WeiboUserInfo wbUser) {
             if ((main.con_add_city != "") && !wbUser.location.Contains(main.con_add_city)) {
                 return 1;
             }
@@ -296,7 +296,7 @@ namespace talmeTro {
                         stopped = true;
                         break;
                     }
-                    int condition = CheckFansContion(current);
+                    int condition = CheckFansCondition(current);
                     // Gives the last-post age for the log: a post 5 hours old gives Days 0 and
                     // the within-24-hours text, while one 30 hours old gives Days 1.
                     TimeSpan span = DateTime.Now.Subtract(current.statusInfo.created_at);
@@ -400,7 +400,7 @@ namespace talmeTro {
                 }
                 // Saves the next start index for the target through Fans, so paging progress
                 // outlasts this run; the form's user list is then refreshed.
-                Fans.AddTargetUser(main.currentTargetUid, main.currentTagertName, main.currentTagertScreen, followersResult.NextStartIndex, main.plat, CurrentUser.UserId);
+                Fans.AddTargetUser(main.currentTargetUid, main.currentTargetName, main.currentTargetScreen, followersResult.NextStartIndex, main.plat, CurrentUser.UserId);
                 main.BeginInvoke(updateCboUser);
                 if (!followersResult.HasNext) {
                     break;

@@ -84,7 +84,7 @@ namespace talmeTro.Tests
                 Skin.Button release = (Skin.Button)App.Control(f, "btnRemoveFans");
                 if (release.Caption != "一键释放关注名额") Boxes.Click(release);
                 Assert.True(EngineTests.Wait(() => release.Caption == "一键释放关注名额", 30000));
-                FansDig.isRuning_sina = false;
+                FansDig.isRunning_sina = false;
                 f.Dispose();
             }
         }
@@ -108,7 +108,7 @@ namespace talmeTro.Tests
                 f.myFriendIds.Clear();
                 Assert.Contains("无法获取我的粉丝ID集合，任务中断！", Dig(stub, f));
                 Assert.True(App.Control(f, "btnDigFans").Enabled && App.Control(f, "btnRemoveFans").Enabled);
-                Assert.False(FansDig.isRuning_sina);
+                Assert.False(FansDig.isRunning_sina);
                 f.Dispose();
             }
         }

@@ -46,8 +46,8 @@ namespace talmeTro.Tests
             Server.Stop();
             // windows a failed test left open would answer the next test's server calls
             foreach (System.Windows.Forms.Form f in System.Windows.Forms.Application.OpenForms.Cast<System.Windows.Forms.Form>().ToList()) f.Dispose();
-            FansDig.isRuning_sina = false;
-            FansDig.isRuning_qq = false;
+            FansDig.isRunning_sina = false;
+            FansDig.isRunning_qq = false;
         }
     }
 }
