@@ -104,9 +104,9 @@ namespace talmeTro
                     date = date.AddSeconds(dateSL);
                     break;
                 case "分钟":
-                    date =  date.AddMinutes(dateSL ); break;
+                    date =  date.AddMinutes(dateSL); break;
                 case "小时":
-                    date=date.AddHours(dateSL ); break;
+                    date=date.AddHours(dateSL); break;
                 case "天":
                     date = date.AddDays(dateSL); break;
             }

@@ -101,9 +101,8 @@ namespace talmeTro
             IList<TargetInfo> targets = DataCenter.Target.GetTargets();
             string dir = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "Tasks");
             List<Thread> threads = new List<Thread>();
-            for (int i = 0; i < targets.Count; i++)
+            foreach (TargetInfo t in targets)
             {
-                TargetInfo t = targets[i];
                 ITask task;
                 try
                 {

@@ -52,7 +52,7 @@ namespace talmeTro {
 
         /// <summary>
         /// These delegate types match the form callbacks' signatures, so the callbacks can be
-        /// wrapped and handed to BeginInvoke with an object[] of arguments.
+        /// wrapped and handed to BeginInvoke with their arguments.
         /// </summary>
         private delegate void FlushClient();
 
